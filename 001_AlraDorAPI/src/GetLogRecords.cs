@@ -1,0 +1,12 @@
+using System.Collections.Generic;
+
+
+namespace AlraDor.API {
+    /// <summary>
+    /// The list property name is lower-camel, which serializers may emit as-is.
+    /// </summary>
+    public class GetLogRecords : ResultBase {
+
+        public List<LogRecordDto> logRecords { get; set; }
+    }
+}

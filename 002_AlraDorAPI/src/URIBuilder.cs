@@ -1,0 +1,67 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+
+namespace AlraDor.API
+{
+    public static class URIBuilder
+    {
+        /// <summary>
+        /// Every relative address is prefixed with this, so endpoint paths must not start with a
+        /// slash to avoid a double slash.
+        /// </summary>
+        public const string BaseAddress = "https://api.service.example/";
+
+        public static Uri BuildURI(string address)
+        {
+            address = ValidateURI(address);
+            return new Uri(address);
+        }
+        public static Uri BuildURI(string baseAddress, Dictionary<string, object> @params)
+        {
+            // Without parameters no "?" is appended.
+            if (@params == null || @params.Count == 0)
+                return BuildURI(baseAddress);
+
+            baseAddress = ValidateURI(baseAddress);
+
+            var builder = new StringBuilder();
+            builder.Append(baseAddress);
+
+            // Keys and values are inserted as they are, with no URL encoding, so values containing
+            // "&", "=" or spaces change the query. Example: {a=1, b=x} gives base?a=1&b=x.
+            var val = @params.Keys.ElementAt(0);
+            builder.Append($"?{val}={@params[val]}");
+
+            // ElementAt on the key collection walks from the start each time, so the loop cost
+            // grows with the square of the parameter count.
+            for (int i = 1; i < @params.Count; i++)
+            {
+                val = @params.Keys.ElementAt(i);
+                builder.Append($"&{val}={@params[val]}");
+            }
+
+            return new Uri(builder.ToString());
+        }
+
+        /// <summary>
+        /// Validates the given input string and ensures it has a BaseAddress at the start
+        /// If no BaseAddress is present, the method adds the BaseAddress to the beginning of the string.
+        /// </summary>
+        /// <param name="address">The URL to be verified</param>
+        private static string ValidateURI(string address)
+        {
+            // A null address throws here, which CallAPI reports as a data request exception.
+            address = address.Trim();
+            // The comparison is culture-sensitive and case-sensitive, so an absolute URL to
+            // another host still gets the base prefixed.
+            if (!address.StartsWith(BaseAddress))
+            {
+                address = BaseAddress + address;
+            }
+
+            return address;
+        }
+    }
+}

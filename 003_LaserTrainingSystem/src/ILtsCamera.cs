@@ -1,0 +1,8 @@
+namespace LaserTrainingSystem
+{
+    public interface ILtsCamera
+    {
+        bool StartCamera();
+        bool StopCamera();
+    }
+}

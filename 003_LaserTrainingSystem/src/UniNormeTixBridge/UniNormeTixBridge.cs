@@ -1,0 +1,182 @@
+using System;
+using System.Text;
+using Microsoft.Win32;
+using System.Diagnostics;
+using System.IO.MemoryMappedFiles;
+
+namespace LaserTrainingSystem.UniNormeTixBridge
+{
+    //LTS data
+
+    public class HitPoint
+    {
+        public float X { get; set; }
+        public float Y { get; set; }
+        public long ProcTime { get; set; }
+        public long TimeStamp { get; }
+        public long FrameId { get; set; }
+        
+
+        public HitPoint( long frameID,double x,  double y, long ms,long timeStamp)
+        {
+            this.FrameId = frameID;
+            this.X = (float)x;
+            this.Y = (float)y;
+            this.ProcTime = ms;
+            this.TimeStamp = timeStamp;
+        }
+    }
+    //CONSUMER BRIDGE/////////////////////
+    /// <summary>
+    /// LTS Bridge testing platform
+    /// </summary>
+    public class Receiver{
+        static Stopwatch mStopWatch = new Stopwatch();
+        public static HitPoint GetBridgedData()
+        {
+            try
+            {
+                HitPoint hp=null;
+                mStopWatch.Start();
+                using (var existingMemoryMappedFile = MemoryMappedFile.CreateOrOpen("UNT{9D303CC4-A646-45BC-A9F3-CBBBAE6379CF}LTS", 2000))
+                {
+                    using (MemoryMappedViewAccessor accessor = existingMemoryMappedFile.CreateViewAccessor())
+                    {
+                        long frameId = accessor.ReadInt64(1);
+                        double x = accessor.ReadDouble(100);
+                        double y = accessor.ReadDouble(200);
+                        hp = new HitPoint(frameId,x, y, 0,0);
+                    }
+                }
+                mStopWatch.Stop();
+                hp.ProcTime= mStopWatch.ElapsedMilliseconds;
+                return hp;
+
+            }
+            catch (Exception ex) {
+                Console.WriteLine("GetBridgedData Error: " + ex.Message);
+                return null;
+
+            }
+
+            
+         }
+
+        public static string GetLicenceInfo()
+        {
+            try
+            {
+                string Licence=null;
+
+                using (var existingMemoryMappedFile = MemoryMappedFile.CreateOrOpen("UNT{9D303CC4-A646-45BC-A9F3-CBBBAE6379CF}LTS", 2000))
+                {
+                    using (MemoryMappedViewAccessor accessor = existingMemoryMappedFile.CreateViewAccessor())
+                    {
+                        ushort len = accessor.ReadUInt16(1100);
+                        byte[] array = new byte[len];
+                        accessor.ReadArray<byte>(1102, array, 0, array.Length);
+                        Licence= Encoding.ASCII.GetString(array);
+                        
+                    }
+                }
+
+                return Licence;
+
+            }
+            catch (Exception ex)
+            {
+                Console.WriteLine("GetBridgedData Error: " + ex.Message);
+                return null;
+
+            }
+
+
+        }
+
+
+        //this will be specific example
+        public static void GetSizeKoef(float xSize, float ySize, out float xKoef, out float yKoef)
+
+        {
+            xKoef = 1;
+            yKoef = 1;
+            try
+            {
+                using (var existingMemoryMappedFile = MemoryMappedFile.CreateOrOpen("UNT{9D303CC4-A646-45BC-A9F3-CBBBAE6379CF}LTS", 2000))
+                {
+                    using (MemoryMappedViewAccessor accessor = existingMemoryMappedFile.CreateViewAccessor())
+                    {
+                        double xSenderSize = accessor.ReadDouble(500);
+                        double ySenderSize = accessor.ReadDouble(600);
+                        xKoef = (float)xSenderSize / (float)xSize;
+                        yKoef = (float)ySenderSize / (float)ySize;
+                    }
+                }
+
+            }
+            catch (Exception ex)
+            {
+                Console.WriteLine("GetBridgedData Error: " + ex.Message);
+            }
+
+        }
+    }
+
+    public class BridgeSenderOld
+    {
+
+
+        MemoryMappedFile mMMFSender;
+        MemoryMappedViewAccessor mMMFAccessor;
+        Stopwatch mStopWatch = new Stopwatch();
+
+        public BridgeSenderOld()
+        { //create the memory-mapped file
+            mMMFSender = MemoryMappedFile.CreateOrOpen("UNT{9D303CC4-A646-45BC-A9F3-CBBBAE6379CF}LTS", 2000, MemoryMappedFileAccess.ReadWrite);
+            mMMFAccessor = mMMFSender.CreateViewAccessor(0, 0);
+        }
+        ~BridgeSenderOld()
+        {
+            mMMFAccessor.Dispose();
+            mMMFSender.Dispose();
+        }
+
+        /// <summary>
+        /// Testing
+        /// </summary>
+        /// <param name="x"></param>
+        /// <param name="y"></param>
+        public void SetCameraResolution(int x, int y)
+        {
+        }
+        public void SendData(long idFrame,double x,double y,int timeStamp = 0)
+        {
+            mStopWatch.Start();
+            mMMFAccessor.Write(1, idFrame);
+            mMMFAccessor.Write(100, x);
+            mMMFAccessor.Write(200, y);
+            mMMFAccessor.Write(300, timeStamp);
+              mStopWatch.Stop();
+        }
+
+        public void SendLicenceInfo()
+        {
+            string licence = "0000ABCDEF";
+
+            byte[] licArray = Encoding.ASCII.GetBytes(licence);
+            mMMFAccessor.Write(1100,(UInt16) licArray.Length);
+            mMMFAccessor.WriteArray<byte>(1102, licArray, 0, licArray.Length);
+        }
+
+        public void SendDetectionArea(double xSize, double ySize, double xStart, double yStart, double xEnd, double yEnd) {
+            mMMFAccessor.Write(500, xSize);
+            mMMFAccessor.Write(600, ySize);
+            mMMFAccessor.Write(700, xStart);
+            mMMFAccessor.Write(800, yStart);
+            //start LTS sender area becomes end
+            mMMFAccessor.Write(900, xSize);
+            mMMFAccessor.Write(1000, ySize);
+        }
+
+    }
+}
