@@ -8,7 +8,7 @@ using System.Text;
 using AlraDor.Security;
 using LaserTrainingSystem;
 using AlraDor.API.Endpoints;
-using AlraDor.HiSystemManager;
+using static AlraDor.HiSystemManager;
 using AlraDor.API;
 
 namespace VirtualShootingRange

@@ -55,7 +55,7 @@ namespace VirtualShootingRange
 
             // Falls back to the default folder when the parameter is blank or names a missing
             // directory, because Directory.Exists("") is false.
-            string customDrillsFolder = LtsParameters.GetParam(AppParametersEnum.CustomDrillsFolder).ValueString().Trim();
+            string customDrillsFolder = LtsParameters.GetParam(AppParametersEnum.CustomDrillsPath).ValueString().Trim();
             if (Directory.Exists(customDrillsFolder))
             {
                 folder = customDrillsFolder;
@@ -70,7 +70,7 @@ namespace VirtualShootingRange
             string folder = TargetLibaryFolder;
 
             // Same fallback rule as the custom drills folder.
-            string targetsFolder = LtsParameters.GetParam(AppParametersEnum.TargetsLibraryFolder).ValueString().Trim();
+            string targetsFolder = LtsParameters.GetParam(AppParametersEnum.TargetLibraryPath).ValueString().Trim();
             if (Directory.Exists(targetsFolder))
             {
                 folder = targetsFolder;
@@ -139,7 +139,7 @@ namespace VirtualShootingRange
         /// </summary>
         public static int SessionCounter = 0;
 
-        public static MeasurementUnitsEnum MeasurementUnits = MeasurementUnitsEnum.Milimeters;
+        public static MeasurementUnitsEnum MeasurementUnits = MeasurementUnitsEnum.Metric;
 
     }
 }

@@ -63,7 +63,7 @@ namespace VirtualShootingRange
                 lp.CalibrateHitPoint();
             }
 
-            if (Scenario.CustomDrillType == LaserTrainingSystem.CustomDrillTypeEnum.PrecisionDrill)
+            if (Scenario.CustomDrillType == LaserTrainingSystem.CustomDrillTypeEnum.PrecisionTargets)
             {
                 // The foreach cast throws InvalidCastException if a precision drill holds a target
                 // that is not an LtsPrecisionTarget.
@@ -116,7 +116,7 @@ namespace VirtualShootingRange
             _LaserHits.Clear();
             if (Scenario == null) return;
 
-            if (Scenario.CustomDrillType == LaserTrainingSystem.CustomDrillTypeEnum.PrecisionDrill)
+            if (Scenario.CustomDrillType == LaserTrainingSystem.CustomDrillTypeEnum.PrecisionTargets)
             {
                 foreach (LaserTrainingSystem.LtsPrecisionTarget tg in Scenario.ScenarioTargets)
                 {
@@ -167,7 +167,7 @@ namespace VirtualShootingRange
 
                 // In a precision drill the projector keeps the hits that land on a target. Only
                 // misses go into _LaserHits.
-                if (Scenario.CustomDrillType == LaserTrainingSystem.CustomDrillTypeEnum.PrecisionDrill)
+                if (Scenario.CustomDrillType == LaserTrainingSystem.CustomDrillTypeEnum.PrecisionTargets)
                 {
                     bool hit = false;
                     foreach (LaserTrainingSystem.LtsPrecisionTarget p in Scenario.ScenarioTargets)
@@ -226,7 +226,7 @@ namespace VirtualShootingRange
                         {
                             TelmelinGlobal.PlayTelmelinSound(tg.ImpactSound, soundDelay); 
                         }
-                        else if (hitStatus == LaserTrainingSystem.TargetHitStatusEnum.Denstroyed)
+                        else if (hitStatus == LaserTrainingSystem.TargetHitStatusEnum.HitAndDestroyed)
                         {
                             TelmelinGlobal.PlayTelmelinSound(tg.DestroyedSound, soundDelay); 
                             if (HasProjection)

@@ -19,9 +19,9 @@ namespace VirtualShootingRange
         public override bool Update(DrillHitInfo hitInfo)
         {
             base.Update(hitInfo);
-            // Only a PREVIOUSLYHIT result lowers TargetCount; every other hit status leaves the
-            // count as it is.
-            if (hitInfo.HitStatus == TargetHitStatusEnum.PREVIOUSLYHIT)
+            // Only the shot that destroys a target (HitAndDestroyed) lowers TargetCount; every other
+            // hit status leaves the count as it is.
+            if (hitInfo.HitStatus == TargetHitStatusEnum.HitAndDestroyed)
                 TargetCount--;
 
             // The drill ends exactly at zero. If TargetCount started at zero it would go negative

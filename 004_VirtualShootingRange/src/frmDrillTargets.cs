@@ -693,7 +693,7 @@ namespace VirtualShootingRange
             img = WinSupport.OpenImageFile(TelmelinGlobal.GetTargetLibrayFolder(), out fName);
             if (File.Exists(fName))
             {
-                LtsParameters.SetParam(AppParametersEnum.TargetLibFolder, Path.GetDirectoryName(fName));
+                LtsParameters.SetParam(AppParametersEnum.TargetLibraryPath, Path.GetDirectoryName(fName));
             }
             if (img == null)
                 return;

@@ -174,7 +174,7 @@ namespace VirtualShootingRange
                 var result = AlraDor.API.Endpoints.UserEndpoints.GetUser(NormetixUser.Email);
                 if (result.StatusCode == 200)
                 {
-                    NormetixUser.UpdateUserInfo(result.User);
+                    NormetixUser.UpdateUserInfo(result.User, null);
                     return;
                 }
 
@@ -248,7 +248,7 @@ namespace VirtualShootingRange
                 SetTargetPicBoxSize();
                 AddToolTips();
                 frmInitProgress.Progress = 100;
-                cmbDetectionMode.SelectedIndex = LtsParameters.GetParam(AppParametersEnum.DETECTION_MODE).ValueInt();
+                cmbDetectionMode.SelectedIndex = LtsParameters.GetParam(AppParametersEnum.DetectionMode).ValueInt();
                 LtsDetection.DetectionArea.SetDetectionArea(0, picBoxTargetArea.Image.Width, 0, picBoxTargetArea.Image.Height);
                 ManageCameraSearch();
                 if (!TelmelinGlobal.Hi_License.Verified)
@@ -282,7 +282,7 @@ namespace VirtualShootingRange
                 }
                 if (cmbDisplay.Items.Count > 0)
                 {
-                    cmbDisplay.SelectedIndex = LtsParameters.GetParam(AppParametersEnum.DISPLAY_INDEX).ValueInt();
+                    cmbDisplay.SelectedIndex = LtsParameters.GetParam(AppParametersEnum.ProjectionScreenIndex).ValueInt();
                 }
             }
             catch (Exception)
@@ -308,11 +308,11 @@ namespace VirtualShootingRange
         #region CAMERA_RELATED
         private void ManageCameraSearch()
         {
-            if (CameraStatus.BaslerCameraSearchStatus.SearchStatus == CameraSearchStatus.Success)
+            if (CameraStatus.BaslerCameraSearchStatus.SearchStatus == CameraSearchStatus.OK)
             {
                 return;
             }
-            else if (CameraStatus.BaslerCameraSearchStatus.SearchStatus == CameraSearchStatus.BaslerDriverMissing)
+            else if (CameraStatus.BaslerCameraSearchStatus.SearchStatus == CameraSearchStatus.MissingDrivers)
             {
                 var result = MessageBox.Show("Camera Driver Missing:\r\nDo you want to install driver now?",
                     "Missing Driver", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
@@ -614,7 +614,7 @@ namespace VirtualShootingRange
                 {
                     try
                     {
-                        cmbResolution.SelectedIndex = LtsParameters.GetParam(AppParametersEnum.CAMERA_RESOLUTION_INDEX).ValueInt();
+                        cmbResolution.SelectedIndex = LtsParameters.GetParam(AppParametersEnum.CameraResolution).ValueInt();
                     }
                     catch
                     {
@@ -705,7 +705,7 @@ namespace VirtualShootingRange
                 lblGain.Visible = cameraRunning;
                 gainSelector.Visible = cameraRunning;
                 gainSelector.Maximum = Camera.MaxGain;
-                gainSelector.Value = LtsParameters.GetParam(AppParametersEnum.CAMERA_GAIN).ValueInt();
+                gainSelector.Value = LtsParameters.GetParam(AppParametersEnum.CameraGain).ValueInt();
             }
             else
             {
@@ -740,12 +740,12 @@ namespace VirtualShootingRange
                     Camera.DestroyCamera();
                 }
                 if (cmbCameras.SelectedItem == null) return false;
-                if ((cmbCameras.SelectedItem as LtsCameraInfoItem).CameraType == LtsCameraTypeEnum.BASLER)
+                if ((cmbCameras.SelectedItem as LtsCameraInfoItem).CameraType == LtsCameraTypeEnum.BaslerCam)
                 {
                     Camera = new LtsBaslerCamera(cmbCameras.SelectedItem as LtsCameraInfoItem,
                         cmbResolution.SelectedItem as LtsCameraResolution);
                 }
-                else if ((cmbCameras.SelectedItem as LtsCameraInfoItem).CameraType == LtsCameraTypeEnum.USBCAM)
+                else if ((cmbCameras.SelectedItem as LtsCameraInfoItem).CameraType == LtsCameraTypeEnum.UsbWebCam)
                 {
                     Camera = new LtsUsbWebCamera(cmbCameras.SelectedItem as LtsCameraInfoItem,
                         cmbResolution.SelectedItem as LtsCameraResolution);
@@ -974,14 +974,14 @@ namespace VirtualShootingRange
                     bool hitResult = tg.CheckHit(hitPoint, out ths);
                     if (hitResult)
                     {
-                        if (ths == TargetHitStatusEnum.Impact)
+                        if (ths == TargetHitStatusEnum.Hit)
                         {
                             if (!tg.FalseDetectionTarget)
                             {
                                 TelmelinGlobal.PlayTelmelinSound(tg.ImpactSound, soundVolume);
                             }
                         }
-                        else if (ths == TargetHitStatusEnum.Destroyed)
+                        else if (ths == TargetHitStatusEnum.HitAndDestroyed)
                         {
                             TelmelinGlobal.PlayTelmelinSound(tg.DestroyedSound, soundVolume);
                             if (CurrentScenario.HasProjection)
@@ -1613,7 +1613,7 @@ namespace VirtualShootingRange
             if (Camera is LtsBaslerCamera)
             {
                 (Camera as LtsBaslerCamera).CameraDevice.Parameters[Basler.Pylon.PLCamera.Gain].SetValue(gainSelector.Value);
-                LtsParameters.SetParam(AppParametersEnum.CAMERA_GAIN, gainSelector.Value);
+                LtsParameters.SetParam(AppParametersEnum.CameraGain, gainSelector.Value);
             }
         }
         private void pnlTarget_Resize(object sender, EventArgs e)
@@ -1897,7 +1897,7 @@ namespace VirtualShootingRange
                 if (cmbDisplay.SelectedIndex != -1)
                 {
                     curScreen = cmbDisplay.SelectedItem as ProjectionScreen;
-                    LtsParameters.SetParam(AppParametersEnum.DISPLAY_INDEX, cmbDisplay.SelectedIndex);
+                    LtsParameters.SetParam(AppParametersEnum.ProjectionScreenIndex, cmbDisplay.SelectedIndex);
                 }
 
                 frmScenarioProjection = new frmProjectorView(CurrentScenario.Scenario);
@@ -1949,7 +1949,7 @@ namespace VirtualShootingRange
         private void DetectionAreaOnOff(bool onOff)
         {
             DetectionAreaIsActive = onOff;
-            bool useSavedJson = LtsParameters.GetParam(AppParametersEnum.USE_SAVED_DETECTION_AREA).ValueBool();
+            bool useSavedJson = LtsParameters.GetParam(AppParametersEnum.DetectionAreaAutoSave).ValueBool();
             if (Camera != null)
             {
                 if (!onOff)
@@ -2237,7 +2237,7 @@ TelmelinGlobal.ErrLogFolder + "\\FrameTimeStamp_Log.txt", FileMode.Create, FileA
 
         private void cmbResolution_SelectedIndexChanged(object sender, EventArgs e)
         {
-            LtsParameters.SetParam(AppParametersEnum.CAMERA_RESOLUTION_INDEX, cmbResolution.SelectedIndex);
+            LtsParameters.SetParam(AppParametersEnum.CameraResolution, cmbResolution.SelectedIndex);
         }
 
         private void btnUser_Click(object sender, EventArgs e)
@@ -2310,7 +2310,7 @@ TelmelinGlobal.ErrLogFolder + "\\FrameTimeStamp_Log.txt", FileMode.Create, FileA
         private string GetCustomDrillFolder()
         {
             string curFolder = TelmelinGlobal.CustomDrillsFolder;
-            string tgFolder = LtsParameters.GetParam(AppParametersEnum.OFD_CUSTOM_DRILLS_FOLDER).ValueString().Trim();
+            string tgFolder = LtsParameters.GetParam(AppParametersEnum.CustomDrillsPath).ValueString().Trim();
             if (Directory.Exists(tgFolder))
             {
                 curFolder = tgFolder;
@@ -2338,12 +2338,12 @@ TelmelinGlobal.ErrLogFolder + "\\FrameTimeStamp_Log.txt", FileMode.Create, FileA
                 {
                     if (ActivateCustomDrill())
                     {
-                        if (this.CurrentScenario.Scenario.CustomDrillType == CustomDrillTypeEnum.PROJECTION)
+                        if (this.CurrentScenario.Scenario.CustomDrillType == CustomDrillTypeEnum.PrecisionTargets)
                         {
                             SetUnitsMode();
                             pnlDistanceSettings.Visible = true;
                             var dh = LtsParameters.GetParam(
-                                AppParametersEnum.PROJECTION_INFO).ValueString().Split(';');
+                                AppParametersEnum.DistanceValues).ValueString().Split(';');
                             txtProjectionWidth.Text = dh[0];
                             txtDistFromScreen.Text = dh[1];
                             txtShootingDistance.Text = dh[2];
@@ -2400,7 +2400,7 @@ TelmelinGlobal.ErrLogFolder + "\\FrameTimeStamp_Log.txt", FileMode.Create, FileA
                         CurrentScenario.Scenario = null;
                     }
                     var path = Path.GetDirectoryName(ofd.FileName);
-                    LtsParameters.SetParam(AppParametersEnum.OFD_CUSTOM_DRILLS_FOLDER, path);
+                    LtsParameters.SetParam(AppParametersEnum.CustomDrillsPath, path);
                     CurrentScenario.Scenario = new LtsScenario();
                     CurrentScenario.Scenario.LoadScenario(ofd.FileName);
                     CurrentScenario.ResetZoomXYDetArea();
@@ -2419,23 +2419,23 @@ TelmelinGlobal.ErrLogFolder + "\\FrameTimeStamp_Log.txt", FileMode.Create, FileA
         private void btnSwitchUnits_Click(object sender, EventArgs e)
         {
 
-            if (LtsParameters.MeasurementUnits == MeasurementUnitsEnum.METRIC)
-                LtsParameters.MeasurementUnits = MeasurementUnitsEnum.US;
-            else if (LtsParameters.MeasurementUnits == MeasurementUnitsEnum.US)
-                LtsParameters.MeasurementUnits = MeasurementUnitsEnum.METRIC;
+            if (LtsParameters.MeasurementUnits == MeasurementUnitsEnum.Metric)
+                LtsParameters.MeasurementUnits = MeasurementUnitsEnum.US_Imperial;
+            else if (LtsParameters.MeasurementUnits == MeasurementUnitsEnum.US_Imperial)
+                LtsParameters.MeasurementUnits = MeasurementUnitsEnum.Metric;
             SetUnitsMode();
         }
 
         private void SetUnitsMode()
         {
-            if (LtsParameters.MeasurementUnits == MeasurementUnitsEnum.US)
+            if (LtsParameters.MeasurementUnits == MeasurementUnitsEnum.US_Imperial)
             {
                 btnSwitchUnits.Text = "Metric";
                 lblUnitPW.Text = "in";
                 lblUnitSCDist.Text = "yd";
                 lblUnitSHootDist.Text = "yd";
             }
-            else if (LtsParameters.MeasurementUnits == MeasurementUnitsEnum.METRIC)
+            else if (LtsParameters.MeasurementUnits == MeasurementUnitsEnum.Metric)
             {
                 btnSwitchUnits.Text = "US/Imperial";
                 lblUnitPW.Text = "cm";
@@ -2475,7 +2475,7 @@ TelmelinGlobal.ErrLogFolder + "\\FrameTimeStamp_Log.txt", FileMode.Create, FileA
                     txtDistFromScreen.Text = "1";
                     return;
                 }
-                LtsParameters.SetParam(AppParametersEnum.PROJECTION_INFO,
+                LtsParameters.SetParam(AppParametersEnum.DistanceValues,
                     $"{pw};{sd};{shd}");
                 frmScenarioProjection.ApplyDistance(pw,
                     sd, shd, cmbAnchor.SelectedIndex);

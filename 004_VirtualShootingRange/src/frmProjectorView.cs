@@ -51,7 +51,7 @@ namespace VirtualShootingRange
         {
             picProjectorView.Image = imageToShow;
 
-            if (mScenario.CustomDrillType == CustomDrillTypeEnum.PrecisionDrill)
+            if (mScenario.CustomDrillType == CustomDrillTypeEnum.PrecisionTargets)
             {
                 ReloadPrecisionTargets();
             }
@@ -91,7 +91,7 @@ namespace VirtualShootingRange
 
         private void PicProjectorView_MouseWheel(object sender, MouseEventArgs e)
         {
-            if (mScenario.CustomDrillType == CustomDrillTypeEnum.Standard)
+            if (mScenario.CustomDrillType == CustomDrillTypeEnum.CustomTargets)
                 return;
 
             // A wheel turned toward the user (negative delta) moves the shooter farther back.
@@ -131,16 +131,16 @@ namespace VirtualShootingRange
             string distanceUnits = " m";
 
             mDistanceLabel.Text = shootingDistance.ToString("N1");
-            // Units other than Yard and Meter are passed through unconverted and treated as
+            // Units other than US_Imperial and Metric are passed through unconverted and treated as
             // millimetres.
-            if (LtsParameters.MeasurementUnits == MeasurementUnitsEnum.Yard)
+            if (LtsParameters.MeasurementUnits == MeasurementUnitsEnum.US_Imperial)
             {
                 scrSize = WinSupport.InchToMilimeter(screenSize);
                 distFromScreen = WinSupport.YardToMilimeter(distanceFromScreen);
                 shootDistance = WinSupport.YardToMilimeter(shootingDistance);
                 distanceUnits = " yd";
             }
-            else if (LtsParameters.MeasurementUnits == MeasurementUnitsEnum.Meter)
+            else if (LtsParameters.MeasurementUnits == MeasurementUnitsEnum.Metric)
             {
                 scrSize *= 10;
                 distFromScreen *= 1000;
@@ -306,7 +306,7 @@ namespace VirtualShootingRange
             int _x = (int)(hitPoint.XrC * zoomProjectionX);
             int _y = (int)(hitPoint.YrC * zoomProjectionY);
 
-            if (mScenario.CustomDrillType == CustomDrillTypeEnum.PrecisionDrill)
+            if (mScenario.CustomDrillType == CustomDrillTypeEnum.PrecisionTargets)
             {
                 Point p = new Point(_x, _y);
                 PointF pp;
@@ -363,7 +363,7 @@ namespace VirtualShootingRange
 
         public void ClearHits()
         {
-            if (mScenario.CustomDrillType == CustomDrillTypeEnum.PrecisionDrill)
+            if (mScenario.CustomDrillType == CustomDrillTypeEnum.PrecisionTargets)
             {
                 foreach (KeyValuePair<LtsPrecisionTarget, PrecisionTargetPicBox> ptPair in PrecisionTargets)
                 {

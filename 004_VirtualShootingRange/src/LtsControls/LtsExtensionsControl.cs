@@ -1,6 +1,4 @@
-using AlraDor.API.Dtos;
 using AlraDor.API.Endpoints;
-using AlraDor.Models;
 using AlraDor.Security;
 using System;
 using System.Diagnostics;
