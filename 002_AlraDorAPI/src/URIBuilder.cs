@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Linq;
 using System.Text;
 
@@ -9,9 +10,10 @@ namespace AlraDor.API
     {
         /// <summary>
         /// Every relative address is prefixed with this, so endpoint paths must not start with a
-        /// slash to avoid a double slash.
+        /// slash to avoid a double slash. Read once from the appSettings key "ApiBaseAddress", with
+        /// the service's own host as the default; a caller or test may set it.
         /// </summary>
-        public const string BaseAddress = "https://api.service.example/";
+        public static string BaseAddress { get; set; } = ConfigurationManager.AppSettings["ApiBaseAddress"] ?? "https://api.service.example/";
 
         public static Uri BuildURI(string address)
         {

@@ -46,7 +46,7 @@ namespace LaserTrainingSystem
         public int maxGreen = 255;
         public int maxBlue = 255;
 
-        public Operators opp = Operators.AND;
+        public Operators opp = Operators.And;
         public int groupIndex = 0;
 
         public ColorThresholds(int groupIndex)

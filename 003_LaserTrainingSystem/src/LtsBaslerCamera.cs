@@ -6,7 +6,6 @@ namespace LaserTrainingSystem;
 
 using System;
 using Basler.Pylon;
-using DataExchange;
 
 /// <summary>
 /// Basler pylon camera driver: opens and configures the device, grabs frames continuously and

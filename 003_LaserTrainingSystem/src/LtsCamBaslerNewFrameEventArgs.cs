@@ -1,7 +1,4 @@
 using Basler.Pylon;
-using VelmelioBase.Logging;
-using VelmelioBase.Performance;
-using AlraDor.Camera;
 using System;
 
 

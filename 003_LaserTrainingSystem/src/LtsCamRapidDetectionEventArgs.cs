@@ -1,14 +1,7 @@
-using VelmelioBase.Graphic;
 using System;
 
 using System.Drawing.Imaging;
 using System.Drawing.Drawing2D;
-
-using Accord.Video;
-using Accord.Video.DirectShow;
-using Basler.Pylon;
-
-using Vid = Accord.Video.DirectShow;
 
 namespace LaserTrainingSystem
 {

@@ -1,5 +1,3 @@
-using Basler.Pylon;
-using VelmelioBase.Logging;
 using System;
 
 

@@ -253,10 +253,10 @@ namespace LaserTrainingSystem
                     //Spindulio spalvos metodas
                     #region Spindulio spalvos metodas
                     width = (long)_R * _G * _B;
-                    if (settings.DetectionAlgorithm == LtsDetectionAlgorithmEnum.Legacy)
+                    if (settings.DetectionAlgorithm == LtsDetectionAlgorithmEnum.Brightness)
                     {
-                        // Since 255^3 is 16581375, this test can never pass for 8-bit channels.
-                        if (width > 16600000)
+                        // Only near-white pixels pass: 255^3 is 16581375.
+                        if (width > 16500000)
                         {
                             isDetected = true;
                         }
@@ -561,7 +561,7 @@ namespace LaserTrainingSystem
                     // Rules are combined left to right; after one fails, only an AND rule can
                     // change the group result, while a later matching OR rule returns true at
                     // once.
-                    if (phase.opp == ConditionOperatorEnum.AND || !earlyOppLogive)
+                    if (phase.opp == Operators.And || !earlyOppLogive)
                     {
                         if (phaseDetected)
                         {

@@ -102,13 +102,6 @@ namespace LaserTrainingSystem
         General
     }
 
-    public enum TargetHitStatusEnum
-    {
-        NoHit,
-        Hit,
-        HitAndDestroyed
-    }
-
     public enum TargetShapeEnum
     {
         Rectangle,

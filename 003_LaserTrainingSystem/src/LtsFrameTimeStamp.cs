@@ -1,4 +1,3 @@
-using VelmelioBase.Logging;
 
 namespace LaserTrainingSystem
 {

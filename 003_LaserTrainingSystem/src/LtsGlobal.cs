@@ -1,4 +1,3 @@
-using VelmelioBase.Logging;
 using AlraDor.Bridge;
 using System.Collections.Generic;
 using System.Drawing;

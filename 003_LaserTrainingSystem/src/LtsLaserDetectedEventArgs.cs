@@ -1,6 +1,3 @@
-using VelmelioBase.Graphic;
-using VelmelioBase.Logging;
-using AlraDor.Performance;
 using System;
 using System.Drawing;
 

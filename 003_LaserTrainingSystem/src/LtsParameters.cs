@@ -1,4 +1,3 @@
-using VelmelioBase.Logging;
 using AlraDor.HiParameters;
 using System.Drawing;
 
@@ -170,7 +169,7 @@ namespace LaserTrainingSystem
             // Parameter for LTS
             appParameters.AddNewParameter(AppParametersEnum.FramesForLiveCamera, 15);
             appParameters.AddNewParameter(AppParametersEnum.DetectionAreaAutoSave, true);
-            appParameters.AddNewParameter(AppParametersEnum.DetectionMode, (int)DetectionModeEnum.AutoDetection);
+            appParameters.AddNewParameter(AppParametersEnum.DetectionMode, (int)enmDetectionMode.Precise);
 
             // A width and height of zero means no detection area has been stored yet.
             appParameters.AddNewParameter(AppParametersEnum.DetectionAreaX, 0);

@@ -1,4 +1,3 @@
-using VelmelioBase.Logging;
 using System;
 
 namespace LaserTrainingSystem

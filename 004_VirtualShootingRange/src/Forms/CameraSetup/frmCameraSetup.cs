@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Configuration;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
@@ -220,7 +221,7 @@ namespace VirtualShootingRange.Forms.CameraSetup
             try
             {
                 AllowAll(false);
-                string url = "https://www.vendor.example/wp-content/uploads/2024/11/pylonruntime7.4.0.zip";
+                string url = ConfigurationManager.AppSettings["CameraDriversUrl"] ?? "https://www.vendor.example/wp-content/uploads/2024/11/pylonruntime7.4.0.zip";
                 _TempDownloadFile = Path.GetTempFileName();
                 AlraDor.HiSystemManager.Hi_FileDownloaderHT.DownloadFileAsync(url, _TempDownloadFile);
                 lblStatus.Text = "Downloading Camera Drivers....";

@@ -1,0 +1,4 @@
+using System.Runtime.CompilerServices;
+
+// The program's tests use its internal classes (TelmelinGlobal, HiApi).
+[assembly: InternalsVisibleTo("VirtualShootingRange.Tests")]
