@@ -64,7 +64,7 @@ namespace VirtualShootingRange
                                             = new List<LtsCustomTarget>();
 
         public List<LtsFalseDetectionTarget> FalseDetectionTargets { get; }
-                                    = new List<LtsFalseDetectionTarget>();
+                                    = LtsDetection.FalseDetectionTargets;
         private bool mCopyOtcTarget = false;
         private LtsCustomTarget mOtcTargetToCopy;
 

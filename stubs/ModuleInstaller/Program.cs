@@ -7,6 +7,7 @@ using System;
 using System.IO;
 using System.IO.Compression;
 using System.Net;
+using System.Reflection;
 using AlraDor.Security;
 
 namespace ModuleInstaller
@@ -15,6 +16,13 @@ namespace ModuleInstaller
     {
         private static int Main(string[] args)
         {
+            // The program starts this file by a path with backslashes, from which Mono takes a wrong
+            // application folder: the libraries beside the exe are then loaded from here.
+            AppDomain.CurrentDomain.AssemblyResolve += (s, e) =>
+            {
+                string file = Path.Combine(Path.GetDirectoryName(typeof(Program).Assembly.Location.Replace('\\', '/')), new AssemblyName(e.Name).Name + ".dll");
+                return File.Exists(file) ? Assembly.LoadFrom(file) : null;
+            };
             try
             {
                 string arg = args.Length > 0 ? args[0] : string.Empty;

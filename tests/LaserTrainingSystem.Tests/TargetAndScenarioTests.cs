@@ -41,7 +41,7 @@ namespace LaserTrainingSystem.Tests
                     results.Add(status);
                 }
 
-                Assert.Equal(new[] { TargetHitStatusEnum.NoHit, TargetHitStatusEnum.Hit, TargetHitStatusEnum.HitAndDestroyed, TargetHitStatusEnum.NoHit }, results);
+                Assert.Equal(new[] { TargetHitStatusEnum.NoHit, TargetHitStatusEnum.Hit, TargetHitStatusEnum.HitAndDestroyed, TargetHitStatusEnum.NoHit }, results.ToArray());
                 Assert.True(tg.Destroyed);
                 tg.ResetTarget();
                 Assert.True(tg.CheckHit(inside[i], out TargetHitStatusEnum again) && again == TargetHitStatusEnum.Hit);
