@@ -1,8 +1,8 @@
 // Stand-in for the camera device and its stream grabber of the industrial camera SDK
 // (Basler.Pylon). The camera is a folder of image files (see CameraFinder): once started, its grab
 // thread plays the files in name order, looping, each scaled to the set Width and Height, at the
-// set frame rate, and raises ImageGrabbed with the pixels as BGRA8packed. Each image is read once per
-// grab and then kept, so a folder should hold a few images.
+// set frame rate, and raises ImageGrabbed with the pixels as BGRA8packed. Each image is read once
+// per grab and then kept, so a folder should hold a few images.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

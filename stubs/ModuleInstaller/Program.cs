@@ -7,7 +7,6 @@ using System;
 using System.IO;
 using System.IO.Compression;
 using System.Net;
-using System.Reflection;
 using AlraDor.Security;
 
 namespace ModuleInstaller
@@ -16,13 +15,6 @@ namespace ModuleInstaller
     {
         private static int Main(string[] args)
         {
-            // The program starts this file by a path with backslashes, from which Mono takes a wrong
-            // application folder: the libraries beside the exe are then loaded from here.
-            AppDomain.CurrentDomain.AssemblyResolve += (s, e) =>
-            {
-                string file = Path.Combine(Path.GetDirectoryName(typeof(Program).Assembly.Location.Replace('\\', '/')), new AssemblyName(e.Name).Name + ".dll");
-                return File.Exists(file) ? Assembly.LoadFrom(file) : null;
-            };
             try
             {
                 string arg = args.Length > 0 ? args[0] : string.Empty;
@@ -32,18 +24,13 @@ namespace ModuleInstaller
                     Log(arg);
                     return 0;
                 }
-                return Run(ReadHandOver(arg).Split('*'));
+                return Run(HiSecurity.ReadEncryptedDataDefault(arg).Split('*'));
             }
             catch (Exception e)
             {
                 Log("Error: " + e.Message);
                 return 0;
             }
-        }
-
-        private static string ReadHandOver(string path)
-        {
-            return HiSecurity.ReadEncryptedDataDefault(path);
         }
 
         /// <summary>

@@ -4,8 +4,6 @@
 // string and every new hit.
 using System;
 using System.Drawing;
-using System.IO;
-using System.Reflection;
 using System.Windows.Forms;
 using LaserTrainingSystem.UniNormeTixBridge;
 
@@ -18,18 +16,6 @@ namespace ModuleStandIn
 
         [STAThread]
         private static void Main()
-        {
-            // The program starts this file by a path with backslashes, from which Mono takes a wrong
-            // application folder: the libraries beside the exe are then loaded from here.
-            AppDomain.CurrentDomain.AssemblyResolve += (s, e) =>
-            {
-                string file = Path.Combine(Path.GetDirectoryName(typeof(Program).Assembly.Location.Replace('\\', '/')), new AssemblyName(e.Name).Name + ".dll");
-                return File.Exists(file) ? Assembly.LoadFrom(file) : null;
-            };
-            Run();
-        }
-
-        private static void Run()
         {
             var form = new Form { Text = "Module Stand-In", ClientSize = new Size(480, 320) };
             _Text = new TextBox { Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Vertical, Dock = DockStyle.Fill };
