@@ -5,10 +5,6 @@ namespace AlraDor.API {
         /// leave it out.
         /// </summary>
         public bool Functional;
-        /// <summary>
-        /// Hides ResultBase.Message; code typed as ResultBase reads the base property instead.
-        /// </summary>
-        public string Message { get; set; }
         public string APIVersion { get; set; }
 
     }

@@ -901,6 +901,10 @@ namespace VirtualShootingRange
             {
                 frameEntered = Camera.TimeStamp;
             }
+            if (CheckFalseDetection(FalseDetectionTargets, new Point(e.HitPoint.X, e.HitPoint.Y)))
+            {
+                return;
+            }
             if (!TelmelinGlobal.PlugInMode)
             {
                 e.HitPoint.CalibrateHitPoint();
@@ -2131,7 +2135,10 @@ namespace VirtualShootingRange
                     {
                         string fileName = string.Format("{0}\\{1}.bmp",
                             TelmelinGlobal.ImagesFolder, hi.Key);
-                        hi.Value.Save(fileName, ImageFormat.Bmp);
+                        using (FileStream fs = File.Create(fileName))
+                        {
+                            hi.Value.Save(fs, ImageFormat.Bmp);
+                        }
                     }
                 }
                 SaveTimeStampLog();

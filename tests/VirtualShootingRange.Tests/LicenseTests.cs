@@ -112,8 +112,9 @@ namespace VirtualShootingRange.Tests
         {
             string file = Path.Combine(mFolder, "ltsprod.dat");
             HiProducts products = new HiProducts();
-            products.Add(1, new HiProduct { ID = 1, SKU = "1001", Name = "Hub", ShortName = "HUB", LogoData = new byte[] { 1, 2, 3 }, ImageLength = 3 });
+            products.Add(1, new HiProduct("3#1#1001#Hub#HUB#http://127.0.0.1/h.png#####" + new DateTime(2024, 1, 2)));
             products.Add(7, new HiProduct("2#7#1007#Module#MOD#http://127.0.0.1/l.png#http://127.0.0.1/m.zip#m.exe#MOD#2.1.0#" + new DateTime(2025, 3, 4)));
+            products[1].LogoData = new byte[] { 1, 2, 3 };
             products[7].LogoData = new byte[] { 9, 8 };
             products.CreateProductFile(file);
 
@@ -123,6 +124,7 @@ namespace VirtualShootingRange.Tests
             Assert.Equal(new[] { 1, 7 }, loaded.Keys);
             Assert.Equal(products[1].InfoString(), loaded[1].InfoString());
             Assert.Equal(products[7].InfoString(), loaded[7].InfoString());
+            Assert.Equal(new byte[] { 1, 2, 3 }, loaded[1].LogoData);
             Assert.Equal(new byte[] { 9, 8 }, loaded[7].LogoData);
             Assert.Equal("2.1.0", loaded[7].Version);
         }

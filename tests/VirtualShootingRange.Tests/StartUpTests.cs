@@ -18,24 +18,32 @@ namespace VirtualShootingRange.Tests
 {
     /// <summary>
     /// The program's start-up sequence (frmMain's Load) against the web-service stand-in, then
-    /// again with the service gone. The program's files go to a temporary folder.
+    /// again with the service gone. The program's files go to a temporary folder; the camera
+    /// stand-in is set up (with no images), so the camera search asks about no driver.
     /// </summary>
     public class StartUpTests : IDisposable
     {
+        private static readonly string BinFolder = Path.GetDirectoryName(typeof(StartUpTests).Assembly.Location);
         private readonly string mFolder = Path.Combine(Path.GetTempPath(), "vsr-start-" + Guid.NewGuid().ToString("N"));
 
         public StartUpTests()
         {
             Directory.CreateDirectory(mFolder);
-            TelmelinGlobal.LicenseFile = Path.Combine(mFolder, "hsrlts.lic");
-            TelmelinGlobal.ProductListFile = Path.Combine(mFolder, "ltsprod.dat");
-            TelmelinGlobal.ModuleManagerFile = Path.Combine(mFolder, "mmdf.dat");
-            TelmelinGlobal.ParamFile = Path.Combine(mFolder, "hiprm.hpf");
-            TelmelinGlobal.ErrLogFolder = mFolder;
+            // The program's app-data files go to the temporary folder, its own folders (sounds)
+            // to the test's folder: the test host is not the program's folder.
+            string appData = TelmelinGlobal.AppDataFolder;
+            string appFolder = TelmelinGlobal.ApplicationFolder;
+            foreach (FieldInfo f in typeof(TelmelinGlobal).GetFields(BindingFlags.Public | BindingFlags.Static).Where(f => f.FieldType == typeof(string)))
+            {
+                string value = (string)f.GetValue(null);
+                f.SetValue(null, value.Replace(appData, mFolder).Replace(appFolder, BinFolder));
+            }
+            Environment.SetEnvironmentVariable("PYLON_STANDIN_FOLDERS", mFolder);
         }
 
         public void Dispose()
         {
+            Environment.SetEnvironmentVariable("PYLON_STANDIN_FOLDERS", null);
             Directory.Delete(mFolder, true);
         }
 
@@ -68,9 +76,10 @@ namespace VirtualShootingRange.Tests
             List<string> offlineDialogs = RunStartUp(out string offlineStatus);
 
             Assert.Equal(new[] { "frmVerifyResult" }, offlineDialogs);
-            Assert.NotEqual("Connected", offlineStatus);
+            Assert.Equal("Server is unreachable. Check internet connection.", offlineStatus);
             Assert.Equal(onlineIds, TelmelinGlobal.Hi_Products.Keys.ToList());
-            Assert.True(File.Exists(Path.Combine(mFolder, DateTime.Now.ToString("yyMMdd") + "_Log.txt")));
+            Assert.True(File.Exists(TelmelinGlobal.ParamFile));
+            Assert.True(File.Exists(TelmelinGlobal.ErrLogFolder + @"\" + DateTime.Now.ToString("yyMMdd") + "_Log.txt"));
         }
 
         /// <summary>
@@ -117,7 +126,7 @@ namespace VirtualShootingRange.Tests
         /// </summary>
         internal static Process StartService(int port)
         {
-            string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "AlraDorService.exe");
+            string exe = Path.Combine(BinFolder, "AlraDorService.exe");
             Process p = Process.Start(new ProcessStartInfo("mono", $"\"{exe}\" {port}") { UseShellExecute = false });
             for (int i = 0; i < 100; i++)
             {

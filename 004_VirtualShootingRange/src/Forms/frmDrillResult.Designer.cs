@@ -41,8 +41,8 @@ namespace VirtualShootingRange
             this.lblTime.Name = "lblTime";
             this.lblTime.Size = new System.Drawing.Size(300, 24);
             this.lvHits.Columns.Add("#", 40);
-            this.lvHits.Columns.Add("Target", 140);
-            this.lvHits.Columns.Add("Status", 120);
+            this.lvHits.Columns.Add("Target", 120);
+            this.lvHits.Columns.Add("Status", 150);
             this.lvHits.Columns.Add("Value", 60);
             this.lvHits.Columns.Add("Time (s)", 80);
             this.lvHits.FullRowSelect = true;

@@ -34,6 +34,7 @@ namespace VirtualShootingRange
             AutoScaleMode = AutoScaleMode.Font;
             ClientSize = new Size(1100, 640);
             Controls.Add(pnlModules);
+            Font = new Font("Calibri", 11.25F);
             Name = "frmModules";
             StartPosition = FormStartPosition.CenterScreen;
             Text = "Modules";

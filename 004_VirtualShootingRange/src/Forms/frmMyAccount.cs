@@ -30,6 +30,7 @@ namespace VirtualShootingRange
         private Button btnResendCode;
         private Button btnResetPassword;
         private Button btnSetPassword;
+        private Button btnRegister;
         private Label lblMessage;
         private FlowLayoutPanel pnlProducts;
 
@@ -61,6 +62,7 @@ namespace VirtualShootingRange
                 lblUser.Text = "Not logged in";
             }
             btnLogout.Enabled = NormetixUser.LoggedIn;
+            btnRegister.Enabled = NormetixUser.LoggedIn && NormetixUser.EmailVerified && !NormetixUser.ProductActivated(1);
             foreach (LtsProductSmall row in pnlProducts.Controls)
             {
                 row.ModuleRegistered(NormetixUser.GetLicense(row.ProductID));
@@ -145,6 +147,15 @@ namespace VirtualShootingRange
             ShowResult(UserEndpoints.VerifypasswordReset(txtEmail.Text.Trim(), txtCode.Text.Trim(), txtPassword.Text));
         }
 
+        /// <summary>
+        /// The product rows offer registration only to registered users, so the program itself
+        /// (product 1) is registered from here.
+        /// </summary>
+        private void btnRegister_Click(object sender, EventArgs e)
+        {
+            new Forms.frmRegister(TelmelinGlobal.Hi_Products.GetProductById(1)).ShowDialog();
+        }
+
         private void frmMyAccount_Activated(object sender, EventArgs e)
         {
             // Back from frmRegister: a registered product changes the rows.
@@ -195,19 +206,20 @@ namespace VirtualShootingRange
             btnResendCode = AddButton("Resend Code", 170, 335, btnResendCode_Click);
             btnResetPassword = AddButton("Reset Password", 12, 375, btnResetPassword_Click);
             btnSetPassword = AddButton("Set New Password", 170, 375, btnSetPassword_Click);
+            btnRegister = AddButton("Register Product", 328, 375, btnRegister_Click);
             lblMessage = new Label { Location = new Point(12, 415), Size = new Size(650, 40), ForeColor = Color.DarkRed };
             Controls.Add(lblMessage);
             pnlProducts = new FlowLayoutPanel
             {
                 Location = new Point(12, 460),
-                Size = new Size(680, 300),
+                Size = new Size(700, 300),
                 AutoScroll = true,
                 FlowDirection = FlowDirection.TopDown,
                 WrapContents = false
             };
             Controls.Add(pnlProducts);
             AutoScaleMode = AutoScaleMode.Font;
-            ClientSize = new Size(704, 772);
+            ClientSize = new Size(724, 772);
             Font = new Font("Calibri", 11.25F);
             FormBorderStyle = FormBorderStyle.FixedSingle;
             MaximizeBox = false;

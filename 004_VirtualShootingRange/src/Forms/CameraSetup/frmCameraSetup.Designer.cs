@@ -186,6 +186,7 @@ namespace VirtualShootingRange.Forms.CameraSetup
             // 
             button1.AutoSize = true;
             button1.BackColor = Color.White;
+            button1.DialogResult = DialogResult.Cancel;
             button1.Font = new Font("Microsoft Sans Serif", 9F, FontStyle.Regular, GraphicsUnit.Point, 238);
             button1.Location = new Point(500, 313);
             button1.Name = "button1";

@@ -1,0 +1,95 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Reflection;
+using AlraDor;
+using AlraDor.API;
+using VirtualShootingRange.LtsControls;
+using Xunit;
+
+namespace VirtualShootingRange.Tests
+{
+    /// <summary>
+    /// Module install and uninstall through a catalogue row with the installer stand-in, and the
+    /// switch to plug-in mode after the Modules form.
+    /// </summary>
+    public class ModuleTests : IDisposable
+    {
+        private readonly string mFolder = Path.Combine(Path.GetTempPath(), "vsr-mod-" + Guid.NewGuid().ToString("N"));
+
+        public ModuleTests()
+        {
+            Directory.CreateDirectory(mFolder);
+            TelmelinGlobal.Hi_License = new HiLicense(Path.Combine(mFolder, "hsrlts.lic"));
+            HiModuleManager.Modules.Clear();
+        }
+
+        public void Dispose()
+        {
+            HiModuleManager.Modules.Clear();
+            Environment.SetEnvironmentVariable("ALRADOR_STANDIN_FILES", null);
+            Directory.Delete(mFolder, true);
+        }
+
+        [Fact]
+        public void InstallerExitCodesUpdateModuleRecords()
+        {
+            // The stand-in serves folder MOD zipped as MOD.zip.
+            Directory.CreateDirectory(Path.Combine(mFolder, "files", "MOD"));
+            File.WriteAllText(Path.Combine(mFolder, "files", "MOD", "run.exe"), "module");
+            Environment.SetEnvironmentVariable("ALRADOR_STANDIN_FILES", Path.Combine(mFolder, "files"));
+            TelmelinGlobal.ModulesFolder = mFolder;
+            TelmelinGlobal.ModuleInstaller = Path.Combine(Path.GetDirectoryName(typeof(ModuleTests).Assembly.Location), "ModuleInstaller.exe");
+            int port = StartUpTests.FreePort();
+            URIBuilder.BaseAddress = $"http://127.0.0.1:{port}/";
+            using (Process service = StartUpTests.StartService(port))
+            {
+                try
+                {
+                    HiProduct p = new HiProduct($"0#5#1005#Module#MOD##{URIBuilder.BaseAddress}files/MOD.zip#run.exe#MOD#1.2.0#");
+                    LtsExtensionsControl row = new LtsExtensionsControl(p);
+                    string installed = Path.Combine(mFolder, "MOD");
+
+                    Assert.Equal(new[] { "Module Instalation" }, AccountTests.CloseDialogs(() => Install(row, 1)));
+                    Assert.True(HiModuleManager.IsInstalled(5));
+                    Assert.Equal(installed, HiModuleManager.GetInstalledPath(5));
+                    Assert.Equal("module", File.ReadAllText(Path.Combine(installed, "run.exe")));
+
+                    Assert.Equal(new[] { "Module UnInstalation" }, AccountTests.CloseDialogs(() => Install(row, 0)));
+                    Assert.False(HiModuleManager.IsInstalled(5));
+                    Assert.False(Directory.Exists(installed));
+                }
+                finally
+                {
+                    service.Kill();
+                }
+            }
+        }
+
+        [Fact]
+        public void RunningRecordedModuleSwitchesPlugInModeOn()
+        {
+            TelmelinGlobal.Hi_Products = new HiProducts();
+            TelmelinGlobal.PlugInMode = false;
+            using (frmMain main = new frmMain())
+            using (Process module = Process.Start(new ProcessStartInfo("sleep", "30") { UseShellExecute = false }))
+            {
+                TelmelinGlobal.RunningModules.Add("sleep");
+                AccountTests.CloseDialogs(() => AccountTests.Click(main, "btnStartNormetix"));
+                Assert.True(TelmelinGlobal.PlugInMode);
+
+                module.Kill();
+                module.WaitForExit();
+                TelmelinGlobal.PlugInMode = false;
+                AccountTests.CloseDialogs(() => AccountTests.Click(main, "btnStartNormetix"));
+                Assert.False(TelmelinGlobal.PlugInMode);
+                Assert.Empty(TelmelinGlobal.RunningModules);
+            }
+        }
+
+        private static void Install(LtsExtensionsControl row, int action)
+        {
+            typeof(LtsExtensionsControl).GetMethod("InstallModule", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(row, new object[] { action });
+        }
+    }
+}
