@@ -69,12 +69,15 @@ namespace VirtualShootingRange.Tests
         [Fact]
         public void RunningRecordedModuleSwitchesPlugInModeOn()
         {
+            // A native program under a name of its own stands in for the module.
+            string name = "mod" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            File.Copy("/bin/sleep", Path.Combine(mFolder, name));
             TelmelinGlobal.Hi_Products = new HiProducts();
             TelmelinGlobal.PlugInMode = false;
             using (frmMain main = new frmMain())
-            using (Process module = Process.Start(new ProcessStartInfo("sleep", "30") { UseShellExecute = false }))
+            using (Process module = Process.Start(new ProcessStartInfo(Path.Combine(mFolder, name), "30") { UseShellExecute = false }))
             {
-                TelmelinGlobal.RunningModules.Add("sleep");
+                TelmelinGlobal.RunningModules.Add(name);
                 AccountTests.CloseDialogs(() => AccountTests.Click(main, "btnStartNormetix"));
                 Assert.True(TelmelinGlobal.PlugInMode);
 
