@@ -42,14 +42,14 @@ namespace VirtualShootingRange
 
         public frmDrillTargets(Image img, List<LtsCustomTarget> targets, int targetMode)
         {
-            InitializeComponent();
             mDrillImage = img;
+            mTargetMode = targetMode;
+            InitializeComponent();
             foreach (var loTarget in targets)
             {
                 mTargetId++;
                 mTargetList.Add(mTargetId, loTarget);
             }
-            mTargetMode = targetMode;
         }
 
         private void frmDrillTargets_Load(object sender, EventArgs e)

@@ -866,7 +866,7 @@ namespace VirtualShootingRange
             HitImages.Add(id, img);
             if (HitImages.Count > 10)
             {
-                var tid = HitImages.First().Key;
+                var tid = HitImages.Keys.Min();
                 HitImages[tid].Dispose();
                 HitImages[tid] = null;
                 HitImages.Remove(tid);

@@ -39,10 +39,10 @@ namespace VirtualShootingRange
 
         public frmProjectorView(LtsScenario scn)
         {
-            InitializeComponent();
-            mScenario = scn;
             // A clone, so disposing the shown bitmap at close leaves the scenario's image intact.
             imageToShow = (Bitmap)scn.BackgroundImageRaw.Clone();
+            InitializeComponent();
+            mScenario = scn;
             LtsCalibration.OnCalibrationOffsetChangedEvent += LtsCalibration_OnCalibrationOffsetChangedEvent;
             LtsDetection.DetectionArea.OnDetectionAreaChangedEvent += DetectionArea_OnDetectionAreaChangedEvent;
         }

@@ -109,8 +109,7 @@ namespace VirtualShootingRange
             txtName.Text = Drill.Name;
             txtDescription.Text = Drill.Description;
             cmbType.SelectedIndex = (int)Drill.CustomDrillType;
-            lblImage.Text = Drill.BackgroundImageRaw == null ? "No image" :
-                $"{Drill.BackgroundImageRaw.Width} x {Drill.BackgroundImageRaw.Height}";
+            ShowImageSize();
             cmbShootingDrill.SelectedIndex = -1;
             foreach (ShootingMode s in cmbShootingDrill.Items)
             {
@@ -125,6 +124,12 @@ namespace VirtualShootingRange
             }
             ShowTargetCount();
             mLoading = false;
+        }
+
+        private void ShowImageSize()
+        {
+            lblImage.Text = Drill.BackgroundImageRaw == null ? "No image" :
+                $"{Drill.BackgroundImageRaw.Width} x {Drill.BackgroundImageRaw.Height}";
         }
 
         private void ShowTargetCount()
@@ -168,7 +173,7 @@ namespace VirtualShootingRange
                 Drill.Close();
                 MessageBox.Show(ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
-            ShowDrill();
+            ShowImageSize();
         }
 
         private void btnTargets_Click(object sender, EventArgs e)

@@ -61,6 +61,7 @@ namespace VirtualShootingRange
             LoadCameraSettings();
 
             cmbDrillType.Items.AddRange(Enum.GetNames(typeof(ShootingModeEnum)));
+            cmbDrillType.SelectedIndex = 0;
             ReloadDrillList(null);
         }
 

@@ -1,0 +1,229 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using AlraDor;
+using LaserTrainingSystem;
+using Xunit;
+
+namespace VirtualShootingRange.Tests
+{
+    /// <summary>
+    /// The main window's camera group and hit handling, driven through its own handlers, with the
+    /// stand-in webcam playing frames made here (dark, with a bright spot at SpotX, SpotY).
+    /// </summary>
+    public class CameraDetectionTests : IDisposable
+    {
+        private const int SpotX = 640;
+        private const int SpotY = 360;
+        private static readonly string BinFolder = Path.GetDirectoryName(typeof(CameraDetectionTests).Assembly.Location);
+        private readonly string mFolder = Path.Combine(Path.GetTempPath(), "vsr-cam-" + Guid.NewGuid().ToString("N"));
+        private readonly frmMain mMain;
+
+        public CameraDetectionTests()
+        {
+            Directory.CreateDirectory(mFolder);
+            LtsParameters.InitParameters(Path.Combine(mFolder, "hiprm.hpf"));
+            TelmelinGlobal.Hi_License = new HiLicense(Path.Combine(mFolder, "hsrlts.lic"));
+            TelmelinGlobal.ShootingModesFolder = Path.Combine(mFolder, "modes");
+            TelmelinGlobal.AudioManager = new LtsAudioManager(Path.Combine(BinFolder, "Assets", "FX"));
+            TelmelinGlobal.ServiseModeOn = true;
+            mMain = new frmMain();
+            IntPtr handle = mMain.Handle;
+            Field("DrillManager").SetValue(mMain, new ShootingDrillManager());
+            Field("CurrentScenario").SetValue(mMain, new TelmelinScenario());
+            // As the main window's Load does.
+            LtsCalibration.OnCalibrationOffsetChangedEvent += OffsetChanged;
+        }
+
+        private void OffsetChanged(object sender, EventArgs e)
+        {
+            Call("LtsCalibration_OnCalibrationOffsetChangedEvent", sender, e);
+        }
+
+        public void Dispose()
+        {
+            if (Camera != null)
+            {
+                Call("CloseCamera");
+            }
+            LtsCalibration.OnCalibrationOffsetChangedEvent -= OffsetChanged;
+            mMain.Dispose();
+            TelmelinGlobal.ServiseModeOn = false;
+            LtsCalibration.ClearCalibration();
+            LtsDetection.RemoveAllFalseDetectionPoints();
+            LtsDetection.DetectionArea.SetDetectionArea(0, 1280, 0, 720);
+            Environment.SetEnvironmentVariable("WEBCAM_STANDIN_FOLDERS", null);
+            Directory.Delete(mFolder, true);
+        }
+
+        [Fact]
+        public void CameraHitIsCountedAndDrawnOnlyWithDetectionOn()
+        {
+            StartCamera(10);
+            Pump(1000);
+            Assert.Equal(0, HitCounter);
+
+            Call("btnLaserDetection_Click", null, EventArgs.Empty);
+
+            Assert.True(WaitFor(() => UiControl("lblHitCounter").Text != "0", 5000));
+            LaserHitPoint hit = LaserHits.First();
+            Assert.InRange(hit.XC, SpotX - 8, SpotX + 8);
+            Assert.InRange(hit.YC, SpotY - 8, SpotY + 8);
+        }
+
+        [Fact]
+        public void DraggedDetectionAreaLimitsDetectionAndTooSmallDragKeepsIt()
+        {
+            StartCamera(10);
+            Call("btnDetectionArea_Click", null, EventArgs.Empty);
+            Drag(100, 100, 400, 300);
+            Rectangle area = LtsDetection.DetectionArea.AreaRec;
+            Drag(500, 500, 505, 505);
+            Call("btnLaserDetection_Click", null, EventArgs.Empty);
+            Pump(1500);
+
+            Assert.InRange(area.X, 99, 102);
+            Assert.InRange(area.Right, 398, 402);
+            Assert.Equal(area, LtsDetection.DetectionArea.AreaRec);
+            Assert.Equal(0, HitCounter);
+        }
+
+        [Fact]
+        public void CalibrationArrowsMoveTheHitsAndClearRestoresThem()
+        {
+            Call("btnMoveOffsetPlus_Click", null, EventArgs.Empty);
+            Call("btnMoveUp_Click", null, EventArgs.Empty);
+            Hit(100, 100);
+            LaserHitPoint hit = LaserHits.Single();
+
+            Assert.Equal(new Point(105, 95), new Point(hit.XC, hit.YC));
+            Assert.Equal(5, LtsParameters.GetParam(AppParametersEnum.CalibrationOffsetX).ValueInt());
+
+            Call("btnClearCalibration_Click", null, EventArgs.Empty);
+
+            Assert.Equal(new Point(100, 100), new Point(hit.XC, hit.YC));
+        }
+
+        [Fact]
+        public void HitInFalseDetectionZoneIsIgnoredUntilTargetsAreCleared()
+        {
+            Call("falseDetectionTargetToolStripMenuItem_Click", null, EventArgs.Empty);
+            Drag(50, 50, 150, 150);
+            Hit(100, 100);
+            Hit(300, 300);
+
+            Assert.Single(LtsDetection.FalseDetectionTargets);
+            Assert.Equal(1, HitCounter);
+
+            Call("menuDeleteAllOTC_Click", null, EventArgs.Empty);
+            Hit(100, 100);
+
+            Assert.Empty(mMain.FalseDetectionTargets);
+            Assert.Equal(2, HitCounter);
+        }
+
+        [Fact]
+        public void RapidFireStopsDetectionWithTheWarning()
+        {
+            List<string> dialogs = new List<string>();
+            using (Timer timer = new Timer { Interval = 100 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                    {
+                        dialogs.Add(f.Text);
+                        f.Close();
+                    }
+                };
+                timer.Start();
+                StartCamera(1);
+                Call("btnLaserDetection_Click", null, EventArgs.Empty);
+
+                Assert.True(WaitFor(() => dialogs.Count > 0, 5000));
+            }
+
+            Assert.Equal(new[] { "Rapid Detection" }, dialogs);
+            Assert.False(Camera.LaserDetectionStatus);
+            Assert.Null(((ToolStripButton)Field("btnLaserDetection").GetValue(mMain)).BackgroundImage);
+        }
+
+        /// <summary>
+        /// Lists the stand-in webcam playing 10 frames (one in every spotEvery with the spot) and
+        /// starts it at 1280x720 as the camera group does.
+        /// </summary>
+        private void StartCamera(int spotEvery)
+        {
+            string frames = Path.Combine(mFolder, "frames");
+            Directory.CreateDirectory(frames);
+            for (int i = 0; i < 10; i++)
+            {
+                using (Bitmap b = new Bitmap(1280, 720))
+                using (Graphics g = Graphics.FromImage(b))
+                {
+                    g.Clear(Color.FromArgb(25, 25, 30));
+                    if (i % spotEvery == 0)
+                    {
+                        g.FillEllipse(Brushes.White, SpotX - 7, SpotY - 7, 14, 14);
+                    }
+                    b.Save(Path.Combine(frames, $"f{i}.png"), ImageFormat.Png);
+                }
+            }
+            Environment.SetEnvironmentVariable("WEBCAM_STANDIN_FOLDERS", frames);
+            LtsParameters.SetParam(AppParametersEnum.CameraResolution, 1);
+            Call("btnRefreshCamera_Click", null, EventArgs.Empty);
+            Call("btnStartCamera_Click", null, EventArgs.Empty);
+            Assert.Equal(1280, Camera.Resolution.Width);
+        }
+
+        /// <summary>
+        /// A left-button drag over the target area between two frame points.
+        /// </summary>
+        private void Drag(int x1, int y1, int x2, int y2)
+        {
+            MouseEventArgs At(int x, int y) => new MouseEventArgs(MouseButtons.Left, 1, (int)(x * mMain.ZoomXY), (int)(y * mMain.ZoomXY), 0);
+            Call("picBoxTargetArea_MouseDown", null, At(x1, y1));
+            Call("picBoxTargetArea_MouseMove", null, At(x2, y2));
+            Call("picBoxTargetArea_MouseUp", null, At(x2, y2));
+        }
+
+        private void Hit(int x, int y)
+        {
+            Call("Camera_OnLaserDetected", null, new LtsLaserDetectedEventArgs(new LaserHitPoint(1, x, y, 255, 255, 255)));
+        }
+
+        private LtsCamera Camera => (LtsCamera)Field("Camera").GetValue(mMain);
+        private int HitCounter => (int)Field("_HitCounter").GetValue(mMain);
+        private List<LaserHitPoint> LaserHits => (List<LaserHitPoint>)Field("_LaserHits").GetValue(mMain);
+        private Control UiControl(string name) => (Control)Field(name).GetValue(mMain);
+
+        private static FieldInfo Field(string name) => typeof(frmMain).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance);
+
+        private void Call(string method, params object[] args)
+        {
+            typeof(frmMain).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(mMain, args);
+        }
+
+        private static bool WaitFor(Func<bool> condition, int milliseconds)
+        {
+            Stopwatch w = Stopwatch.StartNew();
+            while (!condition() && w.ElapsedMilliseconds < milliseconds)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+            return condition();
+        }
+
+        private static void Pump(int milliseconds)
+        {
+            WaitFor(() => false, milliseconds);
+        }
+    }
+}

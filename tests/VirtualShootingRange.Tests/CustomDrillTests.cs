@@ -1,0 +1,156 @@
+using System;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using AlraDor.Security;
+using LaserTrainingSystem;
+using Xunit;
+
+namespace VirtualShootingRange.Tests
+{
+    /// <summary>
+    /// Custom drills: made and chosen in the drill manager, projected, hit through TelmelinScenario.
+    /// </summary>
+    public class CustomDrillTests : IDisposable
+    {
+        private readonly string mFolder = Path.Combine(Path.GetTempPath(), "vsr-custom-" + Guid.NewGuid().ToString("N"));
+
+        public CustomDrillTests()
+        {
+            Directory.CreateDirectory(mFolder);
+            HiSecurity.SetCryptoKey("TestCryptoKey-0123456789abcdefgh");
+            LtsParameters.InitParameters(Path.Combine(mFolder, "hiprm.hpf"));
+            TelmelinGlobal.AudioManager = new LtsAudioManager(Path.Combine(Path.GetDirectoryName(typeof(CustomDrillTests).Assembly.Location), "Assets", "FX"));
+            TelmelinGlobal.CustomDrillsFolder = mFolder;
+            TelmelinGlobal.ShootingModesFolder = mFolder;
+            TelmelinGlobal.SoundEnabled = false;
+            // A 640x360 camera area under a 1920x1080 image: one area pixel is 3 image pixels.
+            LtsDetection.DetectionArea.SetDetectionArea(0, 640, 0, 360);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(mFolder, true);
+        }
+
+        private static T Field<T>(object form, string name)
+        {
+            return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+        }
+
+        private static void Click(object form, string handler)
+        {
+            form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+        }
+
+        private static byte[] Png(int width, int height)
+        {
+            using (var bmp = new Bitmap(width, height))
+            using (var ms = new MemoryStream())
+            {
+                bmp.Save(ms, ImageFormat.Png);
+                return ms.ToArray();
+            }
+        }
+
+        private string Image169()
+        {
+            string image = Path.Combine(mFolder, "range.png");
+            File.WriteAllBytes(image, Png(1920, 1080));
+            return image;
+        }
+
+        private LtsScenario Scenario(CustomDrillTypeEnum type, params LtsCustomTarget[] targets)
+        {
+            var scenario = new LtsScenario { CustomDrillType = type };
+            scenario.AddImage(Image169());
+            targets.ToList().ForEach(t => scenario.AddOrUpdateTarget(t));
+            return scenario;
+        }
+
+        [Fact]
+        public void ADrillSavedInTheManager_IsListedAgain_AndSelectedWithItsImagesTargetsAndShootingDrill()
+        {
+            byte[] bull = Png(40, 40), silhouette = Png(30, 60);
+            var first = new frmDrillManager(new TelmelinScenario());
+            first.Show();
+            Field<TextBox>(first, "txtName").Text = "Bullseye";
+            Field<ComboBox>(first, "cmbType").SelectedIndex = (int)CustomDrillTypeEnum.PrecisionTargets;
+            LtsScenario drill = first.SelectedDrill.Scenario;
+            drill.AddImage(Image169());
+            drill.AddOrUpdateTarget(new LtsPrecisionTarget(bull, new Point(100, 200)));
+            drill.AddOrUpdateTarget(new LtsPrecisionTarget(silhouette, new Point(900, 300)));
+            ComboBox shootingDrills = Field<ComboBox>(first, "cmbShootingDrill");
+            shootingDrills.SelectedItem = shootingDrills.Items.Cast<ShootingMode>().Single(s => s.DrillName == "10 Shots");
+            Click(first, "btnSave_Click");
+            first.Close();
+            Assert.Null(first.SelectedDrill.Scenario);
+
+            var second = new frmDrillManager(new TelmelinScenario());
+            second.Show();
+            ListBox list = Field<ListBox>(second, "lstDrills");
+            Assert.Equal(new[] { "Bullseye" }, list.Items.Cast<string>());
+            list.SelectedIndex = 0;
+            Click(second, "btnSelect_Click");
+
+            Assert.True(second.DrillSelected);
+            TelmelinScenario selected = second.SelectedDrill;
+            Assert.True(selected.IsOpen);
+            Assert.Equal("Bullseye", selected.Scenario.Name);
+            Assert.Equal(CustomDrillTypeEnum.PrecisionTargets, selected.Scenario.CustomDrillType);
+            Assert.Equal(new ShotLimitShootingMode().DrillId, selected.Scenario.DrillId);
+            Assert.Equal(new Size(1920, 1080), selected.Scenario.BackgroundImageRaw.Size);
+            Assert.Equal(new[] { bull, silhouette }, selected.CustomTargets.Cast<LtsPrecisionTarget>().Select(t => t.TargetImage));
+            Assert.Equal(new Point(900, 300), selected.CustomTargets[1].TargetLocation);
+            Assert.Equal(3f, selected.ZoomXDetArea);
+        }
+
+        [Fact]
+        public void AHitOnTheProjection_IsMappedOntoADrawnTarget_UntilItIsDestroyed()
+        {
+            var target = new LtsRectangleTarget(300, 300, 150, 150) { Strength = 2 };
+            var drill = new TelmelinScenario { Scenario = Scenario(CustomDrillTypeEnum.CustomTargets, target) };
+            drill.ResetZoomXYDetArea();
+            using (var projection = new frmProjectorView(drill.Scenario))
+            {
+                drill.SetProjection(projection);
+                // Area point (120,120) is image point (360,360), inside the target; (20,20) is not.
+                Func<int, int, TargetHitStatusEnum> shoot = (x, y) => drill.AddHitPoint(new LaserHitPoint(x, y) { XrC = x, YrC = y }).HitStatus;
+
+                Assert.Equal(TargetHitStatusEnum.NoHit, shoot(20, 20));
+                Assert.Equal(TargetHitStatusEnum.Hit, shoot(120, 120));
+                Assert.Equal(TargetHitStatusEnum.HitAndDestroyed, shoot(120, 120));
+                Assert.Equal(TargetHitStatusEnum.NoHit, shoot(120, 120));
+                Assert.True(target.Destroyed);
+            }
+        }
+
+        [Fact]
+        public void APrecisionTargetKeepsItsHit_AndGrowsWhenTheShootingDistanceShrinks()
+        {
+            var target = new LtsPrecisionTarget(Png(400, 400), new Point(0, 0));
+            var drill = new TelmelinScenario { Scenario = Scenario(CustomDrillTypeEnum.PrecisionTargets, target) };
+            drill.ResetZoomXYDetArea();
+            using (var projection = new frmProjectorView(drill.Scenario))
+            {
+                projection.Show();
+                drill.SetProjection(projection);
+                var box = Field<System.Collections.Generic.Dictionary<LtsPrecisionTarget, PrecisionTargetPicBox>>(projection, "PrecisionTargets")[target];
+                LtsParameters.MeasurementUnits = MeasurementUnitsEnum.Metric;
+
+                drill.AddHitPoint(new LaserHitPoint(1, 1) { XrC = 1, YrC = 1 });
+                Assert.Single(target.TargetHits);
+
+                projection.ApplyDistance(100, 5, 25, 1);
+                int far = box.Width;
+                projection.ApplyDistance(100, 5, 10, 1);
+                Assert.True(box.Width > far, $"{box.Width} > {far}");
+                Assert.Single(target.TargetHits);
+                Assert.Single(Field<System.Collections.Generic.List<PointF>>(box, "TargetHits"));
+            }
+        }
+    }
+}
