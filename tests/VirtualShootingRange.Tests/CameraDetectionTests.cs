@@ -5,46 +5,24 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
-using AlraDor;
 using LaserTrainingSystem;
 using Xunit;
 
 namespace VirtualShootingRange.Tests
 {
     /// <summary>
-    /// The main window's camera group and hit handling, driven through its own handlers, with the
-    /// stand-in webcam playing frames made here (dark, with a bright spot at SpotX, SpotY).
+    /// The main window's camera group and hit handling, driven through its own handlers in
+    /// service mode, with the stand-in webcam playing frames made here (dark, with a bright spot at
+    /// SpotX, SpotY).
     /// </summary>
     public class CameraDetectionTests : IDisposable
     {
         private const int SpotX = 640;
         private const int SpotY = 360;
-        private static readonly string BinFolder = Path.GetDirectoryName(typeof(CameraDetectionTests).Assembly.Location);
         private readonly string mFolder = Path.Combine(Path.GetTempPath(), "vsr-cam-" + Guid.NewGuid().ToString("N"));
-        private readonly frmMain mMain;
-
-        public CameraDetectionTests()
-        {
-            Directory.CreateDirectory(mFolder);
-            LtsParameters.InitParameters(Path.Combine(mFolder, "hiprm.hpf"));
-            TelmelinGlobal.Hi_License = new HiLicense(Path.Combine(mFolder, "hsrlts.lic"));
-            TelmelinGlobal.ShootingModesFolder = Path.Combine(mFolder, "modes");
-            TelmelinGlobal.AudioManager = new LtsAudioManager(Path.Combine(BinFolder, "Assets", "FX"));
-            TelmelinGlobal.ServiseModeOn = true;
-            mMain = new frmMain();
-            IntPtr handle = mMain.Handle;
-            Field("DrillManager").SetValue(mMain, new ShootingDrillManager());
-            Field("CurrentScenario").SetValue(mMain, new TelmelinScenario());
-            // As the main window's Load does.
-            LtsCalibration.OnCalibrationOffsetChangedEvent += OffsetChanged;
-        }
-
-        private void OffsetChanged(object sender, EventArgs e)
-        {
-            Call("LtsCalibration_OnCalibrationOffsetChangedEvent", sender, e);
-        }
+        private readonly MainWindow mWindow = new MainWindow();
+        private frmMain Main => mWindow.Main;
 
         public void Dispose()
         {
@@ -52,14 +30,14 @@ namespace VirtualShootingRange.Tests
             {
                 Call("CloseCamera");
             }
-            LtsCalibration.OnCalibrationOffsetChangedEvent -= OffsetChanged;
-            mMain.Dispose();
             TelmelinGlobal.ServiseModeOn = false;
-            LtsCalibration.ClearCalibration();
             LtsDetection.RemoveAllFalseDetectionPoints();
-            LtsDetection.DetectionArea.SetDetectionArea(0, 1280, 0, 720);
             Environment.SetEnvironmentVariable("WEBCAM_STANDIN_FOLDERS", null);
-            Directory.Delete(mFolder, true);
+            mWindow.Dispose();
+            if (Directory.Exists(mFolder))
+            {
+                Directory.Delete(mFolder, true);
+            }
         }
 
         [Fact]
@@ -71,7 +49,7 @@ namespace VirtualShootingRange.Tests
 
             Call("btnLaserDetection_Click", null, EventArgs.Empty);
 
-            Assert.True(WaitFor(() => UiControl("lblHitCounter").Text != "0", 5000));
+            Assert.True(WaitFor(() => MainWindow.Field<Label>(Main, "lblHitCounter").Text != "0", 5000));
             LaserHitPoint hit = LaserHits.First();
             Assert.InRange(hit.XC, SpotX - 8, SpotX + 8);
             Assert.InRange(hit.YC, SpotY - 8, SpotY + 8);
@@ -124,7 +102,7 @@ namespace VirtualShootingRange.Tests
             Call("menuDeleteAllOTC_Click", null, EventArgs.Empty);
             Hit(100, 100);
 
-            Assert.Empty(mMain.FalseDetectionTargets);
+            Assert.Empty(Main.FalseDetectionTargets);
             Assert.Equal(2, HitCounter);
         }
 
@@ -151,12 +129,13 @@ namespace VirtualShootingRange.Tests
 
             Assert.Equal(new[] { "Rapid Detection" }, dialogs);
             Assert.False(Camera.LaserDetectionStatus);
-            Assert.Null(((ToolStripButton)Field("btnLaserDetection").GetValue(mMain)).BackgroundImage);
+            Assert.Null(MainWindow.Field<ToolStripButton>(Main, "btnLaserDetection").BackgroundImage);
         }
 
         /// <summary>
-        /// Lists the stand-in webcam playing 10 frames (one in every spotEvery with the spot) and
-        /// starts it at 1280x720 as the camera group does.
+        /// Lists the stand-in webcam alone (no industrial camera driver; as the start-up lists, without
+        /// the driver question) playing 10 frames, one in every spotEvery with the spot, and starts it
+        /// at 1280x720 as the camera group does.
         /// </summary>
         private void StartCamera(int spotEvery)
         {
@@ -176,8 +155,10 @@ namespace VirtualShootingRange.Tests
                 }
             }
             Environment.SetEnvironmentVariable("WEBCAM_STANDIN_FOLDERS", frames);
+            Environment.SetEnvironmentVariable("PYLON_STANDIN_FOLDERS", null);
+            TelmelinGlobal.ServiseModeOn = true;
             LtsParameters.SetParam(AppParametersEnum.CameraResolution, 1);
-            Call("btnRefreshCamera_Click", null, EventArgs.Empty);
+            Call("RefreshCameraDevice", false);
             Call("btnStartCamera_Click", null, EventArgs.Empty);
             Assert.Equal(1280, Camera.Resolution.Width);
         }
@@ -187,7 +168,7 @@ namespace VirtualShootingRange.Tests
         /// </summary>
         private void Drag(int x1, int y1, int x2, int y2)
         {
-            MouseEventArgs At(int x, int y) => new MouseEventArgs(MouseButtons.Left, 1, (int)(x * mMain.ZoomXY), (int)(y * mMain.ZoomXY), 0);
+            MouseEventArgs At(int x, int y) => new MouseEventArgs(MouseButtons.Left, 1, (int)(x * Main.ZoomXY), (int)(y * Main.ZoomXY), 0);
             Call("picBoxTargetArea_MouseDown", null, At(x1, y1));
             Call("picBoxTargetArea_MouseMove", null, At(x2, y2));
             Call("picBoxTargetArea_MouseUp", null, At(x2, y2));
@@ -198,16 +179,13 @@ namespace VirtualShootingRange.Tests
             Call("Camera_OnLaserDetected", null, new LtsLaserDetectedEventArgs(new LaserHitPoint(1, x, y, 255, 255, 255)));
         }
 
-        private LtsCamera Camera => (LtsCamera)Field("Camera").GetValue(mMain);
-        private int HitCounter => (int)Field("_HitCounter").GetValue(mMain);
-        private List<LaserHitPoint> LaserHits => (List<LaserHitPoint>)Field("_LaserHits").GetValue(mMain);
-        private Control UiControl(string name) => (Control)Field(name).GetValue(mMain);
-
-        private static FieldInfo Field(string name) => typeof(frmMain).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance);
+        private LtsCamera Camera => MainWindow.Field<LtsCamera>(Main, "Camera");
+        private int HitCounter => MainWindow.Field<int>(Main, "_HitCounter");
+        private List<LaserHitPoint> LaserHits => MainWindow.Field<List<LaserHitPoint>>(Main, "_LaserHits");
 
         private void Call(string method, params object[] args)
         {
-            typeof(frmMain).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(mMain, args);
+            MainWindow.Call(Main, method, args);
         }
 
         private static bool WaitFor(Func<bool> condition, int milliseconds)

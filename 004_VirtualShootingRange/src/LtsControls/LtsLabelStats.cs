@@ -4,16 +4,13 @@ using System.Windows.Forms;
 namespace VirtualShootingRange.LtsControls
 {
     /// <summary>
-    /// Statistics label: SetStatus(false) shows the value in the warning colours, SetStatus(true)
-    /// brings the label's own colours back. Border is the width of a frame drawn inside the label,
-    /// 0 for none.
+    /// Statistics label: SetStatus shows the value on the program's label background when it is
+    /// OK and on a warning colour when it is not. Border is the width of a frame drawn inside the
+    /// label, 0 for none.
     /// </summary>
     public class LtsLabelStats : Label
     {
         private int mBorder = 0;
-        private bool mStatusOk = true;
-        private Color mBackColor;
-        private Color mForeColor;
 
         public int Border
         {
@@ -27,20 +24,7 @@ namespace VirtualShootingRange.LtsControls
 
         public void SetStatus(bool ok)
         {
-            if (ok == mStatusOk) return;
-            mStatusOk = ok;
-            if (ok)
-            {
-                BackColor = mBackColor;
-                ForeColor = mForeColor;
-            }
-            else
-            {
-                mBackColor = BackColor;
-                mForeColor = ForeColor;
-                BackColor = Color.DarkRed;
-                ForeColor = Color.Yellow;
-            }
+            BackColor = ok ? TelmelinGlobal.LabelBkgColor : Color.DarkRed;
         }
 
         protected override void OnPaint(PaintEventArgs e)
