@@ -27,7 +27,7 @@ namespace AlraDor.API.Tests
             {
                 StartInfo = new ProcessStartInfo("mono", $"AlraDorService.exe {port}")
                 {
-                    WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory,
+                    WorkingDirectory = System.IO.Path.GetDirectoryName(typeof(StandInFixture).Assembly.Location),
                     UseShellExecute = false,
                     RedirectStandardOutput = true
                 }

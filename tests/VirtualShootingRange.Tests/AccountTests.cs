@@ -21,6 +21,7 @@ namespace VirtualShootingRange.Tests
     {
         private readonly string mFolder = Path.Combine(Path.GetTempPath(), "vsr-acc-" + Guid.NewGuid().ToString("N"));
         private readonly Process mService;
+        private readonly string mLicenseFile = TelmelinGlobal.LicenseFile;
 
         public AccountTests()
         {
@@ -37,6 +38,7 @@ namespace VirtualShootingRange.Tests
         public void Dispose()
         {
             mService.Kill();
+            TelmelinGlobal.LicenseFile = mLicenseFile;
             Directory.Delete(mFolder, true);
         }
 

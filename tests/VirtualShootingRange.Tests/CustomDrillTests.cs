@@ -17,6 +17,7 @@ namespace VirtualShootingRange.Tests
     public class CustomDrillTests : IDisposable
     {
         private readonly string mFolder = Path.Combine(Path.GetTempPath(), "vsr-custom-" + Guid.NewGuid().ToString("N"));
+        private readonly string mCustomDrillsFolder = TelmelinGlobal.CustomDrillsFolder, mShootingModesFolder = TelmelinGlobal.ShootingModesFolder;
 
         public CustomDrillTests()
         {
@@ -33,6 +34,8 @@ namespace VirtualShootingRange.Tests
 
         public void Dispose()
         {
+            TelmelinGlobal.CustomDrillsFolder = mCustomDrillsFolder;
+            TelmelinGlobal.ShootingModesFolder = mShootingModesFolder;
             Directory.Delete(mFolder, true);
         }
 
@@ -106,6 +109,8 @@ namespace VirtualShootingRange.Tests
             Assert.Equal(new[] { bull, silhouette }, selected.CustomTargets.Cast<LtsPrecisionTarget>().Select(t => t.TargetImage));
             Assert.Equal(new Point(900, 300), selected.CustomTargets[1].TargetLocation);
             Assert.Equal(3f, selected.ZoomXDetArea);
+            // Closed, so the scenario stops reacting to the static calibration events of later tests.
+            selected.CloseScenario();
         }
 
         [Fact]
@@ -125,6 +130,7 @@ namespace VirtualShootingRange.Tests
                 Assert.Equal(TargetHitStatusEnum.HitAndDestroyed, shoot(120, 120));
                 Assert.Equal(TargetHitStatusEnum.NoHit, shoot(120, 120));
                 Assert.True(target.Destroyed);
+                drill.CloseScenario();
             }
         }
 
@@ -150,6 +156,7 @@ namespace VirtualShootingRange.Tests
                 Assert.True(box.Width > far, $"{box.Width} > {far}");
                 Assert.Single(target.TargetHits);
                 Assert.Single(Field<System.Collections.Generic.List<PointF>>(box, "TargetHits"));
+                drill.CloseScenario();
             }
         }
     }

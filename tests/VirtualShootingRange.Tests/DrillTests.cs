@@ -14,6 +14,7 @@ namespace VirtualShootingRange.Tests
     public class DrillTests : IDisposable
     {
         private readonly string mFolder = Path.Combine(Path.GetTempPath(), "vsr-drill-" + Guid.NewGuid().ToString("N"));
+        private readonly string mShootingModesFolder = TelmelinGlobal.ShootingModesFolder;
         private readonly ShootingDrillManager mManager;
         private ShootingDrillResult mResult;
         private int mFinished;
@@ -34,6 +35,7 @@ namespace VirtualShootingRange.Tests
 
         public void Dispose()
         {
+            TelmelinGlobal.ShootingModesFolder = mShootingModesFolder;
             Directory.Delete(mFolder, true);
         }
 

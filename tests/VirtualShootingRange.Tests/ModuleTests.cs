@@ -16,6 +16,7 @@ namespace VirtualShootingRange.Tests
     public class ModuleTests : IDisposable
     {
         private readonly string mFolder = Path.Combine(Path.GetTempPath(), "vsr-mod-" + Guid.NewGuid().ToString("N"));
+        private readonly string mModulesFolder = TelmelinGlobal.ModulesFolder, mModuleInstaller = TelmelinGlobal.ModuleInstaller;
 
         public ModuleTests()
         {
@@ -28,6 +29,8 @@ namespace VirtualShootingRange.Tests
         {
             HiModuleManager.Modules.Clear();
             Environment.SetEnvironmentVariable("ALRADOR_STANDIN_FILES", null);
+            TelmelinGlobal.ModulesFolder = mModulesFolder;
+            TelmelinGlobal.ModuleInstaller = mModuleInstaller;
             Directory.Delete(mFolder, true);
         }
 

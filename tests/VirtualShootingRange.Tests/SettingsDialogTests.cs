@@ -15,6 +15,7 @@ namespace VirtualShootingRange.Tests
     public class SettingsDialogTests : IDisposable
     {
         private readonly string mFolder = Path.Combine(Path.GetTempPath(), "vsr-settings-" + Guid.NewGuid().ToString("N"));
+        private readonly string mShootingModesFolder = TelmelinGlobal.ShootingModesFolder;
         private readonly frmTelmelinSettings mDialog;
 
         public SettingsDialogTests()
@@ -31,6 +32,7 @@ namespace VirtualShootingRange.Tests
         public void Dispose()
         {
             mDialog.Dispose();
+            TelmelinGlobal.ShootingModesFolder = mShootingModesFolder;
             Directory.Delete(mFolder, true);
         }
 
