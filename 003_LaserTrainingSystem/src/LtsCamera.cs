@@ -30,8 +30,8 @@ namespace LaserTrainingSystem
                 if (lastFrameIdIndex <= 60)
                 {
                     //on rapid fire switch off detection
-                    OnRapidDetectionEvent?.Invoke(this, new LtsCamRapidDetectionEventArgs(lastFrameIdIndex));
                     StartStopLaserDetection(false);
+                    OnRapidDetectionEvent?.Invoke(this, new LtsCamRapidDetectionEventArgs(lastFrameIdIndex));
                 }
 
                 detectCounter = 0;

@@ -70,9 +70,9 @@ namespace VirtualShootingRange
         { 
             var s = this.DrillTime;
             
-            // Only the Minutes part is used, so hours are dropped. The last field is hundredths
-            // shown with three digits, e.g. 1234 ms gives 00:01:023.
-            return string.Format("{0:00}:{1:00}:{2:000}", s.Minutes, s.Seconds, s.Milliseconds / 10);
+            // Only the Minutes part is used, so hours are dropped. The last field is the
+            // milliseconds, e.g. 1234 ms gives 00:01:234.
+            return string.Format("{0:00}:{1:00}:{2:000}", s.Minutes, s.Seconds, s.Milliseconds);
         }
     }
 }

@@ -14,7 +14,7 @@ namespace VirtualShootingRange
         {
             DrillId = new Guid("{C6701C42-9C01-432F-A27E-A24B3334E96F}");
             DrillName = "Free Shooting";
-            ShootingModeType = ShootingModeEnum.Timed;
+            ShootingModeType = ShootingModeEnum.Free;
         }
 
         public override bool Update(DrillHitInfo hitInfo)

@@ -15,7 +15,14 @@ namespace VirtualShootingRange
     {
         public Guid DrillId { get; set; }
         public string DrillName { get; set; }
-        public ShootingModeEnum ShootingModeType { get; set; }
+        private ShootingModeEnum mShootingModeType;
+        public ShootingModeEnum ShootingModeType
+        {
+            get { return mShootingModeType; }
+            // Derived constructors set the type after the base constructor, so the result is made
+            // again here to record it.
+            set { mShootingModeType = value; DrillResult = new ShootingDrillResult(value); }
+        }
 
         public bool HasTimeLimit
         {
@@ -48,8 +55,6 @@ namespace VirtualShootingRange
         public ShootingMode()
         {
             DrillHits = new List<DrillHitInfo>();
-            // This runs before any derived constructor body, so the result records whatever
-            // ShootingModeType holds at this point.
             DrillResult = new ShootingDrillResult(ShootingModeType);
         }
 

@@ -1608,6 +1608,7 @@ namespace VirtualShootingRange
             CustomTargets.Clear();
             LtsDetection.RemoveAllFalseDetectionPoints();
             ResetTargets();
+            RefreshTargetMenu();
             picBoxTargetArea.Refresh();
         }
         #endregion
@@ -1708,6 +1709,15 @@ namespace VirtualShootingRange
         {
             foreach (var ct in CustomTargets)
             {
+                try
+                {
+                    ct.CheckTargetCollision(target);
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(ex.Message, "Add Target", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return;
+                }
             }
             target.SetSounds(TelmelinGlobal.AudioManager.DefaultSoundTargetImpact,
                 TelmelinGlobal.AudioManager.DefaultSoundTargetDestroy);

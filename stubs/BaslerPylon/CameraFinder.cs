@@ -1,7 +1,8 @@
 // Stand-in for the camera enumeration of the industrial camera SDK (Basler.Pylon): CameraFinder,
 // ICameraInfo and CameraInfoKey. Each folder named in the PYLON_STANDIN_FOLDERS setting (an
 // environment variable, folders separated by the path separator) is one camera that plays the
-// image files of that folder. Without the setting the SDK counts as not installed.
+// image files of that folder, as a daA1280-54um (a model the program configures in full). Without
+// the setting the SDK counts as not installed.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -43,9 +44,9 @@ namespace Basler.Pylon
                 string serial = (40000001 + cameras.Count).ToString();
                 cameras.Add(new CameraInfo(new Dictionary<string, string>
                 {
-                    { CameraInfoKey.FriendlyName, "StandIn-1280 (" + serial + ")" },
+                    { CameraInfoKey.FriendlyName, "daA1280-54um (" + serial + ")" },
                     { CameraInfoKey.SerialNumber, serial },
-                    { CameraInfoKey.ModelName, "StandIn-1280" },
+                    { CameraInfoKey.ModelName, "daA1280-54um" },
                     { CameraInfoKey.FullName, Path.GetFullPath(folder) },
                     { CameraInfoKey.VendorName, "Stand-in" }
                 }));

@@ -68,20 +68,29 @@ namespace LaserTrainingSystem.Tests
         }
 
         [Fact]
-        public void BaslerCamera_IsListedAndDetectsTheSpot()
+        public void BaslerCamera_IsListedOpensAtTheStoredAlignmentAndDetectsTheSpot()
         {
-            WriteFrame(800, 600, new Point(500, 200));
+            WriteFrame(960, 540, new Point(500, 200));
             Environment.SetEnvironmentVariable("PYLON_STANDIN_FOLDERS", mFolder);
             var info = new LtsCameraInfo();
             info.UpdateAvailableCameras();
 
             LtsCameraInfoItem item = Assert.Single(info.AvailableBaslerCameras);
             Assert.Equal(CameraSearchStatus.OK, info.BaslerCameraSearchStatus.SearchStatus);
-            Assert.Equal("STANDIN - 40000001", item.CameraName);
-            LtsCameraResolution resolution = item.AvailableResolutions.First(r => r.Width == 800 && r.FPS == 40);
+            Assert.Equal("DAA1280 - 40000001", item.CameraName);
+            LtsCameraResolution resolution = item.AvailableResolutions.First(r => r.Width == 960);
+            LtsParameters.SetParam(AppParametersEnum.CameraOffsetX, 2);
+            LtsParameters.SetParam(AppParametersEnum.CameraOffsetY, 2);
 
             var camera = new LtsBaslerCamera(item, resolution);
-            LaserHitPoint hit = DetectHit(camera, camera.StartCamera, camera.StopCamera);
+            long[] offsets = null;
+            LaserHitPoint hit = DetectHit(camera, () =>
+            {
+                bool started = camera.StartCamera();
+                offsets = new[] { camera.CameraDevice.Parameters[Basler.Pylon.PLCamera.OffsetX].GetValue(), camera.CameraDevice.Parameters[Basler.Pylon.PLCamera.OffsetY].GetValue() };
+                return started;
+            }, camera.StopCamera);
+            Assert.Equal(new long[] { 320, 180 }, offsets);
             Assert.NotNull(hit);
             Assert.InRange(hit.X, 497, 503);
             Assert.InRange(hit.Y, 197, 203);

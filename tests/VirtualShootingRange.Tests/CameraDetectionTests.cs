@@ -110,6 +110,7 @@ namespace VirtualShootingRange.Tests
         public void RapidFireStopsDetectionWithTheWarning()
         {
             List<string> dialogs = new List<string>();
+            bool detectingAtTheEvent = true;
             using (Timer timer = new Timer { Interval = 100 })
             {
                 timer.Tick += (s, e) =>
@@ -122,12 +123,15 @@ namespace VirtualShootingRange.Tests
                 };
                 timer.Start();
                 StartCamera(1);
+                LtsCamera camera = Camera;
+                camera.OnRapidDetectionEvent += (s, e) => detectingAtTheEvent = camera.LaserDetectionStatus;
                 Call("btnLaserDetection_Click", null, EventArgs.Empty);
 
                 Assert.True(WaitFor(() => dialogs.Count > 0, 5000));
             }
 
             Assert.Equal(new[] { "Rapid Detection" }, dialogs);
+            Assert.False(detectingAtTheEvent);
             Assert.False(Camera.LaserDetectionStatus);
             Assert.Null(MainWindow.Field<ToolStripButton>(Main, "btnLaserDetection").BackgroundImage);
         }

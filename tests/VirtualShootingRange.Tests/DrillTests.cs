@@ -60,6 +60,7 @@ namespace VirtualShootingRange.Tests
             }
 
             Assert.False(mManager.DrillRunning);
+            Assert.Equal(ShootingModeEnum.ShotLimit, mResult.ShootingMode);
             Assert.Equal(10, mResult.HitCounter);
             Assert.Equal(3, mResult.HitMissed);
             Assert.Equal(14, mResult.TotalScore);
@@ -104,6 +105,8 @@ namespace VirtualShootingRange.Tests
             Assert.False(mManager.DrillRunning);
             Assert.Equal(1, mResult.HitCounter);
             Assert.InRange(mResult.DrillTimeMs, 900, 1000);
+            mResult.DrillTimeMs = 62804;
+            Assert.Equal("01:02:804", mResult.DrillTimeString());
         }
 
         [Fact]
@@ -120,20 +123,23 @@ namespace VirtualShootingRange.Tests
         }
 
         [Fact]
-        public void SavedDrillFileIsReadBack()
+        public void SavedDrillFilesAreReadBackWithTheirType()
         {
             HiSecurity.SetCryptoKey("TestCryptoKey-0123456789abcdefgh");
             ShootingMode drill = ShootingMode.CreateEmptyDrill(ShootingModeEnum.ScoreLimit);
             drill.DrillName = "Five Points";
             drill.ScoreToReach = 5;
             drill.SaveDrill(Path.Combine(mFolder, "five.smd"));
+            ShootingMode free = ShootingMode.CreateEmptyDrill(ShootingModeEnum.Free);
+            free.SaveDrill(Path.Combine(mFolder, "free.smd"));
 
             mManager.ReloadDrills();
             ShootingMode read = mManager.Drills[drill.DrillId];
             Assert.IsType<ScoreLimitShootingMode>(read);
             Assert.Equal("Five Points", read.DrillName);
             Assert.Equal(5, read.ScoreToReach);
-            Assert.Equal(7, mManager.Drills.Count);
+            Assert.Equal(ShootingModeEnum.Free, mManager.Drills[free.DrillId].ShootingModeType);
+            Assert.Equal(8, mManager.Drills.Count);
         }
     }
 }

@@ -63,6 +63,27 @@ namespace VirtualShootingRange.Tests
         }
 
         [Fact]
+        public void AddRefusesAnOverlappingTargetAndDeleteAllEmptiesTheMenu()
+        {
+            using (MainWindow window = new MainWindow())
+            {
+                frmMain main = window.Main;
+                ToolStripMenuItem menu = MainWindow.Field<ToolStripMenuItem>(main, "menuEditOTC");
+                main.AddCustomTarget(new LtsCircleTarget(100, 100, 20));
+                List<string> dialogs = AccountTests.CloseDialogs(() => main.AddCustomTarget(new LtsRectangleTarget(90, 90, 40, 40)));
+                main.AddCustomTarget(new LtsRectangleTarget(200, 200, 40, 40));
+
+                Assert.Equal(new[] { "Add Target" }, dialogs);
+                Assert.Equal(2, main.CustomTargets.Count);
+                Assert.Equal(2, menu.DropDownItems.Count);
+
+                MainWindow.Call(main, "menuDeleteAllOTC_Click", null, EventArgs.Empty);
+                Assert.Empty(main.CustomTargets);
+                Assert.Empty(menu.DropDownItems);
+            }
+        }
+
+        [Fact]
         public void TargetEditAppliesChangesAndRefusesACollision()
         {
             LtsParameters.InitParameters(mLog + ".hpf");

@@ -4,9 +4,9 @@ using System.Windows.Forms;
 namespace VirtualShootingRange.LtsControls
 {
     /// <summary>
-    /// Statistics label: SetStatus shows the value on the program's label background when it is
-    /// OK and on a warning colour when it is not. Border is the width of a frame drawn inside the
-    /// label, 0 for none.
+    /// Statistics label: it shows its value on the program's label background from the start;
+    /// SetStatus keeps that background when the value is OK and shows a warning colour when it is
+    /// not. Border is the width of a frame drawn inside the label, 0 for none.
     /// </summary>
     public class LtsLabelStats : Label
     {
@@ -25,6 +25,12 @@ namespace VirtualShootingRange.LtsControls
         public void SetStatus(bool ok)
         {
             BackColor = ok ? TelmelinGlobal.LabelBkgColor : Color.DarkRed;
+        }
+
+        protected override void OnCreateControl()
+        {
+            base.OnCreateControl();
+            SetStatus(true);
         }
 
         protected override void OnPaint(PaintEventArgs e)
