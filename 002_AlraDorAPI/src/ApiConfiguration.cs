@@ -18,6 +18,7 @@ namespace AlraDor.API
         /// Guards RequestLogin so only one login request runs at a time.
         /// </summary>
         private static bool firstLoginRequest = false;
+        private static readonly object loginRequestLock = new object();
 
         /// <summary>
         /// Gets or sets the JWT (JSON Web Token) used for authentication in API requests.
@@ -65,10 +66,13 @@ namespace AlraDor.API
         {
             // Once the flag is set and the handler returns null, the flag is never cleared, so no
             // later 401 triggers a login again.
-            if (firstLoginRequest)
-                return;
+            lock (loginRequestLock)
+            {
+                if (firstLoginRequest)
+                    return;
 
-            firstLoginRequest = true;
+                firstLoginRequest = true;
+            }
             var param = e_OnRequestLogin?.Invoke();
 
             if (param == null)

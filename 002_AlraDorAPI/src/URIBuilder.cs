@@ -31,17 +31,17 @@ namespace AlraDor.API
             var builder = new StringBuilder();
             builder.Append(baseAddress);
 
-            // Keys and values are inserted as they are, with no URL encoding, so values containing
-            // "&", "=" or spaces change the query. Example: {a=1, b=x} gives base?a=1&b=x.
+            // Values are URL-encoded, so "&", "=" or spaces stay inside their value.
+            // Example: {a=1, b=x y} gives base?a=1&b=x%20y.
             var val = @params.Keys.ElementAt(0);
-            builder.Append($"?{val}={@params[val]}");
+            builder.Append($"?{val}={Uri.EscapeDataString($"{@params[val]}")}");
 
             // ElementAt on the key collection walks from the start each time, so the loop cost
             // grows with the square of the parameter count.
             for (int i = 1; i < @params.Count; i++)
             {
                 val = @params.Keys.ElementAt(i);
-                builder.Append($"&{val}={@params[val]}");
+                builder.Append($"&{val}={Uri.EscapeDataString($"{@params[val]}")}");
             }
 
             return new Uri(builder.ToString());

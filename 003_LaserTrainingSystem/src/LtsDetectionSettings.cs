@@ -21,6 +21,7 @@ namespace LaserTrainingSystem
 
         public ByColorDetectionSettings byColorSettings { get; } = new ByColorDetectionSettings();
 
+        public bool LuminosityValidation { get; private set; } = true;
         public double LuminosityMinThresholds { get; private set; } = 0;
         public double LuminosityMaxThresholds { get; private set; } = 1;
         public bool AreaCheck { get; private set; } = false;
@@ -43,6 +44,7 @@ namespace LaserTrainingSystem
 
         public void ChangeLuminosityValidationSettings(bool luminosityValidation, double minThreshold, double maxThreshold)
         {
+            LuminosityValidation = luminosityValidation;
             LuminosityMinThresholds = minThreshold;
             LuminosityMaxThresholds = maxThreshold;
         }

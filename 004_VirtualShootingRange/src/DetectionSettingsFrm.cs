@@ -78,10 +78,13 @@ namespace VirtualShootingRange
             minLumTB.Enabled = lumCheckCB.Checked;
             maxLumTB.Enabled = lumCheckCB.Checked;
             // Each Value set below raises its handler and pushes to settings. The minimum goes
-            // first with the designer maximum still in place, and the next line corrects it.
+            // first with the designer maximum still in place, and the next line corrects it; the
+            // check box's flag goes with them, so the stored flag is read first and set last.
             // NumericUpDown throws for luminosity outside 0..1 or a radius outside 0..100.
+            bool luminosityValidation = settings.LuminosityValidation;
             minLumTB.Value = (decimal)settings.LuminosityMinThresholds;
             maxLumTB.Value = (decimal)settings.LuminosityMaxThresholds;
+            lumCheckCB.Checked = luminosityValidation;
             areaCheckCB.Checked = settings.AreaCheck;
             areaCheckTB.Enabled = areaCheckCB.Checked;
             areaCheckTB.Value = (decimal)settings.AreaCheckSize;
@@ -134,7 +137,7 @@ namespace VirtualShootingRange
             rMaxSlider.Enabled = colorthreshold.useRed;
             rMinSlider.Enabled = colorthreshold.useRed;
 
-            // Assigning Value raises no Scroll, so loading the sliders writes nothing back.
+            // Assigning Value raises no Scroll; loading the boxes below writes the same values back.
             // TrackBar and these NumericUpDowns throw outside 0..255, so profile limits must stay
             // in that range.
             bMinSlider.Value = colorthreshold.minBlue;
@@ -263,10 +266,9 @@ namespace VirtualShootingRange
         }
 
         /// <summary>
-        /// There is no index check here because the sliders are disabled whenever either index is
-        /// -1, so Scroll only arrives with a valid profile. Setting the box raises its
-        /// ValueChanged, which sets the slider again; assigning TrackBar.Value raises no Scroll, so
-        /// this does not loop.
+        /// There is no index check here because the sliders and boxes are disabled whenever either
+        /// index is -1, so Scroll only arrives with a valid profile. Setting the box raises its
+        /// ValueChanged only when the value differs, so this does not loop.
         /// </summary>
         private void OnSliderValuChange(ColorChannel channel, bool max, int val)
         {
@@ -321,33 +323,39 @@ namespace VirtualShootingRange
         private void rMinTB_ValueChanged(object sender, EventArgs e)
         {
             // The boxes have no decimals and share the slider's 0..255 range, so the cast keeps
-            // the value exactly.
+            // the value exactly. A typed value reaches the profile as a slider move does.
             rMinSlider.Value = (int)rMinTB.Value;
+            rMinSlider_Scroll(sender, e);
         }
 
         private void rMaxTB_ValueChanged(object sender, EventArgs e)
         {
             rMaxSlider.Value = (int)rMaxTB.Value;
+            rMaxSlider_Scroll(sender, e);
         }
 
         private void gMinTB_ValueChanged(object sender, EventArgs e)
         {
             gMinSlider.Value = (int)gMinTB.Value;
+            gMinSlider_Scroll(sender, e);
         }
 
         private void gMaxTB_ValueChanged(object sender, EventArgs e)
         {
             gMaxSlider.Value = (int)gMaxTB.Value;
+            gMaxSlider_Scroll(sender, e);
         }
 
         private void bMinTB_ValueChanged(object sender, EventArgs e)
         {
             bMinSlider.Value = (int)bMinTB.Value;
+            bMinSlider_Scroll(sender, e);
         }
 
         private void bMaxTB_ValueChanged(object sender, EventArgs e)
         {
             bMaxSlider.Value = (int)bMaxTB.Value;
+            bMaxSlider_Scroll(sender, e);
         }
 
         private void operatorCB_SelectedIndexChanged(object sender, EventArgs e)

@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using System.Timers;
 using LaserTrainingSystem;
 
@@ -150,8 +151,12 @@ namespace VirtualShootingRange
             DrillRunning = true;
         }
 
+        // The limit timer and a last hit may stop the drill at once: one stop at a time, and a
+        // drill that has already stopped is not finished again.
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public virtual void StopDrill(bool drillCanceled = false)
         {
+            if (!DrillRunning && !drillCanceled) return;
             this.DrillNoShootFlag = true;
             DrillTimer.Stop();
             DrillStopWatch.Stop();

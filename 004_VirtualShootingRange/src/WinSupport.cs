@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Windows.Forms;
 
@@ -16,7 +17,7 @@ namespace VirtualShootingRange
             fileName = string.Empty;
             try
             {
-                OpenFileDialog FileDialog = new OpenFileDialog();
+                using OpenFileDialog FileDialog = new OpenFileDialog();
                 FileDialog.InitialDirectory = path;
                 FileDialog.Multiselect = false;
                 FileDialog.CheckFileExists = true;
@@ -67,7 +68,9 @@ namespace VirtualShootingRange
             float sgValue = 0;
             bool valError = false;
 
-            if (!float.TryParse(value, out sgValue)) //convert from invariant culture
+            // No group separators: "2.5" in a culture with a decimal comma goes to the fallback
+            // instead of reading as 25.
+            if (!float.TryParse(value, NumberStyles.Float, CultureInfo.CurrentCulture, out sgValue)) //convert from invariant culture
             {
                 if (value.Contains(","))
                 {
@@ -81,7 +84,7 @@ namespace VirtualShootingRange
                 valError = true;
             }
 
-            if (valError && !float.TryParse(value, out sgValue)) //convert from c
+            if (valError && !float.TryParse(value, NumberStyles.Float, CultureInfo.CurrentCulture, out sgValue)) //convert from c
             {
                 throw new Exception("String value Error");
             }

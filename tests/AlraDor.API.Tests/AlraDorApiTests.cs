@@ -35,7 +35,8 @@ namespace AlraDor.API.Tests
         [Fact]
         public void UserAccount()
         {
-            string email = NewEmail();
+            // A "+" tag in the address must reach the service as it is in the query of GetUser.
+            string email = NewEmail().Replace("@", "+tag@");
             var added = Register(email, "first");
             Assert.Equal(200, added.StatusCode);
 

@@ -54,6 +54,25 @@ namespace VirtualShootingRange.Tests
         }
 
         [Fact]
+        public void DetectionSettings_ATypedColourLimitIsStored_AndTheLuminosityCheckIsKept()
+        {
+            var settings = new LtsDetectionSettings(null, LtsDetectionAlgorithmEnum.ByLuminosity);
+            int scheme = settings.byColorSettings.AddDetectionGroup();
+            settings.byColorSettings.detections[scheme].Add(new ColorThresholds(scheme));
+            settings.ChangeLuminosityValidationSettings(false, 0.2, 0.8);
+
+            using (var form = new DetectionSettingsFrm(settings))
+            {
+                form.Show();
+                ((NumericUpDown)form.Controls.Find("rMinTB", true)[0]).Value = 120;
+            }
+
+            Assert.Equal(120, settings.byColorSettings.detections[scheme][0].minRed);
+            Assert.False(settings.LuminosityValidation);
+            Assert.Equal(0.2, settings.LuminosityMinThresholds);
+        }
+
+        [Fact]
         public void ADrillMadeInTheEditor_IsReloadedByTheDrillManager_AndEndsAtItsShotLimit()
         {
             Field<TextBox>("txtDrillName").Text = "Three Shots";
