@@ -174,8 +174,8 @@ namespace LaserTrainingSystem
         /// </summary>
         public NetworkAdapterInfo()
         {
-            ManagementObjectSearcher s = new ManagementObjectSearcher(new SelectQuery("Win32_NetworkAdapter"));
-            ManagementObjectCollection devices = s.Get();
+            using ManagementObjectSearcher s = new ManagementObjectSearcher(new SelectQuery("Win32_NetworkAdapter"));
+            using ManagementObjectCollection devices = s.Get();
             foreach (ManagementObject mo in devices)
             {
                 bool netEnabled = false;
@@ -186,11 +186,13 @@ namespace LaserTrainingSystem
                     GetDeviceData();
                     break;
                 }
+                // An adapter that is not enabled is not kept.
+                managementObject = null;
+                mo.Dispose();
             }
             // Counts every adapter returned, enabled or not.
             DeviceCount = devices.Count;
-            // Reads data a second time from whichever adapter was checked last: the enabled one if
-            // the loop broke early, otherwise the last one in the collection. With no adapters
+            // Reads data a second time from the enabled adapter; with none enabled, or no adapters,
             // every field is "none".
             GetDeviceData();
         }
@@ -213,7 +215,7 @@ namespace LaserTrainingSystem
     /// </summary>
     abstract class DeviceInfoBase
     {
-        private ManagementObject managementObject = null;
+        protected ManagementObject managementObject = null;
 
         /// <summary>
         /// Used in base class constructor to get a ManagementObjectSearcher 
@@ -227,8 +229,8 @@ namespace LaserTrainingSystem
         {
             // The constructor runs the WMI query synchronously, so building any of these objects
             // blocks until WMI answers.
-            ManagementObjectSearcher s = new ManagementObjectSearcher(new SelectQuery(win32Provider));
-            ManagementObjectCollection devices = s.Get();
+            using ManagementObjectSearcher s = new ManagementObjectSearcher(new SelectQuery(win32Provider));
+            using ManagementObjectCollection devices = s.Get();
 
             // Get the ManagementObject inside the collection returned.
             foreach (ManagementObject mo in devices)

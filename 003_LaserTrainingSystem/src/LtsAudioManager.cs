@@ -57,12 +57,16 @@ namespace LaserTrainingSystem
         /// </summary>
         private void SaveDefaultSounds()
         {
-            // Throws if any default is null, for example when a category folder has no .wav files.
-            LtsParameters.SetParam(AppParametersEnum.DefaultSoundGun, DefaultSoundGun.SoundString());
+            // A default is null when its category folder has no .wav files; its stored setting
+            // is then left as it is.
+            if (DefaultSoundGun != null)
+                LtsParameters.SetParam(AppParametersEnum.DefaultSoundGun, DefaultSoundGun.SoundString());
 
-            LtsParameters.SetParam(AppParametersEnum.DefaultSoundTgImpact, DefaultSoundTargetImpact.SoundString());
+            if (DefaultSoundTargetImpact != null)
+                LtsParameters.SetParam(AppParametersEnum.DefaultSoundTgImpact, DefaultSoundTargetImpact.SoundString());
 
-            LtsParameters.SetParam(AppParametersEnum.DefaultSoundTgDestroyed, DefaultSoundTargetDestroy.SoundString());
+            if (DefaultSoundTargetDestroy != null)
+                LtsParameters.SetParam(AppParametersEnum.DefaultSoundTgDestroyed, DefaultSoundTargetDestroy.SoundString());
         }
 
         /// <summary>
@@ -212,9 +216,9 @@ namespace LaserTrainingSystem
                 // playback itself runs in the background.
                 Thread.Sleep(delay);
                 var ap = AudioPlayers[sound.MediaAliasName];
-                // The player is looked up again inside the thread, and PlayAudio is given the 5000
-                // ms close wait.
-                var playAudioThread = new Thread(() => AudioPlayers[sound.MediaAliasName].PlayAudio(waitTimeToCloseAudio));
+                // The thread uses the player looked up here, not the dictionary, and PlayAudio is
+                // given the 5000 ms close wait.
+                var playAudioThread = new Thread(() => ap.PlayAudio(waitTimeToCloseAudio));
                 playAudioThread.Priority = ThreadPriority.Highest;
                 playAudioThread.Start();
             }

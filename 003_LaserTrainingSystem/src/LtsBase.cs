@@ -11,9 +11,8 @@ namespace LaserTrainingSystem
                 var e = msg;
                 if (ex != null) 
                 {
-                    // When ex is given the original msg is dropped and only the exception text is
-                    // logged.
-                    e =  "msg: " + ex.Message;
+                    // When ex is given its text follows the original msg.
+                    e =  msg + " msg: " + ex.Message;
                 }
                 LtsErrorLog.LogError(e);
             }

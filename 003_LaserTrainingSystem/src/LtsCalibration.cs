@@ -92,8 +92,7 @@ namespace LaserTrainingSystem
         }
         public static void SetCalibrationPoint(int x, int y)
         {
-            // The stored point is shifted by one pixel on each axis from the given coordinates.
-            CalibrationPoint = new LaserHitPoint(x - 1, y - 1);
+            CalibrationPoint = new LaserHitPoint(x, y);
             OnCalibrationPointSet(new EventArgs());
         }
 

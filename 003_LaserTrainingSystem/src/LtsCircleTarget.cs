@@ -100,11 +100,12 @@ namespace LaserTrainingSystem
 
         /// <summary>
         /// Both width and height are scaled by zoomX, so a circle stays round even when zoomX and
-        /// zoomY differ. Example: centre (100,100), radius 20, zoom 2 gives (160,160,80,80).
+        /// zoomY differ, and it is centred on the zoomed centre. Example: centre (100,100), radius
+        /// 20, zoom 2 gives (160,160,80,80).
         /// </summary>
         public override Rectangle DisplayAreaRec(float zoomX, float zoomY)
         {
-            return new Rectangle((int)((TargetLocation.X - mRadius) * zoomX), (int)((TargetLocation.Y - mRadius) * zoomY), (int)(mRadius * 2 * zoomX), (int)(mRadius * 2 * zoomX));
+            return new Rectangle((int)((TargetLocation.X - mRadius) * zoomX), (int)(TargetLocation.Y * zoomY - mRadius * zoomX), (int)(mRadius * 2 * zoomX), (int)(mRadius * 2 * zoomX));
         }
 
         /// <summary>

@@ -147,14 +147,16 @@ namespace LaserTrainingSystem
         public virtual void MoveHor(int value)
         {
             // Changes mLocation directly and skips the TargetLocation setter, so CenterPoint is
-            // not recomputed here.
+            // recomputed here.
             mLocation.X += value;
+            SetCenterPoint();
             TargetRectangle = new System.Drawing.Rectangle(mLocation, mSize);
         }
 
         public virtual void MoveVert(int value)
         {
             mLocation.Y += value;
+            SetCenterPoint();
             TargetRectangle = new System.Drawing.Rectangle(mLocation, mSize);
         }
 

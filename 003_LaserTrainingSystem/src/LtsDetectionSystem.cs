@@ -320,6 +320,7 @@ namespace LaserTrainingSystem
             /* for taking hit point closes to top */
             int hitX = 10000;
             int hitY = 10000;
+            object hitLock = new object();
                 
             Parallel.For(0, heightInPixels, y =>
             {
@@ -334,13 +335,16 @@ namespace LaserTrainingSystem
                     if (0.2126 * _B + 0.7152 * _G + 0.0722 * _R >= detArea.DetectionTreshold)
                     {
                         int newX = x / bytesPerPixel;
-                        // Rows run concurrently, so hitY, hitX and topPoint are shared without
-                        // locking; the point kept is the one that wins the last write.
-                        if (y < hitY)
+                        // Rows run concurrently, so hitY, hitX and topPoint are checked and set
+                        // together under the lock; the topmost row's first hit is kept.
+                        lock (hitLock)
                         {
-                            topPoint = new LaserHitPoint(frameId, newX, y, _B, _G, _R);
-                            hitX = newX;
-                            hitY = y;
+                            if (y < hitY)
+                            {
+                                topPoint = new LaserHitPoint(frameId, newX, y, _B, _G, _R);
+                                hitX = newX;
+                                hitY = y;
+                            }
                         }
                     }
                 }

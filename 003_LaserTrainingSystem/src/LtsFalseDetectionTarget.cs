@@ -52,7 +52,7 @@ namespace LaserTrainingSystem
 
             // Outlined in red, unlike the shared target pen, so the zone stands out from real
             // targets.
-            Pen pe = new Pen(Color.Red);
+            Pen pe = Pens.Red;
             g.DrawRectangle(pe, drawRec);
 
         }

@@ -114,15 +114,23 @@ namespace LaserTrainingSystem
         }
 
         /// <summary>
-        /// Rebuilds drawing objects from current values; old pens and brushes are replaced without
-        /// being disposed.
+        /// Rebuilds drawing objects from current values; old pens and brushes are disposed first.
         /// </summary>
         private static void UpdateObjects()
         {
+            TargetPen?.Dispose();
+            TargetDestroyedBrush?.Dispose();
+            TargetEditBrush?.Dispose();
+            LaserHitBrush?.Dispose();
+            LaserHitPen?.Dispose();
+            DetectionAreaBrush?.Dispose();
+            DetectionAreaBorderPen?.Dispose();
+
             // color
             SolidBrush tgBrush = new SolidBrush(GetParam(AppParametersEnum.TargetColor).ValueColor());
             float penSize = GetParam(AppParametersEnum.TargetBorderSize).ValueFloat();
             TargetPen = new Pen(tgBrush, penSize);
+            tgBrush.Dispose();
             // The destroyed-target colour is fixed here; the TargetDestroyedColor parameter is not
             // read.
             TargetDestroyedBrush = new SolidBrush(Color.FromArgb(150, 255, 0, 0));
@@ -135,7 +143,7 @@ namespace LaserTrainingSystem
             // detection area color
             DetectionAreaBrush = new SolidBrush(GetParam(AppParametersEnum.DetectionAreaBackgroundColor).ValueColor());
             // Border width is fixed at 2 and does not follow any stored setting.
-            DetectionAreaBorderPen = new Pen(new SolidBrush(GetParam(AppParametersEnum.DetectionAreaBorderColor).ValueColor()), 2);
+            DetectionAreaBorderPen = new Pen(GetParam(AppParametersEnum.DetectionAreaBorderColor).ValueColor(), 2);
 
             FramesForLiveCamera = GetParam(AppParametersEnum.FramesForLiveCamera).ValueInt();
 

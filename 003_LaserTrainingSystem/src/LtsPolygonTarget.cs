@@ -171,6 +171,7 @@ namespace LaserTrainingSystem
                 g.FillPath(LtsParameters.TargetDestroyedBrush, gPath);
             }
             g.DrawPath(LtsParameters.TargetPen, gPath);
+            gPath.Dispose();
 
 
         }

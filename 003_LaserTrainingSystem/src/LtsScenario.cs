@@ -52,11 +52,13 @@ namespace LaserTrainingSystem
                 ImageFullPath = imgFullPath;
                 ImageName = Path.GetFileNameWithoutExtension(imgFullPath);
                 // Image.FromFile keeps the file locked until BackgroundImageRaw is disposed, which
-                // Close does.
+                // Close does, or the aspect-ratio check when it rejects the image.
                 BackgroundImageRaw = Image.FromFile(ImageFullPath);
                 int ar = (int)((double)(BackgroundImageRaw.Width) / (double)(BackgroundImageRaw.Height) * 1000);
                 if (ar > 1800 || ar < 1750)
                 {
+                    BackgroundImageRaw.Dispose();
+                    BackgroundImageRaw = null;
                     throw new Exception("Image Aspect Ratio Error\r\nShould be 16:9");
                 }
                 ImageExtension = Path.GetExtension(imgFullPath).ToUpper();
@@ -174,9 +176,9 @@ namespace LaserTrainingSystem
             {
                 lengthArr += s;
             }
-            // The count is padded to two digits, so 100 or more targets widen the field and
-            // LoadScenario misreads it. Example header: *02 followed by three 14-digit fields and
-            // a closing *.
+            // The count is padded to two digits; 100 or more targets widen the field, and
+            // LoadScenario takes its width from the header. Example header: *02 followed by three
+            // 14-digit fields and a closing *.
             string binaryDataHeader = '*'.ToString() + dataLength.ToString().PadLeft(2, '0') + lengthArr + '*'.ToString();
 
             // translate the string into bytes
@@ -238,9 +240,11 @@ namespace LaserTrainingSystem
         private void LoadScenarioMetadata(byte[] metaData, List<byte[]> images)
         {
             // load image
+            // A copy, since an image read from a stream needs that stream open for its lifetime.
             using (MemoryStream ms = new MemoryStream(images[0]))
+            using (Image img = Image.FromStream(ms))
             {
-                BackgroundImageRaw = Image.FromStream(ms);
+                BackgroundImageRaw = new Bitmap(img);
             }
 
             // decrypt
@@ -336,24 +340,27 @@ namespace LaserTrainingSystem
             // preceeded by initial header
 
 
-            byte[] lenChars = new byte[3];
+            // The count has two digits or more; the 14-digit length fields that follow it leave
+            // its width as the remainder of the digits before the header's closing *.
+            int countDigits = (Array.IndexOf(binaryData, (byte)'*', 1) - 1) % 14;
+            byte[] lenChars = new byte[1 + countDigits];
             if (binaryData.Length < lenChars.Length)
             {
                 throw new InvalidDataException("Scenario file header is invalid");
             }
             Buffer.BlockCopy(binaryData, 0, lenChars, 0, lenChars.Length);
-            // Bytes 1..2 hold the target count; a non-numeric value makes int.Parse throw
-            // FormatException.
-            int headerlen = int.Parse(Encoding.ASCII.GetString(lenChars).Substring(1, 2));
+            // The bytes after the leading * hold the target count; a non-numeric value makes
+            // int.Parse throw FormatException.
+            int headerlen = int.Parse(Encoding.ASCII.GetString(lenChars).Substring(1, countDigits));
             if (headerlen < 0)
             {
                 throw new InvalidDataException("Scenario file header is invalid");
             }
             // total images is 1 ( scenario image) + number of targets;
             totalImages = headerlen + 1;
-            // 14 digits per image plus the leading *, two count digits and the closing *: two
+            // 14 digits per image plus the leading *, the count digits and the closing *: two
             // targets give 3*14+4 = 46.
-            int headerlength = totalImages * 14 + 4;
+            int headerlength = totalImages * 14 + 2 + countDigits;
             if (headerlength > binaryData.Length)
             {
                 throw new InvalidDataException("Scenario file header is invalid");
@@ -371,7 +378,7 @@ namespace LaserTrainingSystem
             int totalImageByteLength = 0;
             for (int i = 0; i < totalImages; i++)
             {
-                imageByteLen = (i * 14 + 3);
+                imageByteLen = (i * 14 + 1 + countDigits);
                 int lenValue = int.Parse(pureHeader.Substring(imageByteLen, 14)) / 11;
                 // Each length must fit in the bytes still left after the header and the earlier
                 // images, so a corrupt header cannot overrun the buffer.

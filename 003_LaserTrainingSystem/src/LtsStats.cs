@@ -128,7 +128,7 @@ namespace LaserTrainingSystem
 
             DetectionFramesCount = 0;
             DetectionTotalTime = 0;
-            DetectionFrameTime = 0;
+            ResetDetectionTime();
 
 
             ColorMapUpdatesCount = 0;

@@ -46,6 +46,18 @@ namespace LaserTrainingSystem.Tests
         }
 
         [Fact]
+        public void AnEmptySoundCategory_HasNoDefault_AndClosingSavesTheOtherDefaults()
+        {
+            File.Delete(Path.Combine(mFolder, "FX", "TargetEnd", "GLASS.wav"));
+
+            var manager = new LtsAudioManager(Path.Combine(mFolder, "FX"));
+            manager.CloseAudio();
+
+            Assert.Null(manager.DefaultSoundTargetDestroy);
+            Assert.Equal("WOOD:10", LtsParameters.GetParam(AppParametersEnum.DefaultSoundTgImpact).ValueString());
+        }
+
+        [Fact]
         public void StoredSound_IsPlayedAtItsVolume()
         {
             string log = Path.Combine(mFolder, "mci.log");

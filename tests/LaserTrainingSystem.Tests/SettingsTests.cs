@@ -45,7 +45,7 @@ namespace LaserTrainingSystem.Tests
         public void Calibration_AveragesTheMissOfFiveShots_AndOffsetsLaterHits()
         {
             LtsCalibration.NewCalibration();
-            LtsCalibration.SetCalibrationPoint(101, 101);
+            LtsCalibration.SetCalibrationPoint(100, 100);
             foreach (var shot in new[] { new Point(97, 102), new Point(96, 102), new Point(96, 101), new Point(95, 103), new Point(95, 102) })
             {
                 LtsCalibration.AddCalibrationPoint(new LaserHitPoint(shot.X, shot.Y));

@@ -71,7 +71,20 @@ namespace LaserTrainingSystem.Tests
             Assert.Equal("Indoor range", loaded.Name);
             Assert.Equal(new Size(160, 90), loaded.BackgroundImageRaw.Size);
             Assert.Equal(Targets().Select(t => t.TargetString()), loaded.ScenarioTargets.Select(t => t.TargetString()));
+
+            loaded.CustomDrillType = CustomDrillTypeEnum.PrecisionTargets;
+            loaded.ClearTargets();
+            for (int i = 0; i < 100; i++)
+            {
+                loaded.AddOrUpdateTarget(new LtsPrecisionTarget(new[] { (byte)i }, new Point(i, 10)));
+            }
+            loaded.SaveScenario(file);
             loaded.Close();
+            var precision = new LtsScenario();
+            precision.LoadScenario(file);
+            Assert.Equal(100, precision.ScenarioTargets.Count);
+            Assert.Equal(new byte[] { 99 }, ((LtsPrecisionTarget)precision.ScenarioTargets[99]).TargetImage);
+            precision.Close();
         }
     }
 }

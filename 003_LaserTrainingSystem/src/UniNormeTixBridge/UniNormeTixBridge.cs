@@ -60,7 +60,7 @@ namespace LaserTrainingSystem.UniNormeTixBridge
             try
             {
                 HitPoint hp=null;
-                mStopWatch.Start();
+                mStopWatch.Restart();
                 using (var existingMemoryMappedFile = MemoryMappedFile.CreateOrOpen("UNT{9D303CC4-A646-45BC-A9F3-CBBBAE6379CF}LTS", 2000))
                 {
                     using (MemoryMappedViewAccessor accessor = existingMemoryMappedFile.CreateViewAccessor())
@@ -145,7 +145,7 @@ namespace LaserTrainingSystem.UniNormeTixBridge
         }
     }
 
-    public class BridgeSenderOld
+    public class BridgeSenderOld : IDisposable
     {
 
 
@@ -162,6 +162,13 @@ namespace LaserTrainingSystem.UniNormeTixBridge
         {
             mMMFAccessor.Dispose();
             mMMFSender.Dispose();
+        }
+
+        public void Dispose()
+        {
+            mMMFAccessor.Dispose();
+            mMMFSender.Dispose();
+            GC.SuppressFinalize(this);
         }
 
         /// <summary>
