@@ -191,6 +191,10 @@ public class LtsBaslerCamera : LtsCamera, ILtsCamera
                     break;
             
             }
+            // This line overwrites whatever the switch chose, so exposure is always whole
+            // milliseconds per frame times 1000 in integer math: 60 fps gives 1000/60 = 16, then
+            // 16000 µs. Zero fps throws DivideByZeroException.
+            exposure =  ((1000 / fps)  * 1000);
             CameraDevice.Parameters[PLCamera.ExposureTime].SetValue(exposure);
             FPS = fps;
         }

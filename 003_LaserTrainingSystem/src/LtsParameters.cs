@@ -114,18 +114,11 @@ namespace LaserTrainingSystem
         }
 
         /// <summary>
-        /// Rebuilds drawing objects from current values; old pens and brushes are disposed first.
+        /// Rebuilds drawing objects from current values; old pens and brushes are replaced without
+        /// being disposed, since a paint or the camera thread may still be drawing with them.
         /// </summary>
         private static void UpdateObjects()
         {
-            TargetPen?.Dispose();
-            TargetDestroyedBrush?.Dispose();
-            TargetEditBrush?.Dispose();
-            LaserHitBrush?.Dispose();
-            LaserHitPen?.Dispose();
-            DetectionAreaBrush?.Dispose();
-            DetectionAreaBorderPen?.Dispose();
-
             // color
             SolidBrush tgBrush = new SolidBrush(GetParam(AppParametersEnum.TargetColor).ValueColor());
             float penSize = GetParam(AppParametersEnum.TargetBorderSize).ValueFloat();
