@@ -84,8 +84,8 @@ namespace VirtualShootingRange
 
         private static void LoadData()
         {
-            // Any failure, including a malformed record, is swallowed. Records parsed before it
-            // stay loaded and the rest are dropped.
+            // Any failure, including a malformed record, is thrown on. Records parsed before it
+            // stay loaded, and the path is cleared so that SaveData cannot overwrite the file.
             try
             {
                 if (File.Exists(_DataFilePath))
@@ -110,7 +110,11 @@ namespace VirtualShootingRange
                     }                    
                 }
             }
-            catch { }
+            catch (Exception e)
+            {
+                _DataFilePath = string.Empty;
+                throw new Exception("Reading Module Data Error.\r\n" + e.Message, e);
+            }
 
             return;
         }

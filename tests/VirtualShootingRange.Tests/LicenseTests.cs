@@ -146,6 +146,15 @@ namespace VirtualShootingRange.Tests
             Assert.Equal("/opt/mod", HiModuleManager.GetInstalledPath(5));
             Assert.Equal("/opt/mod\\run.exe", HiModuleManager.Modules[5].ExecutablePath);
             Assert.Equal("1.2.0", HiModuleManager.Modules[5].Version);
+
+            // A damaged file is reported and kept: the next save does not overwrite it.
+            byte[] damaged = File.ReadAllBytes(file);
+            Array.Resize(ref damaged, damaged.Length / 2);
+            File.WriteAllBytes(file, damaged);
+            HiModuleManager.Modules.Clear();
+            Assert.ThrowsAny<Exception>(() => HiModuleManager.SetDataFilePath(file));
+            Assert.False(HiModuleManager.CloseManager().Status);
+            Assert.Equal(damaged, File.ReadAllBytes(file));
             HiModuleManager.Modules.Clear();
         }
     }

@@ -1,17 +1,21 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.IO.Compression;
+using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
 using AlraDor;
 using AlraDor.API;
+using VirtualShootingRange.Forms.Modules;
 using VirtualShootingRange.LtsControls;
 using Xunit;
 
 namespace VirtualShootingRange.Tests
 {
     /// <summary>
-    /// Module install and uninstall through a catalogue row with the installer stand-in, and the
-    /// switch to plug-in mode after the Modules form.
+    /// Module install and uninstall through a catalogue row with the installer stand-in, an update
+    /// through the installation form, and the switch to plug-in mode after the Modules form.
     /// </summary>
     public class ModuleTests : IDisposable
     {
@@ -58,6 +62,8 @@ namespace VirtualShootingRange.Tests
                     Assert.Equal(installed, HiModuleManager.GetInstalledPath(5));
                     Assert.Equal("module", File.ReadAllText(Path.Combine(installed, "run.exe")));
 
+                    // The catalogue no longer lists an active version of the installed module.
+                    p.VersionInfo = null;
                     Assert.Equal(new[] { "Module UnInstalation" }, AccountTests.CloseDialogs(() => Install(row, 0)));
                     Assert.False(HiModuleManager.IsInstalled(5));
                     Assert.False(Directory.Exists(installed));
@@ -67,6 +73,29 @@ namespace VirtualShootingRange.Tests
                     service.Kill();
                 }
             }
+        }
+
+        [Fact]
+        public void ModuleUpdateReplacesInstalledFiles()
+        {
+            // Version 1.0 is installed in the modules folder; the package of 2.0 goes over it.
+            Directory.CreateDirectory(Path.Combine(mFolder, "MOD"));
+            File.WriteAllText(Path.Combine(mFolder, "MOD", "run.exe"), "1.0");
+            Directory.CreateDirectory(Path.Combine(mFolder, "pkg"));
+            File.WriteAllText(Path.Combine(mFolder, "pkg", "run.exe"), "2.0");
+            ZipFile.CreateFromDirectory(Path.Combine(mFolder, "pkg"), Path.Combine(mFolder, "MOD.zip"));
+            TelmelinGlobal.ModulesFolder = mFolder;
+            HiProduct p = new HiProduct("0#5#1005#Module#MOD###run.exe#MOD#2.0.0#");
+            using (frmModuleInstallation frm = new frmModuleInstallation(p))
+            using (Timer accept = new Timer { Interval = 200 })
+            {
+                // Accepts the folder dialog, which opens on the modules folder.
+                accept.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList().ForEach(f => f.DialogResult = DialogResult.OK);
+                accept.Start();
+                typeof(frmModuleInstallation).GetMethod("Unzip", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(string) }, null).Invoke(frm, new object[] { Path.Combine(mFolder, "MOD.zip") });
+            }
+            Assert.Equal("2.0", File.ReadAllText(Path.Combine(mFolder, "MOD", "run.exe")));
+            Assert.True(HiModuleManager.IsInstalled(5));
         }
 
         [Fact]

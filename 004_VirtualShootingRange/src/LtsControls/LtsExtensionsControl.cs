@@ -84,8 +84,11 @@ namespace VirtualShootingRange.LtsControls
       {
         byte[] logoData = this._ProductInfo.LogoData;
         Image image = null;
+        // The logo is copied, because an image read from a stream needs that stream for its
+        // lifetime.
         using (MemoryStream memoryStream = new MemoryStream(logoData))
-          image = Image.FromStream(memoryStream);
+        using (Image logo = Image.FromStream(memoryStream))
+          image = new Bitmap(logo);
         this.picModuleLogo.Image = image;
       }
       catch
@@ -206,14 +209,14 @@ namespace VirtualShootingRange.LtsControls
             moduleFolder = HiModuleManager.GetInstalledPath(this._ProductInfo.ID);
           }
           // The installer gets this empty temp file's path in the payload. After exit code 1 it is
-          // read back as the installed-module info, and it is deleted once the exit code has been
-          // handled.
+          // read back as the installed-module info, and it is deleted, with the payload file,
+          // once the exit code has been handled.
           string path1 = Path.GetTempFileName();
           // Fields are joined with '*' in a fixed order: keyword, action, product ID, name, new
           // version, target folder, module folder, download link, executable, result file.
           // Reordering them changes what the installer receives, and a '*' inside any value shifts
           // every later field.
-          string str2 = str1 + string.Format("*{0}", (object)idAction) + string.Format("*{0}", (object)this._ProductInfo.ID) + "*" + this._ProductInfo.Name.ToString() + "*" + this._ProductInfo.VersionInfo.NewVersion + "*" + moduleFolder + "*" + this._ProductInfo.VersionInfo.ModuleFolder + "*" + this._ProductInfo.VersionInfo.DownloadLink + "*" + this._ProductInfo.VersionInfo.ExecutableFile + "*" + path1;
+          string str2 = str1 + string.Format("*{0}", (object)idAction) + string.Format("*{0}", (object)this._ProductInfo.ID) + "*" + this._ProductInfo.Name.ToString() + "*" + this._ProductInfo.VersionInfo?.NewVersion + "*" + moduleFolder + "*" + this._ProductInfo.VersionInfo?.ModuleFolder + "*" + this._ProductInfo.VersionInfo?.DownloadLink + "*" + this._ProductInfo.VersionInfo?.ExecutableFile + "*" + path1;
           string path2 = Path.GetTempFileName();
           // The payload goes to a second, encrypted temp file. Only that file's quoted path is put
           // on the command line, so paths with spaces stay one argument.
@@ -273,7 +276,9 @@ namespace VirtualShootingRange.LtsControls
               MessageBox.Show("Module installed successfully", "Module Instalation", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
           }
+          process.Dispose();
           File.Delete(path1);
+          File.Delete(path2);
         }
         else
         {

@@ -25,9 +25,12 @@ namespace VirtualShootingRange.LtsControls
             {
                 var imageData = mProductInfo.LogoData;
                 Image image = null;
+                // The logo is copied, because an image read from a stream needs that stream for
+                // its lifetime.
                 using (var ms = new System.IO.MemoryStream(imageData))
+                using (var logo = Image.FromStream(ms))
                 {
-                    image = Image.FromStream(ms);
+                    image = new Bitmap(logo);
                 }
                 picModuleLogo.Image = image;
             }

@@ -5,6 +5,7 @@ using System.Configuration;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
@@ -71,8 +72,16 @@ namespace VirtualShootingRange.Forms.CameraSetup
 
         private void OnDownloadCompletedEvent(object sender, AsyncCompletedEventArgs e)
         {
-            lblStatus.Text = "Download Completed!";
-            Unzip();
+            if (e.Error != null)
+            {
+                MessageBox.Show(e.Error.Message, "Download Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                lblStatus.Text = "Download Failed!";
+            }
+            else
+            {
+                lblStatus.Text = "Download Completed!";
+                Unzip();
+            }
             AllowAll();
             Cursor = Cursors.Default;
         }
@@ -83,18 +92,27 @@ namespace VirtualShootingRange.Forms.CameraSetup
         private void InstallDriver(string driver)
         {
             lblStatus.Text = "Installing Camera Drivers... Please wait!";
-            Process myProcess = new Process();
-            myProcess.StartInfo.FileName = driver;
-            myProcess.Exited += new EventHandler(myProcess_Exited);
-            myProcess.Start();
-            // We have to evaluate the installation manually
-            InstallingDriver = true;
-            while (InstallingDriver)
+            using (Process myProcess = new Process())
             {
-                myProcess.Refresh();
-                Thread.Sleep(100);
-                if (myProcess.HasExited)
-                    InstallingDriver = false;
+                myProcess.StartInfo.FileName = driver;
+                myProcess.Exited += new EventHandler(myProcess_Exited);
+                myProcess.Start();
+                // We have to evaluate the installation manually
+                InstallingDriver = true;
+                while (InstallingDriver)
+                {
+                    myProcess.Refresh();
+                    Thread.Sleep(100);
+                    if (myProcess.HasExited)
+                        InstallingDriver = false;
+                }
+                // Windows installers exit with 0 when installed, 3010 when installed and a restart
+                // is needed; any other code is a failure or a cancel.
+                if (myProcess.ExitCode != 0 && myProcess.ExitCode != 3010)
+                {
+                    lblStatus.Text = "Installation Failed!";
+                    throw new Exception($"The installer ended with exit code {myProcess.ExitCode}.");
+                }
             }
             lblStatus.Text = "Installation Completed!";
         }
@@ -113,7 +131,7 @@ namespace VirtualShootingRange.Forms.CameraSetup
                 if (fInfo.Extension == ".exe" && fInfo.Name.ToLower().Contains("pylonruntime"))
                 {
                     string[] arr = fInfo.Name.Split(' ');
-                    if(arr.Length==2)
+                    if(arr.Length==2 && Version.TryParse(Path.GetFileNameWithoutExtension(arr[1]), out _))
                         drivers.Add(new CameraDriver(fInfo));
                 }
             }
@@ -241,7 +259,7 @@ namespace VirtualShootingRange.Forms.CameraSetup
             try
             {
                 lblStatus.Text = "Preparing Drivers...";
-                System.IO.Compression.ZipFile.ExtractToDirectory(_TempDownloadFile, TelmelinGlobal.DriversFilePath);
+                ExtractReplacing(_TempDownloadFile, TelmelinGlobal.DriversFilePath);
                 lblStatus.Text = "Drivers ready.";
             }
             catch (Exception ex)
@@ -254,15 +272,36 @@ namespace VirtualShootingRange.Forms.CameraSetup
             }
         }
 
+        /// <summary>
+        /// Extracts the package into the folder, replacing the files of an earlier download, which
+        /// ExtractToDirectory refuses. As there, no entry may land outside the folder.
+        /// </summary>
+        private static void ExtractReplacing(string zipFile, string folder)
+        {
+            string root = Path.GetFullPath(folder + Path.DirectorySeparatorChar);
+            using (var archive = ZipFile.OpenRead(zipFile))
+            {
+                foreach (var entry in archive.Entries)
+                {
+                    string path = Path.GetFullPath(Path.Combine(root, entry.FullName));
+                    if (!path.StartsWith(root, StringComparison.OrdinalIgnoreCase))
+                        throw new IOException($"Extracting {entry.FullName} would write outside {folder}");
+                    Directory.CreateDirectory(Path.GetDirectoryName(path));
+                    if (entry.Name.Length > 0)
+                        entry.ExtractToFile(path, true);
+                }
+            }
+        }
+
         private void btnInstallManually_Click(object sender, EventArgs e)
         {
             try
             {
                 Process.Start(TelmelinGlobal.DriversFilePath);
             }
-            catch
+            catch (Exception ex)
             {
-
+                MessageBox.Show($"Cannot open the drivers folder.\r\n{ex.Message}", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
         #endregion
@@ -275,12 +314,12 @@ namespace VirtualShootingRange.Forms.CameraSetup
                 FullName = driver.FullName;
                 Name = Path.GetFileNameWithoutExtension(driver.Name);
                 var arr = Name.Split(' ');
-                Version = int.Parse( arr[1].Replace(".",""));
+                Version = new Version(arr[1]);
             }
 
             public string FullName { get; }
             public string Name { get; }
-            public int Version { get; }
+            public Version Version { get; }
 
         }
 
