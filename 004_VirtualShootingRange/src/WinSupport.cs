@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.IO;
+using System.IO.Compression;
 using System.Windows.Forms;
 
 namespace VirtualShootingRange
@@ -36,6 +37,27 @@ namespace VirtualShootingRange
             {
                 MessageBox.Show(ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return null;
+            }
+        }
+
+        /// <summary>
+        /// Extracts the package into the folder, replacing the files of an earlier copy, which
+        /// ZipFile.ExtractToDirectory refuses. As there, no entry may land outside the folder.
+        /// </summary>
+        public static void ExtractReplacing(string zipFile, string folder)
+        {
+            string root = Path.GetFullPath(folder + Path.DirectorySeparatorChar);
+            using (ZipArchive archive = ZipFile.OpenRead(zipFile))
+            {
+                foreach (ZipArchiveEntry entry in archive.Entries)
+                {
+                    string path = Path.GetFullPath(Path.Combine(root, entry.FullName));
+                    if (!path.StartsWith(root, StringComparison.OrdinalIgnoreCase))
+                        throw new IOException($"Extracting {entry.FullName} would write outside {folder}");
+                    Directory.CreateDirectory(Path.GetDirectoryName(path));
+                    if (entry.Name.Length > 0)
+                        entry.ExtractToFile(path, true);
+                }
             }
         }
 

@@ -5,7 +5,6 @@ using System.Configuration;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
-using System.IO.Compression;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
@@ -92,27 +91,25 @@ namespace VirtualShootingRange.Forms.CameraSetup
         private void InstallDriver(string driver)
         {
             lblStatus.Text = "Installing Camera Drivers... Please wait!";
-            using (Process myProcess = new Process())
+            using Process myProcess = new Process();
+            myProcess.StartInfo.FileName = driver;
+            myProcess.Exited += new EventHandler(myProcess_Exited);
+            myProcess.Start();
+            // We have to evaluate the installation manually
+            InstallingDriver = true;
+            while (InstallingDriver)
             {
-                myProcess.StartInfo.FileName = driver;
-                myProcess.Exited += new EventHandler(myProcess_Exited);
-                myProcess.Start();
-                // We have to evaluate the installation manually
-                InstallingDriver = true;
-                while (InstallingDriver)
-                {
-                    myProcess.Refresh();
-                    Thread.Sleep(100);
-                    if (myProcess.HasExited)
-                        InstallingDriver = false;
-                }
-                // Windows installers exit with 0 when installed, 3010 when installed and a restart
-                // is needed; any other code is a failure or a cancel.
-                if (myProcess.ExitCode != 0 && myProcess.ExitCode != 3010)
-                {
-                    lblStatus.Text = "Installation Failed!";
-                    throw new Exception($"The installer ended with exit code {myProcess.ExitCode}.");
-                }
+                myProcess.Refresh();
+                Thread.Sleep(100);
+                if (myProcess.HasExited)
+                    InstallingDriver = false;
+            }
+            // Windows installers exit with 0 when installed, 3010 when installed and a restart
+            // is needed; any other code is a failure or a cancel.
+            if (myProcess.ExitCode != 0 && myProcess.ExitCode != 3010)
+            {
+                lblStatus.Text = "Installation Failed!";
+                throw new Exception($"The installer ended with exit code {myProcess.ExitCode}.");
             }
             lblStatus.Text = "Installation Completed!";
         }
@@ -259,7 +256,7 @@ namespace VirtualShootingRange.Forms.CameraSetup
             try
             {
                 lblStatus.Text = "Preparing Drivers...";
-                ExtractReplacing(_TempDownloadFile, TelmelinGlobal.DriversFilePath);
+                WinSupport.ExtractReplacing(_TempDownloadFile, TelmelinGlobal.DriversFilePath);
                 lblStatus.Text = "Drivers ready.";
             }
             catch (Exception ex)
@@ -269,27 +266,6 @@ namespace VirtualShootingRange.Forms.CameraSetup
             finally
             {
                 Cursor = Cursors.Default;
-            }
-        }
-
-        /// <summary>
-        /// Extracts the package into the folder, replacing the files of an earlier download, which
-        /// ExtractToDirectory refuses. As there, no entry may land outside the folder.
-        /// </summary>
-        private static void ExtractReplacing(string zipFile, string folder)
-        {
-            string root = Path.GetFullPath(folder + Path.DirectorySeparatorChar);
-            using (var archive = ZipFile.OpenRead(zipFile))
-            {
-                foreach (var entry in archive.Entries)
-                {
-                    string path = Path.GetFullPath(Path.Combine(root, entry.FullName));
-                    if (!path.StartsWith(root, StringComparison.OrdinalIgnoreCase))
-                        throw new IOException($"Extracting {entry.FullName} would write outside {folder}");
-                    Directory.CreateDirectory(Path.GetDirectoryName(path));
-                    if (entry.Name.Length > 0)
-                        entry.ExtractToFile(path, true);
-                }
             }
         }
 

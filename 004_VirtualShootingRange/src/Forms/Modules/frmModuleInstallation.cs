@@ -215,7 +215,7 @@ namespace VirtualShootingRange.Forms.Modules
 						lblPct.Text = $"{progressBar.Value}%";
 						Application.DoEvents();
 					}
-					ExtractReplacing(_TempDownloadFile, text);
+					WinSupport.ExtractReplacing(_TempDownloadFile, text);
 					progressBar.Value = 100;
 					lblPct.Text = $"{progressBar.Value}%";
 					lblStatus.Text = _HiProduct.Name + " installed successfully...";
@@ -259,7 +259,7 @@ namespace VirtualShootingRange.Forms.Modules
 						lblPct.Text = $"{progressBar.Value}%";
 						Application.DoEvents();
 					}
-					ExtractReplacing(fileToExtract, text);
+					WinSupport.ExtractReplacing(fileToExtract, text);
 					progressBar.Value = 100;
 					lblPct.Text = $"{progressBar.Value}%";
 					lblStatus.Text = _HiProduct.Name + " installed successfully...";
@@ -273,31 +273,6 @@ namespace VirtualShootingRange.Forms.Modules
 			finally
 			{
 				base.Cursor = Cursors.Default;
-			}
-		}
-
-		/// <summary>
-		/// Extracts the package into the folder, replacing the files of an installed version, which
-		/// ExtractToDirectory refuses. As there, no entry may land outside the folder.
-		/// </summary>
-		private static void ExtractReplacing(string zipFile, string folder)
-		{
-			string root = Path.GetFullPath(folder + Path.DirectorySeparatorChar);
-			using (ZipArchive zipArchive = ZipFile.OpenRead(zipFile))
-			{
-				foreach (ZipArchiveEntry entry in zipArchive.Entries)
-				{
-					string path = Path.GetFullPath(Path.Combine(root, entry.FullName));
-					if (!path.StartsWith(root, StringComparison.OrdinalIgnoreCase))
-					{
-						throw new IOException("Extracting " + entry.FullName + " would write outside " + folder);
-					}
-					Directory.CreateDirectory(Path.GetDirectoryName(path));
-					if (entry.Name.Length > 0)
-					{
-						entry.ExtractToFile(path, overwrite: true);
-					}
-				}
 			}
 		}
 
