@@ -26,15 +26,16 @@ namespace VirtualShootingRange
         double mDistance = 5;
 
         /// <summary>
-        /// Decodes the target image bytes. The clone lets the image outlive the MemoryStream, which
-        /// GDI+ would otherwise need to keep open.
+        /// Decodes the target image bytes. The copy into a new Bitmap, made while the MemoryStream
+        /// is open, lets the image outlive the stream, which GDI+ would otherwise need to keep open.
         /// </summary>
         public PrecisionTargetPicBox(LtsPrecisionTarget pt) : base()
         {
             Image img = null;
             using (var ms = new MemoryStream(pt.TargetImage))
+            using (var src = Image.FromStream(ms))
             {
-                img = Image.FromStream(ms);                
+                img = new Bitmap(src);
             }
             mImageSize = new Size(img.Width, img.Height);
             SizeMode = PictureBoxSizeMode.StretchImage;

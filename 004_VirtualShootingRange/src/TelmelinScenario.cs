@@ -72,7 +72,10 @@ namespace VirtualShootingRange
                     tg.ReCalibrateHits();
                 }
 
-                Projection.RefreshPrecisionCalibration();
+                if (HasProjection)
+                {
+                    Projection.RefreshPrecisionCalibration();
+                }
             }
         }
 

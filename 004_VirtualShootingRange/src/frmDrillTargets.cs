@@ -132,6 +132,14 @@ namespace VirtualShootingRange
         private void pnlImage_Resize(object sender, EventArgs e)
         {
             SetPicBoxSize();
+            // Image target boxes follow the new zoom, as the image under them does, with the size
+            // rule of ShowPrecisionTarget.
+            foreach (PictureBox pb in picImage.Controls)
+            {
+                pb.Location = ((LtsPrecisionTarget)pb.Tag).GetTargetLocation(mZoomXY, mZoomXY);
+                float scale = pb.Image.Width >= pb.Image.Height ? picImage.Width * 0.3f / pb.Image.Width : picImage.Height * 0.3f / pb.Image.Height;
+                pb.Size = new Size((int)(pb.Image.Width * scale), (int)(pb.Image.Height * scale));
+            }
         }
 
         private void UpdateTargetList()
@@ -178,12 +186,14 @@ namespace VirtualShootingRange
             PictureBox pb = new PictureBox();
             pb.BackColor = Color.Transparent;
             pb.Location = tg.GetTargetLocation(mZoomXY, mZoomXY);
-            // The dictionary key is kept in Tag for the drag and context menu lookups.
-            pb.Tag = idTarget;
+            // The target itself is kept in Tag for the drag, context menu and delete lookups, as
+            // moving or deleting targets renumbers the dictionary keys.
+            pb.Tag = tg;
             Image img = null;
             using (var s = new MemoryStream(tg.TargetImage))
+            using (var src = Image.FromStream(s))
             {
-                img = Image.FromStream(s);
+                img = new Bitmap(src);
             }
             pb.SizeMode = PictureBoxSizeMode.StretchImage;
             double ratio = 1;
@@ -212,7 +222,7 @@ namespace VirtualShootingRange
         }
 
         /// <summary>
-        /// Only image targets have picture boxes, matched by the key stored in Tag. Drawn shapes
+        /// Only image targets have picture boxes, matched by the target stored in Tag. Drawn shapes
         /// find no match.
         /// </summary>
         private void DeleteTargetPicBox(int index)
@@ -222,7 +232,7 @@ namespace VirtualShootingRange
                 if (tg is PictureBox)
                 {
                     PictureBox pb = (PictureBox)tg;
-                    if (int.Parse(pb.Tag.ToString()) == index)
+                    if (mTargetList.FirstOrDefault(x => x.Value == pb.Tag).Key == index)
                     {
                         WinSupport.ClearPictureBoxImage(pb);
                         pb.MouseDown -= new MouseEventHandler(PictureBox_MouseDown);
@@ -536,11 +546,13 @@ namespace VirtualShootingRange
             if (mAddCircleButtonChecked)
             {
                 mAddRectangleButtonChecked = false;
+                mAddPolygonButtonChecked = false;
                 btnAddCircleTarget.BackColor = Color.DodgerBlue;
             }
             else if (mAddRectangleButtonChecked)
             {
                 mAddCircleButtonChecked = false;
+                mAddPolygonButtonChecked = false;
                 btnAddRectangleTarget.BackColor = Color.DodgerBlue;
             }
             else if (mAddPolygonButtonChecked)
@@ -560,6 +572,15 @@ namespace VirtualShootingRange
             var index = mTargetList.FirstOrDefault(x => x.Value == tg).Key;
             DeleteTargetPicBox(index);
             mTargetList.Remove(index);
+            // Keys are renumbered 1..N, because MoveTargetUp and MoveTargetDown take a key for its row.
+            List<LtsCustomTarget> lmList = mTargetList.Values.ToList();
+            mTargetList.Clear();
+            mTargetId = 0;
+            foreach (var item in lmList)
+            {
+                mTargetId++;
+                mTargetList.Add(mTargetId, item);
+            }
             tg = null;
             UpdateTargetList();
         }
@@ -626,6 +647,7 @@ namespace VirtualShootingRange
                 mTargetEditFormActive = true;
                 frm.ShowDialog();
                 frm.OnRefreshTargetsEvent -= FrmTgEdit_OnRefreshTargetsEvent;
+                frm.Dispose();
                 tg.Editing = false;
                 UpdateTargetList();
                 picImage.Refresh();
@@ -738,8 +760,8 @@ namespace VirtualShootingRange
             {
                 mMovingTarget = false;
                 pb.BorderStyle = BorderStyle.None;
-                int tag = (int)pb.Tag;
-                mTargetList[tag].TargetLocation = pointXY;
+                LtsCustomTarget tg = (LtsCustomTarget)pb.Tag;
+                tg.TargetLocation = pointXY;
             }
         }
 
@@ -754,8 +776,7 @@ namespace VirtualShootingRange
             }
             if (e.Button == MouseButtons.Right)
             {
-                int tag = int.Parse(pb.Tag.ToString());
-                contextMenuTarget.Tag = mTargetList[tag];
+                contextMenuTarget.Tag = pb.Tag;
                 contextMenuTarget.Show(sender as PictureBox, e.X, e.Y);
                 return;
             }

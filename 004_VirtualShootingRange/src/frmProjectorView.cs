@@ -82,6 +82,8 @@ namespace VirtualShootingRange
             // factor.
             zoomX = (float)mDisplayResolutionWidth / (float)imageToShow.Width;
             zoomY = (float)mDisplayResolutionHeight / (float)imageToShow.Height;
+            zoomProjectionX = (float)mDisplayResolutionWidth / (float)LtsDetection.DetectionArea.Width;
+            zoomProjectionY = (float)mDisplayResolutionHeight / (float)LtsDetection.DetectionArea.Height;
         }
 
         private void LtsCalibration_OnCalibrationOffsetChangedEvent(object sender, EventArgs e)
@@ -330,7 +332,10 @@ namespace VirtualShootingRange
             {
                 // This draws straight onto the control, so the dot is gone at the next repaint
                 // unless the point is also in LaserHitPoints.
-                DrawLaserPoint(picProjectorView.CreateGraphics(), hitPoint);
+                using (Graphics g = picProjectorView.CreateGraphics())
+                {
+                    DrawLaserPoint(g, hitPoint);
+                }
             }
         }
 
@@ -355,7 +360,10 @@ namespace VirtualShootingRange
                
             if (!targetHit)
             {
-                DrawLaserPoint(picProjectorView.CreateGraphics(), hitPoint);
+                using (Graphics g = picProjectorView.CreateGraphics())
+                {
+                    DrawLaserPoint(g, hitPoint);
+                }
             }
 
             return targetHit;

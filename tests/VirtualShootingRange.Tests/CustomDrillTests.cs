@@ -49,6 +49,11 @@ namespace VirtualShootingRange.Tests
             form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
         }
 
+        private static void Mouse(object form, string handler, object sender, int x, int y)
+        {
+            form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { sender, new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
+        }
+
         private static byte[] Png(int width, int height)
         {
             using (var bmp = new Bitmap(width, height))
@@ -156,6 +161,97 @@ namespace VirtualShootingRange.Tests
                 Assert.True(box.Width > far, $"{box.Width} > {far}");
                 Assert.Single(target.TargetHits);
                 Assert.Single(Field<System.Collections.Generic.List<PointF>>(box, "TargetHits"));
+                drill.CloseScenario();
+            }
+        }
+
+        [Fact]
+        public void ATargetDeletedInTheEditor_LeavesTheLastOneInPlaceWhenMovedDown()
+        {
+            LtsCustomTarget[] targets = { new LtsRectangleTarget(100, 100, 50, 50), new LtsRectangleTarget(300, 100, 50, 50), new LtsRectangleTarget(500, 100, 50, 50) };
+            using (var editor = new frmDrillTargets(new Bitmap(1920, 1080), targets.ToList(), 0))
+            {
+                editor.Show();
+                DataGridView grid = Field<DataGridView>(editor, "mGridTargets");
+                grid.Rows[1].Selected = true;
+                Click(editor, "btnDelete_Click");
+                grid.Rows[1].Selected = true;
+                Click(editor, "btnMoveTargetDown_Click");
+                Assert.Equal(new[] { targets[0], targets[2] }, editor.CustomTargetst);
+            }
+        }
+
+        [Fact]
+        public void AnImageTargetDraggedAfterAMoveUp_KeepsTheOtherTargetsLocation()
+        {
+            var bull = new LtsPrecisionTarget(Png(40, 40), new Point(100, 200));
+            var silhouette = new LtsPrecisionTarget(Png(30, 60), new Point(900, 300));
+            using (var editor = new frmDrillTargets(new Bitmap(1920, 1080), new LtsCustomTarget[] { bull, silhouette }.ToList(), 1))
+            {
+                editor.Show();
+                Field<DataGridView>(editor, "mGridTargets").Rows[1].Selected = true;
+                Click(editor, "btnMoveTargetUp_Click");
+                PictureBox bullBox = Field<PictureBox>(editor, "picImage").Controls.Cast<PictureBox>().OrderBy(b => b.Left).First();
+                Mouse(editor, "PictureBox_MouseDown", bullBox, 5, 5);
+                Mouse(editor, "PictureBox_MouseUp", bullBox, 5, 5);
+                Assert.Equal(new Point(900, 300), silhouette.TargetLocation);
+            }
+        }
+
+        [Fact]
+        public void ACircleChosenAfterThePolygon_IsDrawnByDragging()
+        {
+            using (var editor = new frmDrillTargets(new Bitmap(1920, 1080), new LtsCustomTarget[0].ToList(), 0))
+            {
+                editor.Show();
+                PictureBox image = Field<PictureBox>(editor, "picImage");
+                Click(editor, "btnAddPolygon_Click");
+                Click(editor, "btnAddCircleTarget_Click");
+                Mouse(editor, "picImage_MouseDown", image, 100, 100);
+                Mouse(editor, "picImage_MouseMove", image, 130, 140);
+                Mouse(editor, "picImage_MouseUp", image, 130, 140);
+                Assert.IsType<LtsCircleTarget>(Assert.Single(editor.CustomTargetst));
+            }
+        }
+
+        [Fact]
+        public void ACalibrationChange_RecalibratesAPrecisionDrillThatIsNotProjected()
+        {
+            var target = new LtsPrecisionTarget(Png(400, 400), new Point(0, 0));
+            var hit = new LaserHitPoint(10, 10);
+            target.TargetHits.Add(hit);
+            var drill = new TelmelinScenario { Scenario = Scenario(CustomDrillTypeEnum.PrecisionTargets, target) };
+            try
+            {
+                LtsCalibration.SetOffsetX(5);
+                Assert.Equal(15, hit.XC);
+            }
+            finally
+            {
+                drill.CloseScenario();
+                LtsCalibration.ClearCalibration();
+            }
+        }
+
+        [Fact]
+        public void AProjectionResizedAfterLoading_HitsAPrecisionTargetWhereItIsShown()
+        {
+            var target = new LtsPrecisionTarget(Png(400, 400), new Point(0, 0));
+            var drill = new TelmelinScenario { Scenario = Scenario(CustomDrillTypeEnum.PrecisionTargets, target) };
+            drill.ResetZoomXYDetArea();
+            using (var projection = new frmProjectorView(drill.Scenario))
+            {
+                projection.Show();
+                drill.SetProjection(projection);
+                var box = Field<System.Collections.Generic.Dictionary<LtsPrecisionTarget, PrecisionTargetPicBox>>(projection, "PrecisionTargets")[target];
+                projection.WindowState = FormWindowState.Normal;
+                projection.ClientSize = new Size(960, 540);
+
+                // The 640x360 area now spans 960x540 display pixels: area point (200,150) is
+                // display point (300,225), on the target box left where it was.
+                Assert.True(box.Right > 300 && box.Bottom > 225, $"{box.Bounds}");
+                drill.AddHitPoint(new LaserHitPoint(200, 150) { XrC = 200, YrC = 150 });
+                Assert.Single(target.TargetHits);
                 drill.CloseScenario();
             }
         }
