@@ -1,9 +1,11 @@
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using AlraDor.Security;
 using LaserTrainingSystem;
@@ -253,6 +255,22 @@ namespace VirtualShootingRange.Tests
                 drill.AddHitPoint(new LaserHitPoint(200, 150) { XrC = 200, YrC = 150 });
                 Assert.Single(target.TargetHits);
                 drill.CloseScenario();
+            }
+        }
+
+        [Fact]
+        public void AProjectionValueTypedWithTheOtherDecimalSeparator_KeepsItsValue()
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Assert.Equal(2.5f, WinSupport.StringToFloat("2,5"));
+                Assert.Equal(2.5f, WinSupport.StringToFloat("2.5"));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
             }
         }
     }
