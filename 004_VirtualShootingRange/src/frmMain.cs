@@ -650,8 +650,9 @@ namespace VirtualShootingRange
                 }
                 UpdateLhMonitor(true);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                ShowException(ex);
             }
             finally
             {
@@ -818,17 +819,22 @@ namespace VirtualShootingRange
             long frameEntered = Camera.TimeStamp;
             if ((DisplayFrameRate == 0) || (DisplayFrameRate >= LtsParameters.FramesForLiveCamera))
             {
-                Bitmap bOld = null;
-                if (picLiveView.Image != null)
+                Bitmap bNew = chbLiveView.Checked ? (Bitmap)e.Frame.Clone() : null;
+                this.BeginInvoke(new Action(() =>
                 {
-                    bOld = picLiveView.Image as Bitmap;
-                    picLiveView.Image = null;
-                }
-                if (chbLiveView.Checked)
-                {
-                    picLiveView.Image = (Bitmap)e.Frame.Clone();
-                }
-                if (bOld != null) bOld.Dispose();
+                    Bitmap bOld = null;
+                    if (picLiveView.Image != null)
+                    {
+                        bOld = picLiveView.Image as Bitmap;
+                        picLiveView.Image = null;
+                    }
+                    if (Camera != null)
+                    {
+                        picLiveView.Image = bNew;
+                    }
+                    else if (bNew != null) bNew.Dispose();
+                    if (bOld != null) bOld.Dispose();
+                }));
                 DisplayFrameRate = 0;
                 if (chbLiveViewTarget.Checked)
                 {
@@ -855,7 +861,7 @@ namespace VirtualShootingRange
                 SetAutoSensitivity((Bitmap)e.Frame.Clone());
             }
             e.Frame.Dispose();
-            if (LtsGlobal.FrameTimeTest)
+            if (LtsGlobal.FrameTimeTest && LtsGlobal.FrameTimeStamp.ContainsKey(e.FrameId))
             {
                 LtsGlobal.FrameTimeStamp[e.FrameId].TelmelinNewFrame = frameEntered;
                 LtsGlobal.FrameTimeStamp[e.FrameId].TelmelinNewFrameDone = Camera.TimeStamp;
@@ -863,6 +869,11 @@ namespace VirtualShootingRange
         }
         private void AddHitImage(long id, Bitmap img)
         {
+            if (this.InvokeRequired)
+            {
+                this.BeginInvoke(new Action<long, Bitmap>(AddHitImage), id, img);
+                return;
+            }
             HitImages.Add(id, img);
             if (HitImages.Count > 10)
             {
@@ -896,6 +907,11 @@ namespace VirtualShootingRange
         }
         private void Camera_OnLaserDetected(object sender, LtsLaserDetectedEventArgs e)
         {
+            if (this.InvokeRequired)
+            {
+                this.BeginInvoke(new EventHandler<LtsLaserDetectedEventArgs>(Camera_OnLaserDetected), sender, e);
+                return;
+            }
             long frameEntered = 0;
             if (Camera != null)
             {
@@ -922,7 +938,7 @@ namespace VirtualShootingRange
             }
             _LaserHits.Add(e.HitPoint);
             new System.Threading.Thread(() => ShowHitsV2(e.HitPoint)).Start();
-            if (LtsGlobal.FrameTimeTest && LtsGlobal.FrameTimeStamp.ContainsKey(e.HitPoint.FrameId))
+            if (LtsGlobal.FrameTimeTest && Camera != null && LtsGlobal.FrameTimeStamp.ContainsKey(e.HitPoint.FrameId))
             {
                 LtsGlobal.FrameTimeStamp[e.HitPoint.FrameId].TelmelinLaserDetected = frameEntered;
                 LtsGlobal.FrameTimeStamp[e.HitPoint.FrameId].TelmelinLaserDetectedDone = Camera.TimeStamp;
@@ -1303,7 +1319,7 @@ namespace VirtualShootingRange
                 {
                     addPolygonTargetFlag = false;
                     var pc = polygonPoints.Count;
-                    polygonPoints.Remove(polygonPoints.Last());
+                    if (pc > 0) polygonPoints.Remove(polygonPoints.Last());
                     if (polygonPoints.Count > 2)
                     {
                         AddCustomTarget(new LtsPolygonTarget(polygonPoints));
@@ -1403,7 +1419,8 @@ namespace VirtualShootingRange
             {
                 if (e.Button == MouseButtons.Left)
                 {
-                    if (DetectionAreaIsActive && selectionArea.Width < 20 && selectionArea.Height < 20)
+                    if (DetectionAreaIsActive && DetectionAreaSelecting && !addRecTargetFlag && !addCircleTargetFlag
+                        && selectionArea.Width < 20 && selectionArea.Height < 20)
                     {
                         DetectionAreaSelecting = false;
                         LtsDetection.DetectionArea.SetDetectionArea(
@@ -1766,7 +1783,7 @@ namespace VirtualShootingRange
             {
                 cmbShootingDrills.Items.Add(s);
             }
-            if (curIndex == -1)
+            if (curIndex == -1 || curIndex >= cmbShootingDrills.Items.Count)
             {
                 cmbShootingDrills.SelectedIndex = 0;
             }
@@ -2485,7 +2502,7 @@ TelmelinGlobal.ErrLogFolder + "\\FrameTimeStamp_Log.txt", FileMode.Create, FileA
                     txtShootingDistance.Text = txtDistFromScreen.Text;
                     return;
                 }
-                if (sd < 0)
+                if (sd < 1)
                 {
                     MessageBox.Show("Minimum Distance from Screen is 1.",
                         "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);

@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using LaserTrainingSystem;
 using Xunit;
@@ -62,6 +63,8 @@ namespace VirtualShootingRange.Tests
             Call("btnDetectionArea_Click", null, EventArgs.Empty);
             Drag(100, 100, 400, 300);
             Rectangle area = LtsDetection.DetectionArea.AreaRec;
+            Call("menuOtcRectangle_Click", null, EventArgs.Empty);
+            Drag(500, 500, 500, 500);
             Drag(500, 500, 505, 505);
             Call("btnLaserDetection_Click", null, EventArgs.Empty);
             Pump(1500);
@@ -70,6 +73,57 @@ namespace VirtualShootingRange.Tests
             Assert.InRange(area.Right, 398, 402);
             Assert.Equal(area, LtsDetection.DetectionArea.AreaRec);
             Assert.Equal(0, HitCounter);
+        }
+
+        [Fact]
+        public void CameraThreadFrameReachesTheLiveView()
+        {
+            bool checkThreads = Control.CheckForIllegalCrossThreadCalls;
+            MainWindow.SetField(Main, "Camera", new LtsCamera(null, null));
+            Control.CheckForIllegalCrossThreadCalls = true;
+            try
+            {
+                Task.Run(() => Call("Camera_OnNewFrame", null, new LtsCamNewFrameEventArgs(1, new Bitmap(64, 36), false))).Wait();
+                Assert.True(WaitFor(() => MainWindow.Field<PictureBox>(Main, "picLiveView").Image != null, 2000));
+            }
+            finally
+            {
+                Control.CheckForIllegalCrossThreadCalls = checkThreads;
+                MainWindow.SetField(Main, "Camera", null);
+            }
+        }
+
+        [Fact]
+        public void CameraThreadHitsLeaveTheHitDrawingIntact()
+        {
+            MainWindow.SetField(Main, "Camera", new LtsCamera(null, null));
+            LaserHits.AddRange(Enumerable.Range(0, 2000).Select(i => new LaserHitPoint(1, i % 1280, i % 720, 255, 255, 255)));
+            System.Threading.Thread camera = new System.Threading.Thread(() =>
+            {
+                for (int i = 0; i < 20; i++)
+                {
+                    Hit(100, 100);
+                    System.Threading.Thread.Sleep(5);
+                }
+            });
+            try
+            {
+                using (Bitmap b = new Bitmap(1280, 720))
+                using (Graphics g = Graphics.FromImage(b))
+                {
+                    camera.Start();
+                    while (camera.IsAlive)
+                    {
+                        Call("DrawAll", g);
+                    }
+                }
+                Assert.True(WaitFor(() => LaserHits.Count == 2020, 5000));
+            }
+            finally
+            {
+                camera.Join();
+                MainWindow.SetField(Main, "Camera", null);
+            }
         }
 
         [Fact]

@@ -40,6 +40,26 @@ namespace VirtualShootingRange.Tests
         }
 
         [Fact]
+        public void TestHitWithoutCameraIsCountedInTimingMode()
+        {
+            using (MainWindow window = new MainWindow())
+            {
+                MainWindow.Call(window.Main, "SetDebugMode", true);
+                LtsGlobal.FrameTimeStamp[5] = new LtsFrameTimeStamp(5);
+                try
+                {
+                    MainWindow.Call(window.Main, "Camera_OnLaserDetected", null, new LtsLaserDetectedEventArgs(new LaserHitPoint(5, 100, 100, 255, 0, 0)));
+                    Assert.Equal(1, MainWindow.Field<int>(window.Main, "_HitCounter"));
+                }
+                finally
+                {
+                    LtsGlobal.FrameTimeStamp.Clear();
+                    LtsGlobal.FrameTimeTest = false;
+                }
+            }
+        }
+
+        [Fact]
         public void StoredHitImagesAreCappedAtTen()
         {
             using (MainWindow window = new MainWindow())

@@ -84,6 +84,17 @@ namespace VirtualShootingRange.Tests
         }
 
         [Fact]
+        public void RightClickBeforeAnyPolygonPointAddsNoTarget()
+        {
+            using (MainWindow window = new MainWindow())
+            {
+                MainWindow.Call(window.Main, "menuOtcPolygon_Click", null, EventArgs.Empty);
+                MainWindow.Call(window.Main, "picBoxTargetArea_MouseDown", null, new MouseEventArgs(MouseButtons.Right, 1, 50, 50, 0));
+                Assert.Empty(window.Main.CustomTargets);
+            }
+        }
+
+        [Fact]
         public void TargetEditAppliesChangesAndRefusesACollision()
         {
             LtsParameters.InitParameters(mLog + ".hpf");
