@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using System.Windows.Forms;
 using AlraDor.Security;
 using LaserTrainingSystem;
 using Xunit;
@@ -140,6 +141,24 @@ namespace VirtualShootingRange.Tests
             Assert.Equal(5, read.ScoreToReach);
             Assert.Equal(ShootingModeEnum.Free, mManager.Drills[free.DrillId].ShootingModeType);
             Assert.Equal(8, mManager.Drills.Count);
+        }
+
+        [Fact]
+        public void TheMainWindowsDrillList_FallsBackToTheFirstDrill_WhenTheChosenOneIsGone()
+        {
+            HiSecurity.SetCryptoKey("TestCryptoKey-0123456789abcdefgh");
+            using (MainWindow window = new MainWindow())
+            {
+                string file = Path.Combine(TelmelinGlobal.ShootingModesFolder, "extra.smd");
+                ShootingMode.CreateEmptyDrill(ShootingModeEnum.ShotLimit).SaveDrill(file);
+                window.Main.ReloadShootingDrills();
+                ComboBox drills = MainWindow.Field<ComboBox>(window.Main, "cmbShootingDrills");
+                drills.SelectedIndex = drills.Items.Count - 1;
+
+                File.Delete(file);
+                window.Main.ReloadShootingDrills();
+                Assert.Equal(0, drills.SelectedIndex);
+            }
         }
     }
 }
