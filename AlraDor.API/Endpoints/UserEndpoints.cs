@@ -227,7 +227,7 @@ namespace AlraDor.API.Endpoints
         public static async Task<GenericResult> ResetPasswordAsync(string email)
         {
             // This is the first step of the reset. It uses the same address as
-            // VerifyPasswordReset, but sends empty code and password, which marks the request as a
+            // VerifyPasswordResetAsync, but sends empty code and password, which marks the request as a
             // reset request rather than a completion.
             var request = new PostRequestOptions<ResetPasswordParam>()
             {
@@ -246,18 +246,16 @@ namespace AlraDor.API.Endpoints
         /// Reset Password to set password.
         /// </summary>
         /// <param name="email">The email.</param>
-        public static GenericResult VerifypasswordReset(string email, string code, string newPassword)
+        public static GenericResult VerifyPasswordReset(string email, string code, string newPassword)
         {
-            // The wrapper name differs in case from the async method it calls, and that async
-            // method has no Async suffix.
-            return Task.Run(() => VerifyPasswordReset(email, code, newPassword)).Result;
+            return Task.Run(() => VerifyPasswordResetAsync(email, code, newPassword)).Result;
         }
 
         /// <summary>
         /// Reset Password to set password.
         /// </summary>
         /// <param name="email">The email.</param>
-        public static async Task<GenericResult> VerifyPasswordReset(string email, string code, string newPassword)
+        public static async Task<GenericResult> VerifyPasswordResetAsync(string email, string code, string newPassword)
         {
             // This is the second step. It sends the code, email and new password together to the
             // same address as ResetPasswordAsync.

@@ -144,7 +144,7 @@ namespace VirtualShootingRange
         {
             if (!PasswordAccepted())
                 return;
-            ShowResult(UserEndpoints.VerifypasswordReset(txtEmail.Text.Trim(), txtCode.Text.Trim(), txtPassword.Text));
+            ShowResult(UserEndpoints.VerifyPasswordReset(txtEmail.Text.Trim(), txtCode.Text.Trim(), txtPassword.Text));
         }
 
         /// <summary>

@@ -64,8 +64,8 @@ namespace AlraDor.API.Tests
             var reset = UserEndpoints.ResetPassword(email);
             Assert.Equal(200, reset.StatusCode);
             string code = Regex.Match(reset.Message, @"\d{6}").Value;
-            Assert.Equal(400, UserEndpoints.VerifypasswordReset(email, "000000" + code, "second").StatusCode);
-            Assert.Equal(200, UserEndpoints.VerifypasswordReset(email, code, "second").StatusCode);
+            Assert.Equal(400, UserEndpoints.VerifyPasswordReset(email, "000000" + code, "second").StatusCode);
+            Assert.Equal(200, UserEndpoints.VerifyPasswordReset(email, code, "second").StatusCode);
             Assert.True(UserEndpoints.Login(new LoginParams { Email = email, Password = "second" }).IsLoggedIn);
         }
 
