@@ -46,35 +46,21 @@ namespace AlraDor.API
         }
 
         /// <summary>
-        /// Convenience wrapper over GetJsonAsync; the instance created here is always replaced by
-        /// the awaited result.
+        /// Convenience wrapper over GetJsonAsync.
         /// </summary>
         public static async Task<T> RequestDataGet<T>(Uri address) where T : ResultBase, new()
         {
-            #region MyRegion
-            var result = new T();
-            #endregion
-
-            result = await GetJsonAsync<T>(address);
-
-            return result;
+            return await GetJsonAsync<T>(address);
         }
 
 
 
         /// <summary>
-        /// Convenience wrapper over PostJsonAsync; the instance created here is always replaced by
-        /// the awaited result.
+        /// Convenience wrapper over PostJsonAsync.
         /// </summary>
         public static async Task<T> RequestDataPost<T>(Uri address, string jsonContent) where T : ResultBase, new()
         {
-            #region MyRegion
-            var result = new T();
-            #endregion
-
-            result = await PostJsonAsync<T>(address, jsonContent);
-
-            return result;
+            return await PostJsonAsync<T>(address, jsonContent);
         }
         /// <summary>
         /// The carrier is serialized to JSON first and then posted as a UTF-8 application/json
@@ -82,9 +68,7 @@ namespace AlraDor.API
         /// </summary>
         public static async Task<T> RequestDataPost<T, T1>(Uri address, T1 carrier) where T : ResultBase, new() where T1 : class
         {
-            #region MyRegion
             var jsonSerializedData = Serializer.Serialize(carrier);
-            #endregion
 
             return await RequestDataPost<T>(address, jsonSerializedData);
         }
@@ -102,8 +86,7 @@ namespace AlraDor.API
         public static async Task<T> RequestDataPost<T, T1>(string address, T1 carrier, Dictionary<string, object> @params) where T : ResultBase, new()
         {
             var data = Serializer.Serialize(carrier);
-            var result = await RequestDataPost<T>(address, data, @params);
-            return result;
+            return await RequestDataPost<T>(address, data, @params);
         }
 
 
@@ -136,9 +119,7 @@ namespace AlraDor.API
              * Return the request result, if any error ocurred while the requesting process, the message property warns it about it.
              */
 
-            #region MyRegion
             T result = default;
-            #endregion
 
             try
             {

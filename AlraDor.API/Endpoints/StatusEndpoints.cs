@@ -11,12 +11,10 @@ namespace AlraDor.API.Endpoints
         /// <returns>GET requests with the server response.</returns>
         public static async Task<VelmelioStatusResult> CheckStatusAsync()
         {
-            var result = await APICaller.CallAPI<VelmelioStatusResult>(new GetRequestOptions
+            return await APICaller.CallAPI<VelmelioStatusResult>(new GetRequestOptions
             {
                 address = "status/CheckStatus",
             });
-
-            return result;
         }
 
         /// <summary>
