@@ -17,7 +17,7 @@ namespace AlraDor.API
         /// <summary>
         /// Guards RequestLogin so only one login request runs at a time.
         /// </summary>
-        private static bool firstLoginRequest = false;
+        private static bool loginRequested = false;
         private static readonly object loginRequestLock = new object();
 
         /// <summary>
@@ -68,10 +68,10 @@ namespace AlraDor.API
             // later 401 triggers a login again.
             lock (loginRequestLock)
             {
-                if (firstLoginRequest)
+                if (loginRequested)
                     return;
 
-                firstLoginRequest = true;
+                loginRequested = true;
             }
             var param = e_OnRequestLogin?.Invoke();
 
@@ -81,7 +81,7 @@ namespace AlraDor.API
             // Login runs only when a handler supplied credentials; the flag is cleared afterwards
             // so a later 401 may ask again.
             UserEndpoints.Login(param);
-            firstLoginRequest = false;
+            loginRequested = false;
         }
 
         /// <summary>

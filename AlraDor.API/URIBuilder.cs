@@ -33,15 +33,15 @@ namespace AlraDor.API
 
             // Values are URL-encoded, so "&", "=" or spaces stay inside their value.
             // Example: {a=1, b=x y} gives base?a=1&b=x%20y.
-            var val = @params.Keys.ElementAt(0);
-            builder.Append($"?{val}={Uri.EscapeDataString($"{@params[val]}")}");
+            var key = @params.Keys.ElementAt(0);
+            builder.Append($"?{key}={Uri.EscapeDataString($"{@params[key]}")}");
 
             // ElementAt on the key collection walks from the start each time, so the loop cost
             // grows with the square of the parameter count.
             for (int i = 1; i < @params.Count; i++)
             {
-                val = @params.Keys.ElementAt(i);
-                builder.Append($"&{val}={Uri.EscapeDataString($"{@params[val]}")}");
+                key = @params.Keys.ElementAt(i);
+                builder.Append($"&{key}={Uri.EscapeDataString($"{@params[key]}")}");
             }
 
             return new Uri(builder.ToString());

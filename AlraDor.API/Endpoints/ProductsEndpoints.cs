@@ -60,16 +60,16 @@ namespace AlraDor.API.Endpoints
         /// <summary>
         /// The parameter is sent as a POST body even though the operation reads data.
         /// </summary>
-        public static GetVersionResult GetVersion(GetVersionParam productName)
+        public static GetVersionResult GetVersion(GetVersionParam versionParam)
         {
-            return Task.Run(() => GetVersionAsync(productName)).Result;
+            return Task.Run(() => GetVersionAsync(versionParam)).Result;
         }
-        public static async Task<GetVersionResult> GetVersionAsync(GetVersionParam productName)
+        public static async Task<GetVersionResult> GetVersionAsync(GetVersionParam versionParam)
         {
             return await APICaller.CallAPI<GetVersionResult>(new PostRequestOptions<GetVersionParam>
             {
                 address = "product/GetVersion",
-                Value = productName
+                Value = versionParam
             });
         }
 
@@ -100,8 +100,7 @@ namespace AlraDor.API.Endpoints
                 address = $"product/GetMasterAppLink",
             });
 
-            // CallAPI never returns null in the shown code, so both branches return the same
-            // result.
+            // CallAPI never returns null, so both branches return the same result.
             if (result == null || string.IsNullOrWhiteSpace(result.Message))
             {
                 if (result == null) result = new GenericResult();

@@ -32,7 +32,7 @@ namespace AlraDor.API.RequestOptions
 
         public void Build()
         {
-            // Uses the same base-prefixing and unencoded query rules as the other options.
+            // Uses the same base-prefixing and query rules as the other options.
             Address = URIBuilder.BuildURI(address, @params);
             var jsonData = Serializer.Serialize(Value);
             Content = HttpContentBuilder.CreateContent(jsonData);
