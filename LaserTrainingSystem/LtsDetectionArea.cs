@@ -31,7 +31,7 @@ namespace LaserTrainingSystem
         /// <summary>
         /// Luminosity threshold on the 0..255 scale; the default is the program's 97 % sensitivity.
         /// </summary>
-        public int DetectionTreshold { get; set; } = 255 * 97 / 100;
+        public int DetectionThreshold { get; set; } = 255 * 97 / 100;
 
         public Rectangle AreaRec
         {

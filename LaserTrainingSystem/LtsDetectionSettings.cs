@@ -39,7 +39,7 @@ namespace LaserTrainingSystem
         /// </summary>
         public void ChangeDetectionSensitivity(int value)
         {
-            DetectionArea.DetectionTreshold = 255 * value / 100;
+            DetectionArea.DetectionThreshold = 255 * value / 100;
         }
 
         public void ChangeLuminosityValidationSettings(bool luminosityValidation, double minThreshold, double maxThreshold)
@@ -55,7 +55,7 @@ namespace LaserTrainingSystem
             AreaCheckSize = areaCheckSize;
         }
 
-        public void SyncDetectionValueChnaged(bool synchronous)
+        public void SyncDetectionValueChanged(bool synchronous)
         {
             SynchronousDetection = synchronous;
         }

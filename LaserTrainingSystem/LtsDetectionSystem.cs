@@ -107,10 +107,10 @@ namespace LaserTrainingSystem
         internal LtsDetectionSystem(LtsDetectionSettings settings)
         {
             Stats = new LtsStats();
-            Inti(settings);
+            Init(settings);
         }
 
-        internal void Inti(LtsDetectionSettings settings)
+        internal void Init(LtsDetectionSettings settings)
         {
             this.settings = settings;
         }
@@ -154,7 +154,7 @@ namespace LaserTrainingSystem
         }
 
         /// <summary>
-        /// Returns every sampled pixel of the whole frame at or above detArea.DetectionTreshold;
+        /// Returns every sampled pixel of the whole frame at or above detArea.DetectionThreshold;
         /// detArea only supplies the steps and threshold, not the bounds.
         /// </summary>
         public unsafe List<LaserHitPoint> CheckDetectionArea(Bitmap bitmap, LtsDetectionArea detArea)
@@ -171,7 +171,7 @@ namespace LaserTrainingSystem
                 int redused_step_X = detArea.StepX;
                 int width = processedBitmap.Width;
                 int height = processedBitmap.Height;
-                double lumenocityThreshold = detArea.DetectionTreshold;
+                double lumenocityThreshold = detArea.DetectionThreshold;
 
                 Rectangle rec = new Rectangle(0, 0, width, height);
                 // The frame is locked in its own pixel format; only 24bpp is read as 3 bytes per
@@ -268,7 +268,7 @@ namespace LaserTrainingSystem
                     if (settings.DetectionAlgorithm == LtsDetectionAlgorithmEnum.ByLuminosity)
                     {
                         y = 0.2126 * _R + 0.7152 * _G + 0.0722 * _B;
-                        if (y >= detArea.DetectionTreshold)
+                        if (y >= detArea.DetectionThreshold)
                         {
                             isDetected = true;
                         }
@@ -332,7 +332,7 @@ namespace LaserTrainingSystem
                     byte _R = currentLine[x];
                     byte _G = currentLine[x + 1];
                     byte _B = currentLine[x + 2];
-                    if (0.2126 * _B + 0.7152 * _G + 0.0722 * _R >= detArea.DetectionTreshold)
+                    if (0.2126 * _B + 0.7152 * _G + 0.0722 * _R >= detArea.DetectionThreshold)
                     {
                         int newX = x / bytesPerPixel;
                         // Rows run concurrently, so hitY, hitX and topPoint are checked and set
@@ -614,9 +614,9 @@ namespace LaserTrainingSystem
             return false;
         }
 
-        private bool DetectionByLumenocity(int _R, int _G, int _B, double lumenocityThreshold)
+        private bool DetectionByLuminosity(int _R, int _G, int _B, double lumenocityThreshold)
         {
-            if (GetLumenosity(_R, _G, _B) >= lumenocityThreshold)
+            if (GetLuminosity(_R, _G, _B) >= lumenocityThreshold)
             {
                 return true;
             }
@@ -640,12 +640,12 @@ namespace LaserTrainingSystem
             settings.ChangeLuminosityValidationSettings(luminosityValidation, minThreshold, maxThreshold);
         }
 
-        public double GetLumenosity(Color col)
+        public double GetLuminosity(Color col)
         {
-            return GetLumenosity(col.R, col.G, col.B);
+            return GetLuminosity(col.R, col.G, col.B);
         }
 
-        public double GetLumenosity(int r, int g, int b)
+        public double GetLuminosity(int r, int g, int b)
         {
             // Dividing by 255d forces floating point; integer division would give 0 for every
             // channel below 255.

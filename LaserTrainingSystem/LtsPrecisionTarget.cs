@@ -16,7 +16,7 @@ namespace LaserTrainingSystem
         /// </summary>
         public long TargetImageSize { get { return TargetImage.Length; } }
 
-        public float OriginalSizeInMilimeters { set; get; } = 500f;
+        public float OriginalSizeInMillimeters { set; get; } = 500f;
 
         public List<LaserHitPoint> TargetHits = new List<LaserHitPoint>();
 
@@ -43,7 +43,7 @@ namespace LaserTrainingSystem
             if (!int.TryParse(specialData, out mmSize))
                 mmSize = 500;
 
-            OriginalSizeInMilimeters = mmSize;
+            OriginalSizeInMillimeters = mmSize;
         }
 
         public override LtsCustomTarget Clone()
@@ -69,7 +69,7 @@ namespace LaserTrainingSystem
 
         public override string TargetString()
         {
-            string sp = OriginalSizeInMilimeters.ToString();
+            string sp = OriginalSizeInMillimeters.ToString();
             return TargetStringCommon("PT", sp);
         }
        

@@ -406,7 +406,7 @@ namespace VirtualShootingRange
         /// </summary>
         private void checkBox1_CheckedChanged_1(object sender, EventArgs e)
         {
-            settings.SyncDetectionValueChnaged(syncDetectionCB.Checked);
+            settings.SyncDetectionValueChanged(syncDetectionCB.Checked);
         }
     }
 }

@@ -1161,7 +1161,7 @@ namespace VirtualShootingRange
             if (Camera != null)
             {
                 Camera.ChangeDetectionSensitivity((int)sensitivityUpDown.Value);
-                LtsDetection.DetectionArea.DetectionTreshold = (int)(255 * sensitivityUpDown.Value / 100);
+                LtsDetection.DetectionArea.DetectionThreshold = (int)(255 * sensitivityUpDown.Value / 100);
 
             }
         }

@@ -165,7 +165,7 @@ namespace VirtualShootingRange
                     // screen distance, so the on-screen size is about size × screen distance /
                     // shooting distance. Example: a 100 mm target at 10000 mm with the screen at
                     // 5000 mm gives 50 mm.
-                    double drittoInMm = Math.Tan(Math.Atan(pt.OriginalSizeInMilimeters / 2 / shootDistanceInMm) * 180 / Math.PI * (Math.PI / 180)) * distFromScreenInMm * 2; // 2 diameters
+                    double drittoInMm = Math.Tan(Math.Atan(pt.OriginalSizeInMillimeters / 2 / shootDistanceInMm) * 180 / Math.PI * (Math.PI / 180)) * distFromScreenInMm * 2; // 2 diameters
                     // scrSizeInMm / display width is millimetres per pixel. Example: a 2000 mm
                     // screen over 1920 px is about 1.04 mm/px, so 50 mm becomes 48 px.
                     int changeSize = (int)(drittoInMm / (scrSizeInMm / (float)(mDisplayResolutionWidth))); // x / drittoSize == sizeInMm / screenInMm;

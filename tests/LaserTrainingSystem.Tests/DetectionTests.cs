@@ -22,7 +22,7 @@ namespace LaserTrainingSystem.Tests
         public override void Dispose()
         {
             LtsDetection.DetectionArea.SetDetectionArea(0, 1280, 0, 720);
-            LtsDetection.DetectionArea.DetectionTreshold = 255 * 97 / 100;
+            LtsDetection.DetectionArea.DetectionThreshold = 255 * 97 / 100;
             LtsDetection.SetDetectionMode(enmDetectionMode.Precise);
             LtsDetection.DetectionSettings.detectionType = LtsDetectionAlgorithmEnum.ByLuminosity;
             LtsDetection.RemoveAllFalseDetectionPoints();
@@ -112,7 +112,7 @@ namespace LaserTrainingSystem.Tests
         [Fact]
         public void BrightnessAlgorithm_FindsOnlyNearWhiteLight()
         {
-            LtsDetection.DetectionArea.DetectionTreshold = 100;
+            LtsDetection.DetectionArea.DetectionThreshold = 100;
             LtsDetection.DetectionSettings.detectionType = LtsDetectionAlgorithmEnum.Brightness;
 
             Assert.Equal(LtsDetectionAlgorithmEnum.Brightness, LtsDetection.DetectionSettings.DetectionAlgorithm);
