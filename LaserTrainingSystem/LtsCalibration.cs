@@ -153,15 +153,15 @@ namespace LaserTrainingSystem
         /// </summary>
         static void CountCalibrationOffset()
         {
-            int summX = 0;
-            int summY = 0;
+            int sumX = 0;
+            int sumY = 0;
             foreach (LaserHitPoint lp in CalibrationPoints)
             {
-                summX += CalibrationPoint.X - lp.X;
-                summY += CalibrationPoint.Y - lp.Y;
+                sumX += CalibrationPoint.X - lp.X;
+                sumY += CalibrationPoint.Y - lp.Y;
             }
-            int newOffsetX = summX / CalibrationPoints.Count();
-            int newOffsetY = summY / CalibrationPoints.Count();
+            int newOffsetX = sumX / CalibrationPoints.Count();
+            int newOffsetY = sumY / CalibrationPoints.Count();
             SetOffset(newOffsetX, newOffsetY);
         }
     }

@@ -80,10 +80,10 @@ namespace LaserTrainingSystem
             if (mDetectionActive && ((FrameID - hitID) > LtsGlobal.FramesToAvoid))
             {
                 detectionWatch.Restart();
-                using (Bitmap bmpToPublich = (Bitmap)bitmapData.Clone())
+                using (Bitmap bmpToPublish = (Bitmap)bitmapData.Clone())
                 {
                     LaserHitPoint lhp = null;
-                    if (LtsDetection.DetectLaser(FrameID, bmpToPublich, out lhp))
+                    if (LtsDetection.DetectLaser(FrameID, bmpToPublish, out lhp))
                     {
                         if (LtsGlobal.FrameTimeTest)
                             LtsGlobal.FrameTimeStamp[FrameID].LaserDetected = mStopWatch.ElapsedMilliseconds;

@@ -167,11 +167,11 @@ namespace LaserTrainingSystem
             Bitmap processedBitmap = bitmap;
             try
             {
-                int redused_step_Y = detArea.StepY;
-                int redused_step_X = detArea.StepX;
+                int reduced_step_Y = detArea.StepY;
+                int reduced_step_X = detArea.StepX;
                 int width = processedBitmap.Width;
                 int height = processedBitmap.Height;
-                double lumenocityThreshold = detArea.DetectionThreshold;
+                double luminosityThreshold = detArea.DetectionThreshold;
 
                 Rectangle rec = new Rectangle(0, 0, width, height);
                 // The frame is locked in its own pixel format; only 24bpp is read as 3 bytes per
@@ -182,9 +182,9 @@ namespace LaserTrainingSystem
                 int bytesPerPixel = processedBitmap.PixelFormat == PixelFormat.Format24bppRgb ? 3 : 4;
                 byte* currentLine = (byte*)bitmapData.Scan0;
 
-                for (int y_position = 0; y_position < height; y_position += redused_step_Y)
+                for (int y_position = 0; y_position < height; y_position += reduced_step_Y)
                 {
-                    for (int x_position = 0; x_position < width; x_position += redused_step_X)
+                    for (int x_position = 0; x_position < width; x_position += reduced_step_X)
                     {
                         byte* pixel = currentLine + (x_position * bytesPerPixel);
                         byte _R = pixel[2];
@@ -193,7 +193,7 @@ namespace LaserTrainingSystem
 
                         // Weighted sum of raw 0..255 channels, so the threshold is on a 0..255
                         // scale; pure white gives 0.2126*255 + 0.7152*255 + 0.0722*255 = 255.
-                        if (0.2126 * _R + 0.7152 * _G + 0.0722 * _B >= lumenocityThreshold)
+                        if (0.2126 * _R + 0.7152 * _G + 0.0722 * _B >= luminosityThreshold)
                         {
                             // Frame id is -1 because this scan is not tied to a frame; every
                             // sampled pixel over the threshold is collected, not just the first.
@@ -202,7 +202,7 @@ namespace LaserTrainingSystem
                     }
                     // Advances by whole rows times the Y step so the pointer stays aligned with
                     // y_position.
-                    currentLine += bitmapData.Stride * redused_step_Y;
+                    currentLine += bitmapData.Stride * reduced_step_Y;
                 }
 
                 processedBitmap.UnlockBits(bitmapData);
@@ -229,8 +229,8 @@ namespace LaserTrainingSystem
             bool isDetected = false;
             hitPoint = null;
 
-            int redused_step_Y = detArea.StepY;
-            int redused_step_X = detArea.StepX;
+            int reduced_step_Y = detArea.StepY;
+            int reduced_step_X = detArea.StepX;
 
             // Starts at row Y_From; X_From..X_To and Y_From..Y_To must lie inside the locked image
             // or the pointer reads outside it.
@@ -239,9 +239,9 @@ namespace LaserTrainingSystem
             long width = 0;
             double y = 0;
 
-            for (int y_position = detArea.Y_From; y_position < detArea.Y_To; y_position += redused_step_Y)
+            for (int y_position = detArea.Y_From; y_position < detArea.Y_To; y_position += reduced_step_Y)
             {                
-                for (int x_position = detArea.X_From; x_position < detArea.X_To; x_position += redused_step_X)
+                for (int x_position = detArea.X_From; x_position < detArea.X_To; x_position += reduced_step_X)
                 {
                     byte* cLine_Leg = PtrFirstPixel_Leg + (x_position * pxlBytes);
                     
@@ -283,7 +283,7 @@ namespace LaserTrainingSystem
                     }
                 }
 
-                PtrFirstPixel_Leg += (bmpData.Stride * redused_step_Y);
+                PtrFirstPixel_Leg += (bmpData.Stride * reduced_step_Y);
 
                 // isDetected stays true once set, so breaking here ends the whole scan after the
                 // first hit.
@@ -397,8 +397,8 @@ namespace LaserTrainingSystem
             CheckCounter++;
             try
             {
-                int redused_step_X = 1;
-                int redused_step_Y = 1;
+                int reduced_step_X = 1;
+                int reduced_step_Y = 1;
 
                 //inicializuoti is LTS nustatymu
                 int x_from = settings.DetectionArea.X_From;
@@ -425,9 +425,9 @@ namespace LaserTrainingSystem
 
                     byte* PtrFirstPixel = (byte*)bitmapData.Scan0 + (bitmapData.Stride * y_from);
 
-                    for (int y_position = y_from; y_position < y_to; y_position += redused_step_Y)
+                    for (int y_position = y_from; y_position < y_to; y_position += reduced_step_Y)
                     {
-                        for (int x_position = x_from; x_position < x_to; x_position += redused_step_X)
+                        for (int x_position = x_from; x_position < x_to; x_position += reduced_step_X)
                         {
                             byte* currentLine = PtrFirstPixel + (x_position * pixelJump);
 
@@ -476,7 +476,7 @@ namespace LaserTrainingSystem
 
                         if (isDetected) break; // in this case finish sampling
 
-                        PtrFirstPixel += (bitmapData.Stride * redused_step_Y);
+                        PtrFirstPixel += (bitmapData.Stride * reduced_step_Y);
                     }
                     processedBitmap.UnlockBits(bitmapData);
                 }
@@ -518,7 +518,7 @@ namespace LaserTrainingSystem
             foreach (int phaseNr in det.Keys)
             {
                 bool isPhaseDetected = false;
-                bool earlyOppLogive = false;
+                bool earlyOppLogic = false;
 
                 foreach (ColorThresholds phase in det[phaseNr])
                 {
@@ -565,7 +565,7 @@ namespace LaserTrainingSystem
                     // Rules are combined left to right; after one fails, only an AND rule can
                     // change the group result, while a later matching OR rule returns true at
                     // once.
-                    if (phase.opp == Operators.And || !earlyOppLogive)
+                    if (phase.opp == Operators.And || !earlyOppLogic)
                     {
                         if (phaseDetected)
                         {
@@ -574,7 +574,7 @@ namespace LaserTrainingSystem
                         else
                         {
                             isPhaseDetected = false;
-                            earlyOppLogive = true;
+                            earlyOppLogic = true;
                         }
                     }
                     else if (phaseDetected)
@@ -595,7 +595,7 @@ namespace LaserTrainingSystem
         {
             long shift = 0;
             int colorDiff = _R - _CMR;
-            long bridgtnessDiff = _Brightness - _BrightnessCM;
+            long brightnessDiff = _Brightness - _BrightnessCM;
             if (_BrightnessCM == 0)
             {
                 shift = 0;
@@ -614,9 +614,9 @@ namespace LaserTrainingSystem
             return false;
         }
 
-        private bool DetectionByLuminosity(int _R, int _G, int _B, double lumenocityThreshold)
+        private bool DetectionByLuminosity(int _R, int _G, int _B, double luminosityThreshold)
         {
-            if (GetLuminosity(_R, _G, _B) >= lumenocityThreshold)
+            if (GetLuminosity(_R, _G, _B) >= luminosityThreshold)
             {
                 return true;
             }

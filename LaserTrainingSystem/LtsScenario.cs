@@ -32,7 +32,7 @@ namespace LaserTrainingSystem
         public CustomDrillTypeEnum CustomDrillType;
         public Guid DrillId;
 
-        private const string FILEE_XTENSION = "hss";
+        private const string FILE_EXTENSION = "hss";
         private const string TARGETSECTIONSPLIT = "$#TRG_#$";
         
 

@@ -112,7 +112,7 @@ namespace LaserTrainingSystem
             mLastHitFrameID = 0;
 
             CameraDevice = new AsyncVideoSource(_VCD);
-            CameraDevice.NewFrame += new NewFrameEventHandler(AsynVCD_NewFrame);
+            CameraDevice.NewFrame += new NewFrameEventHandler(AsyncVCD_NewFrame);
             // start the video source
             CameraDevice.Start();
             return CameraDevice.IsRunning;
@@ -151,7 +151,7 @@ namespace LaserTrainingSystem
         {
             if (CameraDevice != null)
             {
-                CameraDevice.NewFrame -= new NewFrameEventHandler(AsynVCD_NewFrame);
+                CameraDevice.NewFrame -= new NewFrameEventHandler(AsyncVCD_NewFrame);
                 System.Threading.Thread.Sleep(100);
 
                 CameraDevice.SignalToStop();
@@ -194,7 +194,7 @@ namespace LaserTrainingSystem
 
 
 
-		private void AsynVCD_NewFrame(object sender, NewFrameEventArgs eventArgs)
+		private void AsyncVCD_NewFrame(object sender, NewFrameEventArgs eventArgs)
         {
 
            using (Bitmap bmpMv = (Bitmap)eventArgs.Frame.Clone())
