@@ -236,7 +236,7 @@ namespace LaserTrainingSystem
             // or the pointer reads outside it.
             byte* PtrFirstPixel_Leg = (byte*)bmpData.Scan0 + (bmpData.Stride * detArea.Y_From);
 
-            long width = 0;
+            long brightness = 0;
             double y = 0;
 
             for (int y_position = detArea.Y_From; y_position < detArea.Y_To; y_position += reduced_step_Y)
@@ -252,11 +252,11 @@ namespace LaserTrainingSystem
 
                     //Spindulio spalvos metodas
                     #region Spindulio spalvos metodas
-                    width = (long)_R * _G * _B;
+                    brightness = (long)_R * _G * _B;
                     if (settings.DetectionAlgorithm == LtsDetectionAlgorithmEnum.Brightness)
                     {
                         // Only near-white pixels pass: 255^3 is 16581375.
-                        if (width > 16500000)
+                        if (brightness > 16500000)
                         {
                             isDetected = true;
                         }

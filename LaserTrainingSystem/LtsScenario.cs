@@ -182,24 +182,24 @@ namespace LaserTrainingSystem
             string binaryDataHeader = '*'.ToString() + dataLength.ToString().PadLeft(2, '0') + lengthArr + '*'.ToString();
 
             // translate the string into bytes
-            byte[] arr1 = Encoding.ASCII.GetBytes(binaryDataHeader);
+            byte[] headerBytes = Encoding.ASCII.GetBytes(binaryDataHeader);
 
             // create scenario metadata
             string scenarioMetaData = CreateScenarioMetadata();
             // convert metadata to byte array
-            byte[] arr2 = Encoding.ASCII.GetBytes(scenarioMetaData);
+            byte[] metadataBytes = Encoding.ASCII.GetBytes(scenarioMetaData);
 
 
 
             // combine header and metadata
-            byte[] resultingBytes = new byte[arr1.Length + arr2.Length + totalImages];
+            byte[] resultingBytes = new byte[headerBytes.Length + metadataBytes.Length + totalImages];
             //first the header
-            int dest = arr1.Length;
-            Buffer.BlockCopy(arr1, 0, resultingBytes, 0, arr1.Length);
+            int dest = headerBytes.Length;
+            Buffer.BlockCopy(headerBytes, 0, resultingBytes, 0, headerBytes.Length);
             // then the metadata
-            Buffer.BlockCopy(arr2, 0, resultingBytes, dest, arr2.Length);
+            Buffer.BlockCopy(metadataBytes, 0, resultingBytes, dest, metadataBytes.Length);
             // finally the images
-            Buffer.BlockCopy(imageDataBytes, 0, resultingBytes, dest + arr2.Length, imageDataBytes.Length);
+            Buffer.BlockCopy(imageDataBytes, 0, resultingBytes, dest + metadataBytes.Length, imageDataBytes.Length);
 
             SaveData(resultingBytes, filePath);
         }
@@ -351,13 +351,13 @@ namespace LaserTrainingSystem
             Buffer.BlockCopy(binaryData, 0, lenChars, 0, lenChars.Length);
             // The bytes after the leading * hold the target count; a non-numeric value makes
             // int.Parse throw FormatException.
-            int headerlen = int.Parse(Encoding.ASCII.GetString(lenChars).Substring(1, countDigits));
-            if (headerlen < 0)
+            int targetCount = int.Parse(Encoding.ASCII.GetString(lenChars).Substring(1, countDigits));
+            if (targetCount < 0)
             {
                 throw new InvalidDataException("Scenario file header is invalid");
             }
             // total images is 1 ( scenario image) + number of targets;
-            totalImages = headerlen + 1;
+            totalImages = targetCount + 1;
             // 14 digits per image plus the leading *, the count digits and the closing *: two
             // targets give 3*14+4 = 46.
             int headerlength = totalImages * 14 + 2 + countDigits;
@@ -367,19 +367,19 @@ namespace LaserTrainingSystem
             }
 
             // get header:
-            byte[] arr1 = new byte[headerlength];
+            byte[] headerBytes = new byte[headerlength];
             // copy array
-            Buffer.BlockCopy(binaryData, 0, arr1, 0, arr1.Length);
-            string pureHeader = Encoding.ASCII.GetString(arr1);
+            Buffer.BlockCopy(binaryData, 0, headerBytes, 0, headerBytes.Length);
+            string pureHeader = Encoding.ASCII.GetString(headerBytes);
             
             List<int> lengths = new List<int>();
             // find all length info
-            int imageByteLen = 0;
+            int lengthFieldStart = 0;
             int totalImageByteLength = 0;
             for (int i = 0; i < totalImages; i++)
             {
-                imageByteLen = (i * 14 + 1 + countDigits);
-                int lenValue = int.Parse(pureHeader.Substring(imageByteLen, 14)) / 11;
+                lengthFieldStart = (i * 14 + 1 + countDigits);
+                int lenValue = int.Parse(pureHeader.Substring(lengthFieldStart, 14)) / 11;
                 // Each length must fit in the bytes still left after the header and the earlier
                 // images, so a corrupt header cannot overrun the buffer.
                 if (lenValue < 0 || lenValue > binaryData.Length - headerlength - totalImageByteLength)
@@ -393,8 +393,8 @@ namespace LaserTrainingSystem
             // get the metadata string length
             int imageMetadataStringLen = binaryData.Length - totalImageByteLength - headerlength;
             // copy metadata part into array
-            byte[] arr2 = new byte[imageMetadataStringLen];
-            Buffer.BlockCopy(binaryData, headerlength, arr2, 0, imageMetadataStringLen);
+            byte[] metadataBytes = new byte[imageMetadataStringLen];
+            Buffer.BlockCopy(binaryData, headerlength, metadataBytes, 0, imageMetadataStringLen);
 
             // get all image data into byte array
             byte[] imageDataBytes = new byte[totalImageByteLength];
@@ -416,7 +416,7 @@ namespace LaserTrainingSystem
                 strt += len;
             }
 
-            LoadScenarioMetadata(arr2, images);
+            LoadScenarioMetadata(metadataBytes, images);
         }
 
         public void AddDrillToScenario(Guid drillId)
