@@ -63,7 +63,7 @@ namespace LaserTrainingSystem
 
             if (CameraType == LtsCameraTypeEnum.UsbWebCam)
             {
-                FilterInfo selectedUsbCamera = (FilterInfo)(cameraObject as Accord.Video.DirectShow.FilterInfo);
+                FilterInfo selectedUsbCamera = cameraObject as Accord.Video.DirectShow.FilterInfo;
                 VideoCaptureDevice lvsrc = new VideoCaptureDevice(selectedUsbCamera.MonikerString);
 
                 foreach (VideoCapabilities item in lvsrc.VideoCapabilities)

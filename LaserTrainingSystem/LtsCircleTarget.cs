@@ -38,7 +38,7 @@ namespace LaserTrainingSystem
         /// <summary>
         /// TargetSize is copied by the base copy constructor; only the radius is added here.
         /// </summary>
-        protected LtsCircleTarget(LtsCircleTarget copyThis) : base((LtsCustomTarget)copyThis)
+        protected LtsCircleTarget(LtsCircleTarget copyThis) : base(copyThis)
         {
             TargetRadius = copyThis.TargetRadius;
         }

@@ -211,7 +211,7 @@ namespace LaserTrainingSystem
             {
                 // The bitmap passed in is disposed here, so the caller must not use it after this
                 // call.
-                if (processedBitmap != null) ((IDisposable)processedBitmap).Dispose();
+                if (processedBitmap != null) processedBitmap.Dispose();
             }
 
             w.Stop();

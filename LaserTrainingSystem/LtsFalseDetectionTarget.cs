@@ -18,7 +18,7 @@ namespace LaserTrainingSystem
             TargetRectangle = new System.Drawing.Rectangle(TargetLocation, mSize);
         }
 
-        protected LtsFalseDetectionTarget(LtsFalseDetectionTarget copyThis) : base((LtsCustomTarget)copyThis)
+        protected LtsFalseDetectionTarget(LtsFalseDetectionTarget copyThis) : base(copyThis)
         {
             TargetRectangle = copyThis.TargetRectangle;
         }

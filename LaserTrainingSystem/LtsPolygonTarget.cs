@@ -62,7 +62,7 @@ namespace LaserTrainingSystem
             SetCenterPoint();
         }
 
-        protected LtsPolygonTarget(LtsPolygonTarget copyThis) : base((LtsCustomTarget)copyThis)
+        protected LtsPolygonTarget(LtsPolygonTarget copyThis) : base(copyThis)
         {
             PolygonPoints = new Point[copyThis.PolygonPoints.Length];
             for (int i = 0; i < PolygonPoints.Length; i++)

@@ -17,7 +17,7 @@ namespace LaserTrainingSystem
             TargetRectangle = new System.Drawing.Rectangle(TargetLocation, mSize);
         }
 
-        protected LtsRectangleTarget(LtsRectangleTarget copyThis) : base((LtsCustomTarget)copyThis)
+        protected LtsRectangleTarget(LtsRectangleTarget copyThis) : base(copyThis)
         {
             TargetRectangle = copyThis.TargetRectangle;
         }

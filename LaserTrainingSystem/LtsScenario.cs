@@ -140,10 +140,10 @@ namespace LaserTrainingSystem
                 dataLength = ScenarioTargets.Count;
                 foreach(LtsPrecisionTarget tg in ScenarioTargets)
                 {
-                    totalTargets += (long)tg.TargetImageSize;
+                    totalTargets += tg.TargetImageSize;
                     // Each length is stored multiplied by 11 as 14 zero-padded digits; a 5000-byte
                     // image is written as 00000000055000. LoadScenario divides by 11.
-                    dataLenField.Add(((long)tg.TargetImageSize * 11).ToString().PadLeft(14, '0'));
+                    dataLenField.Add((tg.TargetImageSize * 11).ToString().PadLeft(14, '0'));
                 }
                 // combine all image data into byte array
                 targetsRaw = new byte[totalTargets];

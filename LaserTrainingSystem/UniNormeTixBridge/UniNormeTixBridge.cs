@@ -131,8 +131,8 @@ namespace LaserTrainingSystem.UniNormeTixBridge
                     {
                         double xSenderSize = accessor.ReadDouble(500);
                         double ySenderSize = accessor.ReadDouble(600);
-                        xKoef = (float)xSenderSize / (float)xSize;
-                        yKoef = (float)ySenderSize / (float)ySize;
+                        xKoef = (float)xSenderSize / xSize;
+                        yKoef = (float)ySenderSize / ySize;
                     }
                 }
 
