@@ -131,8 +131,7 @@ namespace LaserTrainingSystem
                         // Names are upper-cased so that case-insensitive lookups such as "9MM" or
                         // "METAL" can match.
                         soundName = Path.GetFileNameWithoutExtension(file.Name.Trim()).ToUpper();
-                        var lsnd = new LtsSound(sc, soundName, file.FullName, count);
-                        r.Add(lsnd);
+                        r.Add(new LtsSound(sc, soundName, file.FullName, count));
                     }
                 }
             }

@@ -69,8 +69,7 @@ namespace LaserTrainingSystem
 
         public override string TargetString()
         {
-            string sp = OriginalSizeInMillimeters.ToString();
-            return TargetStringCommon("PT", sp);
+            return TargetStringCommon("PT", OriginalSizeInMillimeters.ToString());
         }
        
     }

@@ -317,8 +317,7 @@ namespace LaserTrainingSystem
             string[] arr = targetsstr.Split(new string[] { "|*|" }, StringSplitOptions.None);
             for (int i = 1; i < arr.Length - 1; i++)
             {
-                var temp = LtsCustomTarget.FromTargetString(arr[i]);
-                AddOrUpdateTarget(temp);
+                AddOrUpdateTarget(LtsCustomTarget.FromTargetString(arr[i]));
             }
         }
 
