@@ -61,7 +61,7 @@ namespace LaserTrainingSystem.UniNormeTixBridge
             {
                 HitPoint hp=null;
                 mStopWatch.Restart();
-                using (var existingMemoryMappedFile = MemoryMappedFile.CreateOrOpen("UNT{9D303CC4-A646-45BC-A9F3-CBBBAE6379CF}LTS", 2000))
+                using (var existingMemoryMappedFile = MemoryMappedFile.CreateOrOpen(UniNormeTixBridge.MMF_NAME, UniNormeTixBridge.LENGTH))
                 {
                     using (MemoryMappedViewAccessor accessor = existingMemoryMappedFile.CreateViewAccessor())
                     {
@@ -91,13 +91,13 @@ namespace LaserTrainingSystem.UniNormeTixBridge
             {
                 string Licence=null;
 
-                using (var existingMemoryMappedFile = MemoryMappedFile.CreateOrOpen("UNT{9D303CC4-A646-45BC-A9F3-CBBBAE6379CF}LTS", 2000))
+                using (var existingMemoryMappedFile = MemoryMappedFile.CreateOrOpen(UniNormeTixBridge.MMF_NAME, UniNormeTixBridge.LENGTH))
                 {
                     using (MemoryMappedViewAccessor accessor = existingMemoryMappedFile.CreateViewAccessor())
                     {
-                        ushort len = accessor.ReadUInt16(1100);
+                        ushort len = accessor.ReadUInt16(UniNormeTixBridge.OFFSET_LICENCE);
                         byte[] array = new byte[len];
-                        accessor.ReadArray<byte>(1102, array, 0, array.Length);
+                        accessor.ReadArray<byte>(UniNormeTixBridge.OFFSET_LICENCE + 2, array, 0, array.Length);
                         Licence= Encoding.ASCII.GetString(array);
                         
                     }
@@ -125,12 +125,12 @@ namespace LaserTrainingSystem.UniNormeTixBridge
             yKoef = 1;
             try
             {
-                using (var existingMemoryMappedFile = MemoryMappedFile.CreateOrOpen("UNT{9D303CC4-A646-45BC-A9F3-CBBBAE6379CF}LTS", 2000))
+                using (var existingMemoryMappedFile = MemoryMappedFile.CreateOrOpen(UniNormeTixBridge.MMF_NAME, UniNormeTixBridge.LENGTH))
                 {
                     using (MemoryMappedViewAccessor accessor = existingMemoryMappedFile.CreateViewAccessor())
                     {
-                        double xSenderSize = accessor.ReadDouble(500);
-                        double ySenderSize = accessor.ReadDouble(600);
+                        double xSenderSize = accessor.ReadDouble(UniNormeTixBridge.OFFSET_WIDTH);
+                        double ySenderSize = accessor.ReadDouble(UniNormeTixBridge.OFFSET_HEIGHT);
                         xKoef = (float)xSenderSize / xSize;
                         yKoef = (float)ySenderSize / ySize;
                     }
@@ -155,7 +155,7 @@ namespace LaserTrainingSystem.UniNormeTixBridge
 
         public BridgeSenderOld()
         { //create the memory-mapped file
-            mMMFSender = MemoryMappedFile.CreateOrOpen("UNT{9D303CC4-A646-45BC-A9F3-CBBBAE6379CF}LTS", 2000, MemoryMappedFileAccess.ReadWrite);
+            mMMFSender = MemoryMappedFile.CreateOrOpen(UniNormeTixBridge.MMF_NAME, UniNormeTixBridge.LENGTH, MemoryMappedFileAccess.ReadWrite);
             mMMFAccessor = mMMFSender.CreateViewAccessor(0, 0);
         }
         ~BridgeSenderOld()
@@ -194,18 +194,18 @@ namespace LaserTrainingSystem.UniNormeTixBridge
             string licence = "0000ABCDEF";
 
             byte[] licArray = Encoding.ASCII.GetBytes(licence);
-            mMMFAccessor.Write(1100,(UInt16) licArray.Length);
-            mMMFAccessor.WriteArray<byte>(1102, licArray, 0, licArray.Length);
+            mMMFAccessor.Write(UniNormeTixBridge.OFFSET_LICENCE,(UInt16) licArray.Length);
+            mMMFAccessor.WriteArray<byte>(UniNormeTixBridge.OFFSET_LICENCE + 2, licArray, 0, licArray.Length);
         }
 
         public void SendDetectionArea(double xSize, double ySize, double xStart, double yStart, double xEnd, double yEnd) {
-            mMMFAccessor.Write(500, xSize);
-            mMMFAccessor.Write(600, ySize);
-            mMMFAccessor.Write(700, xStart);
-            mMMFAccessor.Write(800, yStart);
+            mMMFAccessor.Write(UniNormeTixBridge.OFFSET_WIDTH, xSize);
+            mMMFAccessor.Write(UniNormeTixBridge.OFFSET_HEIGHT, ySize);
+            mMMFAccessor.Write(UniNormeTixBridge.OFFSET_STARTWIDTH, xStart);
+            mMMFAccessor.Write(UniNormeTixBridge.OFFSET_STARTHEIGHT, yStart);
             //start LTS sender area becomes end
-            mMMFAccessor.Write(900, xSize);
-            mMMFAccessor.Write(1000, ySize);
+            mMMFAccessor.Write(UniNormeTixBridge.OFFSET_TOTALWIDTH, xSize);
+            mMMFAccessor.Write(UniNormeTixBridge.OFFSET_TOTALHEIGHT, ySize);
         }
 
     }
