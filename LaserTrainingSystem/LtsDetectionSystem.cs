@@ -107,10 +107,10 @@ namespace LaserTrainingSystem
         internal LtsDetectionSystem(LtsDetectionSettings settings)
         {
             Stats = new LtsStats();
-            Inti(settings);
+            Init(settings);
         }
 
-        internal void Inti(LtsDetectionSettings settings)
+        internal void Init(LtsDetectionSettings settings)
         {
             this.settings = settings;
         }
@@ -154,7 +154,7 @@ namespace LaserTrainingSystem
         }
 
         /// <summary>
-        /// Returns every sampled pixel of the whole frame at or above detArea.DetectionTreshold;
+        /// Returns every sampled pixel of the whole frame at or above detArea.DetectionThreshold;
         /// detArea only supplies the steps and threshold, not the bounds.
         /// </summary>
         public unsafe List<LaserHitPoint> CheckDetectionArea(Bitmap bitmap, LtsDetectionArea detArea)
@@ -167,11 +167,11 @@ namespace LaserTrainingSystem
             Bitmap processedBitmap = bitmap;
             try
             {
-                int redused_step_Y = detArea.StepY;
-                int redused_step_X = detArea.StepX;
+                int reduced_step_Y = detArea.StepY;
+                int reduced_step_X = detArea.StepX;
                 int width = processedBitmap.Width;
                 int height = processedBitmap.Height;
-                double lumenocityThreshold = detArea.DetectionTreshold;
+                double luminosityThreshold = detArea.DetectionThreshold;
 
                 Rectangle rec = new Rectangle(0, 0, width, height);
                 // The frame is locked in its own pixel format; only 24bpp is read as 3 bytes per
@@ -182,9 +182,9 @@ namespace LaserTrainingSystem
                 int bytesPerPixel = processedBitmap.PixelFormat == PixelFormat.Format24bppRgb ? 3 : 4;
                 byte* currentLine = (byte*)bitmapData.Scan0;
 
-                for (int y_position = 0; y_position < height; y_position += redused_step_Y)
+                for (int y_position = 0; y_position < height; y_position += reduced_step_Y)
                 {
-                    for (int x_position = 0; x_position < width; x_position += redused_step_X)
+                    for (int x_position = 0; x_position < width; x_position += reduced_step_X)
                     {
                         byte* pixel = currentLine + (x_position * bytesPerPixel);
                         byte _R = pixel[2];
@@ -193,7 +193,7 @@ namespace LaserTrainingSystem
 
                         // Weighted sum of raw 0..255 channels, so the threshold is on a 0..255
                         // scale; pure white gives 0.2126*255 + 0.7152*255 + 0.0722*255 = 255.
-                        if (0.2126 * _R + 0.7152 * _G + 0.0722 * _B >= lumenocityThreshold)
+                        if (0.2126 * _R + 0.7152 * _G + 0.0722 * _B >= luminosityThreshold)
                         {
                             // Frame id is -1 because this scan is not tied to a frame; every
                             // sampled pixel over the threshold is collected, not just the first.
@@ -202,7 +202,7 @@ namespace LaserTrainingSystem
                     }
                     // Advances by whole rows times the Y step so the pointer stays aligned with
                     // y_position.
-                    currentLine += bitmapData.Stride * redused_step_Y;
+                    currentLine += bitmapData.Stride * reduced_step_Y;
                 }
 
                 processedBitmap.UnlockBits(bitmapData);
@@ -211,7 +211,7 @@ namespace LaserTrainingSystem
             {
                 // The bitmap passed in is disposed here, so the caller must not use it after this
                 // call.
-                if (processedBitmap != null) ((IDisposable)processedBitmap).Dispose();
+                if (processedBitmap != null) processedBitmap.Dispose();
             }
 
             w.Stop();
@@ -229,19 +229,19 @@ namespace LaserTrainingSystem
             bool isDetected = false;
             hitPoint = null;
 
-            int redused_step_Y = detArea.StepY;
-            int redused_step_X = detArea.StepX;
+            int reduced_step_Y = detArea.StepY;
+            int reduced_step_X = detArea.StepX;
 
             // Starts at row Y_From; X_From..X_To and Y_From..Y_To must lie inside the locked image
             // or the pointer reads outside it.
             byte* PtrFirstPixel_Leg = (byte*)bmpData.Scan0 + (bmpData.Stride * detArea.Y_From);
 
-            long width = 0;
+            long brightness = 0;
             double y = 0;
 
-            for (int y_position = detArea.Y_From; y_position < detArea.Y_To; y_position += redused_step_Y)
+            for (int y_position = detArea.Y_From; y_position < detArea.Y_To; y_position += reduced_step_Y)
             {                
-                for (int x_position = detArea.X_From; x_position < detArea.X_To; x_position += redused_step_X)
+                for (int x_position = detArea.X_From; x_position < detArea.X_To; x_position += reduced_step_X)
                 {
                     byte* cLine_Leg = PtrFirstPixel_Leg + (x_position * pxlBytes);
                     
@@ -252,11 +252,11 @@ namespace LaserTrainingSystem
 
                     //Spindulio spalvos metodas
                     #region Spindulio spalvos metodas
-                    width = (long)_R * _G * _B;
+                    brightness = (long)_R * _G * _B;
                     if (settings.DetectionAlgorithm == LtsDetectionAlgorithmEnum.Brightness)
                     {
                         // Only near-white pixels pass: 255^3 is 16581375.
-                        if (width > 16500000)
+                        if (brightness > 16500000)
                         {
                             isDetected = true;
                         }
@@ -268,7 +268,7 @@ namespace LaserTrainingSystem
                     if (settings.DetectionAlgorithm == LtsDetectionAlgorithmEnum.ByLuminosity)
                     {
                         y = 0.2126 * _R + 0.7152 * _G + 0.0722 * _B;
-                        if (y >= detArea.DetectionTreshold)
+                        if (y >= detArea.DetectionThreshold)
                         {
                             isDetected = true;
                         }
@@ -283,7 +283,7 @@ namespace LaserTrainingSystem
                     }
                 }
 
-                PtrFirstPixel_Leg += (bmpData.Stride * redused_step_Y);
+                PtrFirstPixel_Leg += (bmpData.Stride * reduced_step_Y);
 
                 // isDetected stays true once set, so breaking here ends the whole scan after the
                 // first hit.
@@ -332,7 +332,7 @@ namespace LaserTrainingSystem
                     byte _R = currentLine[x];
                     byte _G = currentLine[x + 1];
                     byte _B = currentLine[x + 2];
-                    if (0.2126 * _B + 0.7152 * _G + 0.0722 * _R >= detArea.DetectionTreshold)
+                    if (0.2126 * _B + 0.7152 * _G + 0.0722 * _R >= detArea.DetectionThreshold)
                     {
                         int newX = x / bytesPerPixel;
                         // Rows run concurrently, so hitY, hitX and topPoint are checked and set
@@ -397,8 +397,8 @@ namespace LaserTrainingSystem
             CheckCounter++;
             try
             {
-                int redused_step_X = 1;
-                int redused_step_Y = 1;
+                int reduced_step_X = 1;
+                int reduced_step_Y = 1;
 
                 //inicializuoti is LTS nustatymu
                 int x_from = settings.DetectionArea.X_From;
@@ -425,9 +425,9 @@ namespace LaserTrainingSystem
 
                     byte* PtrFirstPixel = (byte*)bitmapData.Scan0 + (bitmapData.Stride * y_from);
 
-                    for (int y_position = y_from; y_position < y_to; y_position += redused_step_Y)
+                    for (int y_position = y_from; y_position < y_to; y_position += reduced_step_Y)
                     {
-                        for (int x_position = x_from; x_position < x_to; x_position += redused_step_X)
+                        for (int x_position = x_from; x_position < x_to; x_position += reduced_step_X)
                         {
                             byte* currentLine = PtrFirstPixel + (x_position * pixelJump);
 
@@ -476,7 +476,7 @@ namespace LaserTrainingSystem
 
                         if (isDetected) break; // in this case finish sampling
 
-                        PtrFirstPixel += (bitmapData.Stride * redused_step_Y);
+                        PtrFirstPixel += (bitmapData.Stride * reduced_step_Y);
                     }
                     processedBitmap.UnlockBits(bitmapData);
                 }
@@ -518,7 +518,7 @@ namespace LaserTrainingSystem
             foreach (int phaseNr in det.Keys)
             {
                 bool isPhaseDetected = false;
-                bool earlyOppLogive = false;
+                bool earlyOppLogic = false;
 
                 foreach (ColorThresholds phase in det[phaseNr])
                 {
@@ -565,7 +565,7 @@ namespace LaserTrainingSystem
                     // Rules are combined left to right; after one fails, only an AND rule can
                     // change the group result, while a later matching OR rule returns true at
                     // once.
-                    if (phase.opp == Operators.And || !earlyOppLogive)
+                    if (phase.opp == Operators.And || !earlyOppLogic)
                     {
                         if (phaseDetected)
                         {
@@ -574,7 +574,7 @@ namespace LaserTrainingSystem
                         else
                         {
                             isPhaseDetected = false;
-                            earlyOppLogive = true;
+                            earlyOppLogic = true;
                         }
                     }
                     else if (phaseDetected)
@@ -595,7 +595,7 @@ namespace LaserTrainingSystem
         {
             long shift = 0;
             int colorDiff = _R - _CMR;
-            long bridgtnessDiff = _Brightness - _BrightnessCM;
+            long brightnessDiff = _Brightness - _BrightnessCM;
             if (_BrightnessCM == 0)
             {
                 shift = 0;
@@ -614,9 +614,9 @@ namespace LaserTrainingSystem
             return false;
         }
 
-        private bool DetectionByLumenocity(int _R, int _G, int _B, double lumenocityThreshold)
+        private bool DetectionByLuminosity(int _R, int _G, int _B, double luminosityThreshold)
         {
-            if (GetLumenosity(_R, _G, _B) >= lumenocityThreshold)
+            if (GetLuminosity(_R, _G, _B) >= luminosityThreshold)
             {
                 return true;
             }
@@ -640,12 +640,12 @@ namespace LaserTrainingSystem
             settings.ChangeLuminosityValidationSettings(luminosityValidation, minThreshold, maxThreshold);
         }
 
-        public double GetLumenosity(Color col)
+        public double GetLuminosity(Color col)
         {
-            return GetLumenosity(col.R, col.G, col.B);
+            return GetLuminosity(col.R, col.G, col.B);
         }
 
-        public double GetLumenosity(int r, int g, int b)
+        public double GetLuminosity(int r, int g, int b)
         {
             // Dividing by 255d forces floating point; integer division would give 0 for every
             // channel below 255.
