@@ -8,7 +8,7 @@ namespace VirtualShootingRange
     public partial class DetectionSettingsFrm : Form
     {
         /// <summary>
-        /// Picks which min/max pair of the profile OnSliderValuChange writes.
+        /// Picks which min/max pair of the profile OnSliderValueChange writes.
         /// </summary>
         private enum ColorChannel
         {
@@ -73,7 +73,7 @@ namespace VirtualShootingRange
                     detectionProfiles.SelectedIndex = 0;
                 }
             }
-            UpdateColorTresholds();
+            UpdateColorThresholds();
             areaCheckTB.Enabled = areaCheckCB.Checked;
             minLumTB.Enabled = lumCheckCB.Checked;
             maxLumTB.Enabled = lumCheckCB.Checked;
@@ -91,7 +91,7 @@ namespace VirtualShootingRange
             syncDetectionCB.Checked = settings.SynchronousDetection;
         }
 
-        private void UpdateColorTresholds()
+        private void UpdateColorThresholds()
         {
             if (detectionSchemeDB.SelectedIndex < 0 || detectionProfiles.SelectedIndex < 0)
             {
@@ -198,7 +198,7 @@ namespace VirtualShootingRange
         {
             detectionProfiles.Items.Clear();
             // Cleared first so an empty scheme leaves no stale profiles. With no selection,
-            // UpdateColorTresholds disables the editors.
+            // UpdateColorThresholds disables the editors.
             if (detectionSchemeDB.SelectedIndex < 0) return;
             foreach (var group in schemes[detectionSchemeDB.SelectedIndex])
             {
@@ -206,13 +206,13 @@ namespace VirtualShootingRange
             }
             if (detectionProfiles.Items.Count > 0) detectionProfiles.SelectedIndex = 0;
             // Also needed when the group is empty and no profile selection event fires.
-            UpdateColorTresholds();
+            UpdateColorThresholds();
         }
 
         private void useRedCB_CheckedChanged(object sender, EventArgs e)
         {
             if (detectionSchemeDB.Items.Count <= 0 || detectionProfiles.Items.Count <= 0) return;
-            // Keeps the slider pair's enabled state in step with the flag, as UpdateColorTresholds
+            // Keeps the slider pair's enabled state in step with the flag, as UpdateColorThresholds
             // does on load.
             rMinSlider.Enabled = useRedCB.Checked;
             rMaxSlider.Enabled = useRedCB.Checked;
@@ -237,32 +237,32 @@ namespace VirtualShootingRange
 
         private void rMinSlider_Scroll(object sender, EventArgs e)
         {
-            OnSliderValuChange(ColorChannel.Red, false, rMinSlider.Value);
+            OnSliderValueChange(ColorChannel.Red, false, rMinSlider.Value);
         }
 
         private void rMaxSlider_Scroll(object sender, EventArgs e)
         {
-            OnSliderValuChange(ColorChannel.Red, true, rMaxSlider.Value);
+            OnSliderValueChange(ColorChannel.Red, true, rMaxSlider.Value);
         }
 
         private void gMinSlider_Scroll(object sender, EventArgs e)
         {
-            OnSliderValuChange(ColorChannel.Green, false, gMinSlider.Value);
+            OnSliderValueChange(ColorChannel.Green, false, gMinSlider.Value);
         }
 
         private void gMaxSlider_Scroll(object sender, EventArgs e)
         {
-            OnSliderValuChange(ColorChannel.Green, true, gMaxSlider.Value);
+            OnSliderValueChange(ColorChannel.Green, true, gMaxSlider.Value);
         }
 
         private void bMinSlider_Scroll(object sender, EventArgs e)
         {
-            OnSliderValuChange(ColorChannel.Blue, false, bMinSlider.Value);
+            OnSliderValueChange(ColorChannel.Blue, false, bMinSlider.Value);
         }
 
         private void bMaxSlider_Scroll(object sender, EventArgs e)
         {
-            OnSliderValuChange(ColorChannel.Blue, true, bMaxSlider.Value);
+            OnSliderValueChange(ColorChannel.Blue, true, bMaxSlider.Value);
         }
 
         /// <summary>
@@ -270,7 +270,7 @@ namespace VirtualShootingRange
         /// index is -1, so Scroll only arrives with a valid profile. Setting the box raises its
         /// ValueChanged only when the value differs, so this does not loop.
         /// </summary>
-        private void OnSliderValuChange(ColorChannel channel, bool max, int val)
+        private void OnSliderValueChange(ColorChannel channel, bool max, int val)
         {
             switch (channel)
             {
@@ -317,7 +317,7 @@ namespace VirtualShootingRange
 
         private void detectionProfiles_SelectedIndexChanged(object sender, EventArgs e)
         {
-            UpdateColorTresholds();
+            UpdateColorThresholds();
         }
 
         private void rMinTB_ValueChanged(object sender, EventArgs e)
@@ -360,7 +360,7 @@ namespace VirtualShootingRange
 
         private void operatorCB_SelectedIndexChanged(object sender, EventArgs e)
         {
-            // UpdateColorTresholds sets the combo to -1 when nothing is selected, and this guard
+            // UpdateColorThresholds sets the combo to -1 when nothing is selected, and this guard
             // stops that from reaching a profile.
             if (detectionSchemeDB.SelectedIndex < 0 || detectionProfiles.SelectedIndex < 0) return;
             schemes[detectionSchemeDB.SelectedIndex][detectionProfiles.SelectedIndex].opp = (Operators)operatorCB.SelectedIndex;

@@ -16,7 +16,7 @@ namespace VirtualShootingRange
         /// markers will use stale bounds.
         /// </summary>
         private Rectangle TargetArea;
-        private double mAspectRation = 1;
+        private double mAspectRatio = 1;
         private Size mImageSize = new Size(1,1);
         /// <summary>
         /// Hits are stored as fractions of the target size, so they still line up after the target
@@ -40,7 +40,7 @@ namespace VirtualShootingRange
             mImageSize = new Size(img.Width, img.Height);
             SizeMode = PictureBoxSizeMode.StretchImage;
             // Width over height, e.g. 400x300 gives 1.333.
-            mAspectRation = (double)mImageSize.Width / (double)mImageSize.Height;
+            mAspectRatio = (double)mImageSize.Width / (double)mImageSize.Height;
             this.Image = (Bitmap)img.Clone();
             img.Dispose();
 
@@ -60,18 +60,18 @@ namespace VirtualShootingRange
         }
 
         /// <summary>
-        /// Example: a 400x300 image with parentwidth 1000 and pct 0.5 becomes 500x375. A 300x600
+        /// Example: a 400x300 image with parentWidth 1000 and pct 0.5 becomes 500x375. A 300x600
         /// image with parentHeight 800 becomes 200x400.
         /// </summary>
-        public void SetDefaultSize(int parentwidth, int parentHeight, float pct)
+        public void SetDefaultSize(int parentWidth, int parentHeight, float pct)
         {
             //size the target according to aspect ratio and the bounds of the parent
             //if the image is wider than it is tall, size the width to the parent width
             var newSize = new Size(1, 1);
             if (mImageSize.Width >= mImageSize.Height)
             {
-                var newW = (int)(parentwidth * pct);
-                var newH = (int)(newW / mAspectRation);
+                var newW = (int)(parentWidth * pct);
+                var newH = (int)(newW / mAspectRatio);
                 newSize = new Size(newW, newH);
             }
 
@@ -98,7 +98,7 @@ namespace VirtualShootingRange
             Size originalSize = this.Size;
             mDistance = distance;
             var newW = width;
-            var newH = (int)(newW / mAspectRation);
+            var newH = (int)(newW / mAspectRatio);
             this.Size = new Size(newW, newH);
             //Location
             if (anchor == 0) // top

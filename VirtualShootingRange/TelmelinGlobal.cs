@@ -65,9 +65,9 @@ namespace VirtualShootingRange
         }
 
         //Target Library
-        public static string GetTargetLibrayFolder()
+        public static string GetTargetLibraryFolder()
         {
-            string folder = TargetLibaryFolder;
+            string folder = TargetLibraryFolder;
 
             // Same fallback rule as the custom drills folder.
             string targetsFolder = LtsParameters.GetParam(AppParametersEnum.TargetLibraryPath).ValueString().Trim();
@@ -115,7 +115,7 @@ namespace VirtualShootingRange
 
         public static string FxFilesFolder = ApplicationFolder + @"\Assets\FX";
 
-        public static string TargetLibaryFolder = ApplicationFolder + @"\Assets\Targets";
+        public static string TargetLibraryFolder = ApplicationFolder + @"\Assets\Targets";
 
         //Error Log
         public static string ErrLogFolder = AppDataFolder + @"\LHubLog";

@@ -119,7 +119,7 @@ namespace VirtualShootingRange
         /// </summary>
         public static float CmToInches(float valueInCm)
         {
-            return MilimeterToInch(valueInCm * 10);
+            return MillimeterToInch(valueInCm * 10);
         }
 
         public static float InchToCm(float valueInInch)
@@ -128,12 +128,12 @@ namespace VirtualShootingRange
             return (float)Math.Round(valueInInch * 2.54f, 2);
         }
 
-        public static float InchToMilimeter(float valueInInch)
+        public static float InchToMillimeter(float valueInInch)
         {
             return valueInInch * 25.4f;
         }
 
-        public static float YardToMilimeter(float valueInYard)
+        public static float YardToMillimeter(float valueInYard)
         {
             // 91.44 cm per yard times 10 gives 914.4 mm.
             return valueInYard * 91.44f * 10;
@@ -142,9 +142,9 @@ namespace VirtualShootingRange
         /// <summary>
         /// Takes millimetres and returns inches, so 25.4 gives 1.
         /// </summary>
-        public static float MilimeterToInch(float valueInInch)
+        public static float MillimeterToInch(float valueInMm)
         {
-            return valueInInch / 25.4f;
+            return valueInMm / 25.4f;
         }
     }
 }

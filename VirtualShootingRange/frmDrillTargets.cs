@@ -10,7 +10,7 @@ namespace VirtualShootingRange
 {
     public partial class frmDrillTargets : Form
     {
-        public List<LtsCustomTarget> CustomTargetst => mTargetList.Values.ToList();
+        public List<LtsCustomTarget> CustomTargets => mTargetList.Values.ToList();
         private Image mDrillImage;
         private int mTargetId;
         private Dictionary<int, LtsCustomTarget> mTargetList = new Dictionary<int, LtsCustomTarget>();
@@ -383,7 +383,7 @@ namespace VirtualShootingRange
                     {
                         if (tg.IsInsideTarget(pointXY))
                         {
-                            ShowContextMenuMenuTarget(e.Location, tg);
+                            ShowContextMenuTarget(e.Location, tg);
                             return;
                         }
                     }
@@ -402,7 +402,7 @@ namespace VirtualShootingRange
 
         }
 
-        private void ShowContextMenuMenuTarget(Point mouseLoc, LtsCustomTarget tg)
+        private void ShowContextMenuTarget(Point mouseLoc, LtsCustomTarget tg)
         {
             cmenuCopyTarget.Visible = true;
             cmenuDeleteTarget.Visible = true;
@@ -712,7 +712,7 @@ namespace VirtualShootingRange
         {
             byte[] img;
             string fName;
-            img = WinSupport.OpenImageFile(TelmelinGlobal.GetTargetLibrayFolder(), out fName);
+            img = WinSupport.OpenImageFile(TelmelinGlobal.GetTargetLibraryFolder(), out fName);
             if (File.Exists(fName))
             {
                 LtsParameters.SetParam(AppParametersEnum.TargetLibraryPath, Path.GetDirectoryName(fName));

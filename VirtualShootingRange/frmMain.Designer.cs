@@ -110,7 +110,7 @@ namespace VirtualShootingRange
             this.cmbAnchor = new System.Windows.Forms.ComboBox();
             this.label13 = new System.Windows.Forms.Label();
             this.btnApplyDistance = new System.Windows.Forms.Button();
-            this.lblUnitSHootDist = new System.Windows.Forms.Label();
+            this.lblUnitShootDist = new System.Windows.Forms.Label();
             this.lblUnitSCDist = new System.Windows.Forms.Label();
             this.lblUnitPW = new System.Windows.Forms.Label();
             this.btnSwitchUnits = new System.Windows.Forms.Button();
@@ -1161,7 +1161,7 @@ namespace VirtualShootingRange
             this.pnlDistanceSettings.Controls.Add(this.cmbAnchor);
             this.pnlDistanceSettings.Controls.Add(this.label13);
             this.pnlDistanceSettings.Controls.Add(this.btnApplyDistance);
-            this.pnlDistanceSettings.Controls.Add(this.lblUnitSHootDist);
+            this.pnlDistanceSettings.Controls.Add(this.lblUnitShootDist);
             this.pnlDistanceSettings.Controls.Add(this.lblUnitSCDist);
             this.pnlDistanceSettings.Controls.Add(this.lblUnitPW);
             this.pnlDistanceSettings.Controls.Add(this.btnSwitchUnits);
@@ -1219,16 +1219,16 @@ namespace VirtualShootingRange
             this.btnApplyDistance.UseVisualStyleBackColor = false;
             this.btnApplyDistance.Click += new System.EventHandler(this.btnApplyDistance_Click);
             // 
-            // lblUnitSHootDist
+            // lblUnitShootDist
             // 
-            this.lblUnitSHootDist.AutoSize = true;
-            this.lblUnitSHootDist.Font = new System.Drawing.Font("Calibri", 11.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
-            this.lblUnitSHootDist.Location = new System.Drawing.Point(85, 213);
-            this.lblUnitSHootDist.Name = "lblUnitSHootDist";
-            this.lblUnitSHootDist.Size = new System.Drawing.Size(46, 18);
-            this.lblUnitSHootDist.TabIndex = 39;
-            this.lblUnitSHootDist.Text = "meter";
-            this.lblUnitSHootDist.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            this.lblUnitShootDist.AutoSize = true;
+            this.lblUnitShootDist.Font = new System.Drawing.Font("Calibri", 11.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
+            this.lblUnitShootDist.Location = new System.Drawing.Point(85, 213);
+            this.lblUnitShootDist.Name = "lblUnitShootDist";
+            this.lblUnitShootDist.Size = new System.Drawing.Size(46, 18);
+            this.lblUnitShootDist.TabIndex = 39;
+            this.lblUnitShootDist.Text = "meter";
+            this.lblUnitShootDist.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             // 
             // lblUnitSCDist
             // 
@@ -1659,7 +1659,7 @@ namespace VirtualShootingRange
         private System.Windows.Forms.Label lblDistanceFromScreen;
         private System.Windows.Forms.TextBox txtProjectionWidth;
         private System.Windows.Forms.TextBox txtDistFromScreen;
-        private System.Windows.Forms.Label lblUnitSHootDist;
+        private System.Windows.Forms.Label lblUnitShootDist;
         private System.Windows.Forms.Label lblUnitSCDist;
         private System.Windows.Forms.Label lblUnitPW;
         private System.Windows.Forms.Button btnSwitchUnits;

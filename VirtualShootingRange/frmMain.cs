@@ -75,7 +75,7 @@ namespace VirtualShootingRange
 
         #region CONTROLS & HITS
 
-        private int HitPreviwIndex = -1;
+        private int HitPreviewIndex = -1;
 
         public float ZoomXY { get; set; } = 1f;
 
@@ -1178,7 +1178,7 @@ namespace VirtualShootingRange
                 hi.Value.Dispose();
             }
             HitImages.Clear();
-            HitPreviwIndex = 0;
+            HitPreviewIndex = 0;
             _HitCounter = 0;
             lblHitCounter.Text = "0";
             picBoxTargetArea.Refresh();
@@ -1223,7 +1223,7 @@ namespace VirtualShootingRange
             LtsCustomTarget tg = ((sender as ToolStripMenuItem).Tag as LtsCustomTarget);
             OpenCustomTargetEditForm(tg);
         }
-        private void UpDateTargetMenuItem(LtsCustomTarget tg)
+        private void UpdateTargetMenuItem(LtsCustomTarget tg)
         {
             foreach (ToolStripMenuItem item in menuEditOTC.DropDownItems)
             {
@@ -1245,7 +1245,7 @@ namespace VirtualShootingRange
             frmTgEdit.ShowDialog();
             tg.Editing = false;
             frmTgEdit.OnRefreshTargetsEvent -= FrmTgEdit_OnRefreshTargetsEvent;
-            UpDateTargetMenuItem(tg);
+            UpdateTargetMenuItem(tg);
             picBoxTargetArea.Refresh();
         }
         private void FrmTgEdit_OnRefreshTargetsEvent(object sender, EventArgs e)
@@ -1658,12 +1658,12 @@ namespace VirtualShootingRange
         {
             try
             {
-                HitPreviwIndex++;
-                if (HitPreviwIndex >= _LaserHits.Count)
+                HitPreviewIndex++;
+                if (HitPreviewIndex >= _LaserHits.Count)
                 {
-                    HitPreviwIndex = _LaserHits.Count - 1;
+                    HitPreviewIndex = _LaserHits.Count - 1;
                 }
-                HitPreview(HitPreviwIndex);
+                HitPreview(HitPreviewIndex);
             }
             catch
             {
@@ -1674,12 +1674,12 @@ namespace VirtualShootingRange
         {
             try
             {
-                HitPreviwIndex--;
-                if (HitPreviwIndex < 0)
+                HitPreviewIndex--;
+                if (HitPreviewIndex < 0)
                 {
-                    HitPreviwIndex = 0;
+                    HitPreviewIndex = 0;
                 }
-                HitPreview(HitPreviwIndex);
+                HitPreview(HitPreviewIndex);
             }
             catch
             {
@@ -2467,14 +2467,14 @@ TelmelinGlobal.ErrLogFolder + "\\FrameTimeStamp_Log.txt", FileMode.Create, FileA
                 btnSwitchUnits.Text = "Metric";
                 lblUnitPW.Text = "in";
                 lblUnitSCDist.Text = "yd";
-                lblUnitSHootDist.Text = "yd";
+                lblUnitShootDist.Text = "yd";
             }
             else if (LtsParameters.MeasurementUnits == MeasurementUnitsEnum.Metric)
             {
                 btnSwitchUnits.Text = "US/Imperial";
                 lblUnitPW.Text = "cm";
                 lblUnitSCDist.Text = "m";
-                lblUnitSHootDist.Text = "m";
+                lblUnitShootDist.Text = "m";
             }
         }
 
@@ -2524,21 +2524,21 @@ TelmelinGlobal.ErrLogFolder + "\\FrameTimeStamp_Log.txt", FileMode.Create, FileA
 
         private void btnMoveOffsetPlus_Click(object sender, EventArgs e)
         {
-            MoveCaliberation(1, 0);
+            MoveCalibration(1, 0);
         }
         private void btnMoveOffsetMinus_Click(object sender, EventArgs e)
         {
-            MoveCaliberation(-1, 0);
+            MoveCalibration(-1, 0);
         }
         private void btnMoveUp_Click(object sender, EventArgs e)
         {
-            MoveCaliberation(-1, 1);
+            MoveCalibration(-1, 1);
         }
         private void btnMoveDown_Click(object sender, EventArgs e)
         {
-            MoveCaliberation(1, 1);
+            MoveCalibration(1, 1);
         }
-        private void MoveCaliberation(int value, int xy)
+        private void MoveCalibration(int value, int xy)
         {
             if (chbX5.Checked)
             {

@@ -137,9 +137,9 @@ namespace VirtualShootingRange
             // millimetres.
             if (LtsParameters.MeasurementUnits == MeasurementUnitsEnum.US_Imperial)
             {
-                scrSize = WinSupport.InchToMilimeter(screenSize);
-                distFromScreen = WinSupport.YardToMilimeter(distanceFromScreen);
-                shootDistance = WinSupport.YardToMilimeter(shootingDistance);
+                scrSize = WinSupport.InchToMillimeter(screenSize);
+                distFromScreen = WinSupport.YardToMillimeter(distanceFromScreen);
+                shootDistance = WinSupport.YardToMillimeter(shootingDistance);
                 distanceUnits = " yd";
             }
             else if (LtsParameters.MeasurementUnits == MeasurementUnitsEnum.Metric)
@@ -235,7 +235,7 @@ namespace VirtualShootingRange
             PrecisionTargets.Add(tg, pb);
         }
 
-        private void CleanPicBoxImageImage()
+        private void CleanPicBoxImage()
         {
             System.Drawing.Bitmap bmp = null;
             if (picProjectorView.Image != null)
@@ -258,7 +258,7 @@ namespace VirtualShootingRange
 
             mDistanceLabel = null;
 
-            CleanPicBoxImageImage();
+            CleanPicBoxImage();
         }
 
         private void frmProjectorView_KeyDown(object sender, KeyEventArgs e)

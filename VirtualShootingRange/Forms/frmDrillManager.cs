@@ -187,7 +187,7 @@ namespace VirtualShootingRange
             frmDrillTargets ft = new frmDrillTargets(Drill.BackgroundImageRaw, Drill.ScenarioTargets, mode);
             ft.ShowDialog(this);
             Drill.ClearTargets();
-            foreach (LtsCustomTarget tg in ft.CustomTargetst)
+            foreach (LtsCustomTarget tg in ft.CustomTargets)
             {
                 Drill.AddOrUpdateTarget(tg);
             }

@@ -179,7 +179,7 @@ namespace VirtualShootingRange.Tests
                 Click(editor, "btnDelete_Click");
                 grid.Rows[1].Selected = true;
                 Click(editor, "btnMoveTargetDown_Click");
-                Assert.Equal(new[] { targets[0], targets[2] }, editor.CustomTargetst);
+                Assert.Equal(new[] { targets[0], targets[2] }, editor.CustomTargets);
             }
         }
 
@@ -212,7 +212,7 @@ namespace VirtualShootingRange.Tests
                 Mouse(editor, "picImage_MouseDown", image, 100, 100);
                 Mouse(editor, "picImage_MouseMove", image, 130, 140);
                 Mouse(editor, "picImage_MouseUp", image, 130, 140);
-                Assert.IsType<LtsCircleTarget>(Assert.Single(editor.CustomTargetst));
+                Assert.IsType<LtsCircleTarget>(Assert.Single(editor.CustomTargets));
             }
         }
 

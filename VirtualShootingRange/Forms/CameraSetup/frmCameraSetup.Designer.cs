@@ -36,7 +36,7 @@ namespace VirtualShootingRange.Forms.CameraSetup
             btnDownload = new Button();
             btnInstallManually = new Button();
             btnInstallDrivers = new Button();
-            btnEmtpyTop = new Button();
+            btnEmptyTop = new Button();
             panel2 = new Panel();
             lblComment = new Label();
             lblStatus = new Label();
@@ -59,7 +59,7 @@ namespace VirtualShootingRange.Forms.CameraSetup
             panel1.Controls.Add(btnDownload);
             panel1.Controls.Add(btnInstallManually);
             panel1.Controls.Add(btnInstallDrivers);
-            panel1.Controls.Add(btnEmtpyTop);
+            panel1.Controls.Add(btnEmptyTop);
             panel1.Font = new Font("Calibri", 12.75F, FontStyle.Regular, GraphicsUnit.Point, 238);
             panel1.Location = new Point(12, 12);
             panel1.Name = "panel1";
@@ -126,19 +126,19 @@ namespace VirtualShootingRange.Forms.CameraSetup
             btnInstallDrivers.MouseEnter += ButtonMouseEnterEvent;
             btnInstallDrivers.MouseLeave += ButtonMouseLeaveEvent;
             // 
-            // btnEmtpyTop
+            // btnEmptyTop
             // 
-            btnEmtpyTop.BackColor = Color.DimGray;
-            btnEmtpyTop.Dock = DockStyle.Top;
-            btnEmtpyTop.FlatAppearance.BorderSize = 0;
-            btnEmtpyTop.FlatStyle = FlatStyle.Flat;
-            btnEmtpyTop.ForeColor = Color.WhiteSmoke;
-            btnEmtpyTop.Location = new Point(0, 0);
-            btnEmtpyTop.Margin = new Padding(0);
-            btnEmtpyTop.Name = "btnEmtpyTop";
-            btnEmtpyTop.Size = new Size(240, 31);
-            btnEmtpyTop.TabIndex = 4;
-            btnEmtpyTop.UseVisualStyleBackColor = true;
+            btnEmptyTop.BackColor = Color.DimGray;
+            btnEmptyTop.Dock = DockStyle.Top;
+            btnEmptyTop.FlatAppearance.BorderSize = 0;
+            btnEmptyTop.FlatStyle = FlatStyle.Flat;
+            btnEmptyTop.ForeColor = Color.WhiteSmoke;
+            btnEmptyTop.Location = new Point(0, 0);
+            btnEmptyTop.Margin = new Padding(0);
+            btnEmptyTop.Name = "btnEmptyTop";
+            btnEmptyTop.Size = new Size(240, 31);
+            btnEmptyTop.TabIndex = 4;
+            btnEmptyTop.UseVisualStyleBackColor = true;
             // 
             // panel2
             // 
@@ -229,7 +229,7 @@ namespace VirtualShootingRange.Forms.CameraSetup
         private Button btnDownload;
         private Panel panel2;
         private Label lblHeader;
-        private Button btnEmtpyTop;
+        private Button btnEmptyTop;
         private Label lblStatus;
         private Label lblComment;
         private Button button1;

@@ -33,7 +33,7 @@ namespace VirtualShootingRange.Forms.Modules
 
 		private Label lblHeader;
 
-		private Button btnEmtpyTop;
+		private Button btnEmptyTop;
 
 		private Label lblStatus;
 
@@ -325,7 +325,7 @@ namespace VirtualShootingRange.Forms.Modules
 			this.panel1 = new System.Windows.Forms.Panel();
 			this.btnInstallManually = new System.Windows.Forms.Button();
 			this.btnInstallModule = new System.Windows.Forms.Button();
-			this.btnEmtpyTop = new System.Windows.Forms.Button();
+			this.btnEmptyTop = new System.Windows.Forms.Button();
 			this.panel2 = new System.Windows.Forms.Panel();
 			this.lblPct = new System.Windows.Forms.Label();
 			this.lblName = new System.Windows.Forms.Label();
@@ -343,7 +343,7 @@ namespace VirtualShootingRange.Forms.Modules
 			this.panel1.BackColor = System.Drawing.Color.DimGray;
 			this.panel1.Controls.Add(this.btnInstallManually);
 			this.panel1.Controls.Add(this.btnInstallModule);
-			this.panel1.Controls.Add(this.btnEmtpyTop);
+			this.panel1.Controls.Add(this.btnEmptyTop);
 			this.panel1.Font = new System.Drawing.Font("Calibri", 12.75f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 238);
 			this.panel1.Location = new System.Drawing.Point(12, 12);
 			this.panel1.Name = "panel1";
@@ -383,17 +383,17 @@ namespace VirtualShootingRange.Forms.Modules
 			this.btnInstallModule.Click += new System.EventHandler(btnInstallModule_Click);
 			this.btnInstallModule.MouseEnter += new System.EventHandler(ButtonMouseEnterEvent);
 			this.btnInstallModule.MouseLeave += new System.EventHandler(ButtonMouseLeaveEvent);
-			this.btnEmtpyTop.BackColor = System.Drawing.Color.DimGray;
-			this.btnEmtpyTop.Dock = System.Windows.Forms.DockStyle.Top;
-			this.btnEmtpyTop.FlatAppearance.BorderSize = 0;
-			this.btnEmtpyTop.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-			this.btnEmtpyTop.ForeColor = System.Drawing.Color.WhiteSmoke;
-			this.btnEmtpyTop.Location = new System.Drawing.Point(0, 0);
-			this.btnEmtpyTop.Margin = new System.Windows.Forms.Padding(0);
-			this.btnEmtpyTop.Name = "btnEmtpyTop";
-			this.btnEmtpyTop.Size = new System.Drawing.Size(240, 31);
-			this.btnEmtpyTop.TabIndex = 4;
-			this.btnEmtpyTop.UseVisualStyleBackColor = true;
+			this.btnEmptyTop.BackColor = System.Drawing.Color.DimGray;
+			this.btnEmptyTop.Dock = System.Windows.Forms.DockStyle.Top;
+			this.btnEmptyTop.FlatAppearance.BorderSize = 0;
+			this.btnEmptyTop.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+			this.btnEmptyTop.ForeColor = System.Drawing.Color.WhiteSmoke;
+			this.btnEmptyTop.Location = new System.Drawing.Point(0, 0);
+			this.btnEmptyTop.Margin = new System.Windows.Forms.Padding(0);
+			this.btnEmptyTop.Name = "btnEmptyTop";
+			this.btnEmptyTop.Size = new System.Drawing.Size(240, 31);
+			this.btnEmptyTop.TabIndex = 4;
+			this.btnEmptyTop.UseVisualStyleBackColor = true;
 			this.panel2.BackColor = System.Drawing.Color.White;
 			this.panel2.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
 			this.panel2.Controls.Add(this.lblPct);
