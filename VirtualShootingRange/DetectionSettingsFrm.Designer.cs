@@ -173,7 +173,7 @@ namespace VirtualShootingRange
             syncDetectionCB.TabIndex = 23;
             syncDetectionCB.Text = "Synchronous detection";
             syncDetectionCB.UseVisualStyleBackColor = true;
-            syncDetectionCB.CheckedChanged += checkBox1_CheckedChanged_1;
+            syncDetectionCB.CheckedChanged += syncDetectionCB_CheckedChanged;
             // 
             // maxLumTB
             // 
@@ -185,7 +185,7 @@ namespace VirtualShootingRange
             maxLumTB.Size = new System.Drawing.Size(120, 20);
             maxLumTB.TabIndex = 22;
             maxLumTB.Value = new decimal(new int[] { 1, 0, 0, 0 });
-            maxLumTB.ValueChanged += numericUpDown2_ValueChanged;
+            maxLumTB.ValueChanged += maxLumTB_ValueChanged;
             // 
             // minLumTB
             // 
@@ -224,7 +224,7 @@ namespace VirtualShootingRange
             lumCheckCB.TabIndex = 21;
             lumCheckCB.Text = "luminosity check";
             lumCheckCB.UseVisualStyleBackColor = true;
-            lumCheckCB.CheckedChanged += checkBox1_CheckedChanged;
+            lumCheckCB.CheckedChanged += lumCheckCB_CheckedChanged;
             // 
             // label18
             // 

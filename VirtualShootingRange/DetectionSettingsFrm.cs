@@ -369,7 +369,7 @@ namespace VirtualShootingRange
         /// <summary>
         /// Wired to lumCheckCB.
         /// </summary>
-        private void checkBox1_CheckedChanged(object sender, EventArgs e)
+        private void lumCheckCB_CheckedChanged(object sender, EventArgs e)
         {
             minLumTB.Enabled = lumCheckCB.Checked;
             maxLumTB.Enabled = lumCheckCB.Checked;
@@ -385,7 +385,7 @@ namespace VirtualShootingRange
         /// <summary>
         /// Wired to maxLumTB.
         /// </summary>
-        private void numericUpDown2_ValueChanged(object sender, EventArgs e)
+        private void maxLumTB_ValueChanged(object sender, EventArgs e)
         {
             settings.ChangeLuminosityValidationSettings(lumCheckCB.Checked, (double)minLumTB.Value, (double)maxLumTB.Value);
         }
@@ -404,7 +404,7 @@ namespace VirtualShootingRange
         /// <summary>
         /// Wired to syncDetectionCB.
         /// </summary>
-        private void checkBox1_CheckedChanged_1(object sender, EventArgs e)
+        private void syncDetectionCB_CheckedChanged(object sender, EventArgs e)
         {
             settings.SyncDetectionValueChnaged(syncDetectionCB.Checked);
         }

@@ -292,7 +292,7 @@ namespace VirtualShootingRange
             this.btnPrevImage.Text = "Prev";
             this.btnPrevImage.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageAboveText;
             this.btnPrevImage.ToolTipText = "Prev";
-            this.btnPrevImage.Click += new System.EventHandler(this.toolStripButton1_Click);
+            this.btnPrevImage.Click += new System.EventHandler(this.btnPrevImage_Click);
             // 
             // btnNextImage
             // 
@@ -304,7 +304,7 @@ namespace VirtualShootingRange
             this.btnNextImage.Text = "Next";
             this.btnNextImage.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageAboveText;
             this.btnNextImage.ToolTipText = "Next";
-            this.btnNextImage.Click += new System.EventHandler(this.toolStripButton2_Click);
+            this.btnNextImage.Click += new System.EventHandler(this.btnNextImage_Click);
             // 
             // btnSaveHitImages
             // 

@@ -1654,7 +1654,7 @@ namespace VirtualShootingRange
                 SetDebugMode((DebugMode) ? false : true);
             }
         }
-        private void toolStripButton2_Click(object sender, EventArgs e)
+        private void btnNextImage_Click(object sender, EventArgs e)
         {
             try
             {
@@ -1670,7 +1670,7 @@ namespace VirtualShootingRange
             }
         }
 
-        private void toolStripButton1_Click(object sender, EventArgs e)
+        private void btnPrevImage_Click(object sender, EventArgs e)
         {
             try
             {

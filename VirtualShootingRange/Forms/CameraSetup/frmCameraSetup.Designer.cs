@@ -41,7 +41,7 @@ namespace VirtualShootingRange.Forms.CameraSetup
             lblComment = new Label();
             lblStatus = new Label();
             lblHeader = new Label();
-            button1 = new Button();
+            btnClose = new Button();
             panel1.SuspendLayout();
             panel2.SuspendLayout();
             SuspendLayout();
@@ -182,25 +182,25 @@ namespace VirtualShootingRange.Forms.CameraSetup
             lblHeader.TabIndex = 3;
             lblHeader.Text = "Install or Modify camera drivers";
             // 
-            // button1
+            // btnClose
             // 
-            button1.AutoSize = true;
-            button1.BackColor = Color.White;
-            button1.DialogResult = DialogResult.Cancel;
-            button1.Font = new Font("Microsoft Sans Serif", 9F, FontStyle.Regular, GraphicsUnit.Point, 238);
-            button1.Location = new Point(500, 313);
-            button1.Name = "button1";
-            button1.Size = new Size(98, 30);
-            button1.TabIndex = 5;
-            button1.Text = "Close";
-            button1.UseVisualStyleBackColor = false;
+            btnClose.AutoSize = true;
+            btnClose.BackColor = Color.White;
+            btnClose.DialogResult = DialogResult.Cancel;
+            btnClose.Font = new Font("Microsoft Sans Serif", 9F, FontStyle.Regular, GraphicsUnit.Point, 238);
+            btnClose.Location = new Point(500, 313);
+            btnClose.Name = "btnClose";
+            btnClose.Size = new Size(98, 30);
+            btnClose.TabIndex = 5;
+            btnClose.Text = "Close";
+            btnClose.UseVisualStyleBackColor = false;
             // 
             // frmCameraSetup
             // 
             AutoScaleDimensions = new SizeF(9F, 20F);
             AutoScaleMode = AutoScaleMode.Font;
             ClientSize = new Size(612, 355);
-            Controls.Add(button1);
+            Controls.Add(btnClose);
             Controls.Add(panel2);
             Controls.Add(panel1);
             Font = new Font("Microsoft Sans Serif", 12F, FontStyle.Regular, GraphicsUnit.Point, 238);
@@ -232,6 +232,6 @@ namespace VirtualShootingRange.Forms.CameraSetup
         private Button btnEmptyTop;
         private Label lblStatus;
         private Label lblComment;
-        private Button button1;
+        private Button btnClose;
     }
 }

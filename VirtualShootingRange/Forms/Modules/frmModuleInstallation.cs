@@ -39,7 +39,7 @@ namespace VirtualShootingRange.Forms.Modules
 
 		private Label lblComment;
 
-		private Button button1;
+		private Button btnClose;
 
 		private Label lblName;
 
@@ -305,7 +305,7 @@ namespace VirtualShootingRange.Forms.Modules
 			}
 		}
 
-		private void button1_Click(object sender, EventArgs e)
+		private void btnClose_Click(object sender, EventArgs e)
 		{
 			Close();
 		}
@@ -332,7 +332,7 @@ namespace VirtualShootingRange.Forms.Modules
 			this.lblComment = new System.Windows.Forms.Label();
 			this.lblStatus = new System.Windows.Forms.Label();
 			this.lblHeader = new System.Windows.Forms.Label();
-			this.button1 = new System.Windows.Forms.Button();
+			this.btnClose = new System.Windows.Forms.Button();
 			this.panel1.SuspendLayout();
 			this.panel2.SuspendLayout();
 			base.SuspendLayout();
@@ -441,20 +441,20 @@ namespace VirtualShootingRange.Forms.Modules
 			this.lblHeader.Size = new System.Drawing.Size(227, 21);
 			this.lblHeader.TabIndex = 3;
 			this.lblHeader.Text = "Install/Update NORMETIX Module";
-			this.button1.AutoSize = true;
-			this.button1.BackColor = System.Drawing.Color.White;
-			this.button1.Font = new System.Drawing.Font("Microsoft Sans Serif", 9f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 238);
-			this.button1.Location = new System.Drawing.Point(500, 313);
-			this.button1.Name = "button1";
-			this.button1.Size = new System.Drawing.Size(98, 30);
-			this.button1.TabIndex = 5;
-			this.button1.Text = "Close";
-			this.button1.UseVisualStyleBackColor = false;
-			this.button1.Click += new System.EventHandler(button1_Click);
+			this.btnClose.AutoSize = true;
+			this.btnClose.BackColor = System.Drawing.Color.White;
+			this.btnClose.Font = new System.Drawing.Font("Microsoft Sans Serif", 9f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 238);
+			this.btnClose.Location = new System.Drawing.Point(500, 313);
+			this.btnClose.Name = "btnClose";
+			this.btnClose.Size = new System.Drawing.Size(98, 30);
+			this.btnClose.TabIndex = 5;
+			this.btnClose.Text = "Close";
+			this.btnClose.UseVisualStyleBackColor = false;
+			this.btnClose.Click += new System.EventHandler(btnClose_Click);
 			base.AutoScaleDimensions = new System.Drawing.SizeF(9f, 20f);
 			base.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 			base.ClientSize = new System.Drawing.Size(612, 355);
-			base.Controls.Add(this.button1);
+			base.Controls.Add(this.btnClose);
 			base.Controls.Add(this.panel2);
 			base.Controls.Add(this.panel1);
 			base.Font = new System.Drawing.Font("Microsoft Sans Serif", 12f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 238);
