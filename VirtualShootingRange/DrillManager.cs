@@ -78,9 +78,9 @@ namespace VirtualShootingRange
             {
                 var directory = new System.IO.DirectoryInfo(dataFolder);
 
-                var filter = directory.GetFiles();
+                var files = directory.GetFiles();
 
-                foreach (var item in filter)
+                foreach (var item in files)
                 {
                     // The extension match ignores case, and every other file in the folder is
                     // ignored.

@@ -57,40 +57,40 @@ namespace VirtualShootingRange
                 byte[] fromData = File.ReadAllBytes(filePath);
 
                 int offSet = 0;
-                byte[] bxx = new byte[18];
+                byte[] header = new byte[18];
                 offSet = 18;
-                Buffer.BlockCopy(fromData, 0, bxx, 0, bxx.Length);
+                Buffer.BlockCopy(fromData, 0, header, 0, header.Length);
 
-                string sz = Encoding.ASCII.GetString(bxx);
+                string headerText = Encoding.ASCII.GetString(header);
 
                 // The header stores the record length times 13. For example, 120 bytes of records
                 // are written as *0000000000001560* and read back as 1560 / 13 = 120.
-                int metaLength = int.Parse(sz.Substring(1, sz.Length - 2)) / 13;
+                int metaLength = int.Parse(headerText.Substring(1, headerText.Length - 2)) / 13;
 
-                byte[] tmp = new byte[metaLength];
-                Buffer.BlockCopy(fromData, offSet, tmp, 0, metaLength);
+                byte[] records = new byte[metaLength];
+                Buffer.BlockCopy(fromData, offSet, records, 0, metaLength);
                 offSet += metaLength;
 
-                string yy = HiSecurity.DecryptStringCryptoKey(Encoding.ASCII.GetString(tmp));
+                string recordsText = HiSecurity.DecryptStringCryptoKey(Encoding.ASCII.GetString(records));
 
                 // Records are joined with "**" and the leading empty piece is dropped. No field
                 // may contain "**" or '#'.
-                string[] z = yy.Split(new string[] { "**" }, StringSplitOptions.RemoveEmptyEntries);
+                string[] recordStrings = recordsText.Split(new string[] { "**" }, StringSplitOptions.RemoveEmptyEntries);
 
-                foreach (var xz in z)
+                foreach (var record in recordStrings)
                 {                    
-                    HiProduct hSm = new HiProduct(xz);
+                    HiProduct product = new HiProduct(record);
 
-                    byte[] img = new byte[hSm.ImageLength];
+                    byte[] img = new byte[product.ImageLength];
                     // Each record's ImageLength decides how many bytes its logo takes, so a wrong
                     // length misaligns every following image.
-                    Buffer.BlockCopy(fromData,offSet, img, 0, hSm.ImageLength);
+                    Buffer.BlockCopy(fromData,offSet, img, 0, product.ImageLength);
 
-                    hSm.LogoData = img;
-                    offSet += hSm.ImageLength;
+                    product.LogoData = img;
+                    offSet += product.ImageLength;
                     // The catalogue is not cleared first. A duplicate ID throws and ends the load,
                     // keeping the products added so far.
-                    this.Add(hSm.ID, hSm);
+                    this.Add(product.ID, product);
                 }
             }
             catch (Exception ex)
@@ -154,14 +154,14 @@ namespace VirtualShootingRange
                 StringBuilder sdData = new StringBuilder();
 
                 int imgSize = 0;
-                foreach(var sm in this.Values)
+                foreach(var product in this.Values)
                 {                    
                     // Every product needs non-null LogoData here, and its length must equal the
                     // ImageLength written in its record.
-                    byte[] ar = sm.LogoData;
-                    images.Add(sm.ID, ar);
+                    byte[] ar = product.LogoData;
+                    images.Add(product.ID, ar);
                     imgSize += ar.Length;
-                    sdData.Append("**" + sm.InfoString());
+                    sdData.Append("**" + product.InfoString());
                 }
 
                 string encrypted = HiSecurity.EncryptStringCryptoKey(sdData.ToString());

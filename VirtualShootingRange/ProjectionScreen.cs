@@ -23,9 +23,9 @@ namespace VirtualShootingRange
         {
             // Keeps only the text after the last backslash, e.g. a DeviceName of \\.\DISPLAY2
             // gives DISPLAY2. A name without a backslash is returned whole.
-            var namep = scr.DeviceName.Split(new[] { '\\' });
+            var nameParts = scr.DeviceName.Split(new[] { '\\' });
             
-            return namep[namep.Length - 1];
+            return nameParts[nameParts.Length - 1];
         }
 
         /// <summary>

@@ -576,15 +576,15 @@ namespace VirtualShootingRange
             try
             {
                 bool runningModules = false;
-                int temp = 0;
+                int runningCount = 0;
                 foreach (string s in TelmelinGlobal.RunningModules)
                 {
                     if (Process.GetProcessesByName(s).Length > 0)
                     {
-                        temp++;
+                        runningCount++;
                     }
                 }
-                if (temp == 0)
+                if (runningCount == 0)
                 {
                     TelmelinGlobal.RunningModules.Clear();
                     runningModules = false;

@@ -156,26 +156,26 @@ namespace VirtualShootingRange.LtsControls
     /// </summary>
     private void UpdateAvailable(bool isAvailable)
     {
-      int num1 = 50;
-      int num2 = 45;
+      int twoButtonHeight = 50;
+      int threeButtonHeight = 45;
       this.btnUpdateModule.Visible = false;
-      this.btnUpdateModule.Height = num1;
-      this.btnStart.Height = num1;
+      this.btnUpdateModule.Height = twoButtonHeight;
+      this.btnStart.Height = twoButtonHeight;
       this.btnStart.Top = 30;
-      this.btnAction.Height = num1;
+      this.btnAction.Height = twoButtonHeight;
       this.btnAction.Top = 105;
       this.btnUpdateModule.Visible = false;
       if (!isAvailable)
         return;
-      this.btnStart.Height = num2;
+      this.btnStart.Height = threeButtonHeight;
       this.btnStart.Top = 20;
-      this.btnAction.Height = num2;
+      this.btnAction.Height = threeButtonHeight;
       this.btnAction.Top = 75;
       this.btnUpdateModule.BackColor = Color.SandyBrown;
       this.btnUpdateModule.Enabled = true;
       this.btnUpdateModule.Visible = true;
       this.btnUpdateModule.Top = 130;
-      this.btnUpdateModule.Height = num2;
+      this.btnUpdateModule.Height = threeButtonHeight;
     }
 
     private void LtsExtensionsControl_Load(object sender, EventArgs e) => this.InitProduct();
@@ -192,7 +192,7 @@ namespace VirtualShootingRange.LtsControls
       {
         if (idAction == 0 || idAction == 1 || idAction == 2)
         {
-          string str1 = "MODULE";
+          string keyword = "MODULE";
           if (!File.Exists(TelmelinGlobal.ModuleInstaller))
           {
             MessageBox.Show("Module Installer not found!", "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
@@ -205,25 +205,25 @@ namespace VirtualShootingRange.LtsControls
             moduleFolder = HiModuleManager.GetInstalledPath(this._ProductInfo.ID);
           if (idAction == 0)
           {
-            str1 = "UNINSTMODULE";
+            keyword = "UNINSTMODULE";
             moduleFolder = HiModuleManager.GetInstalledPath(this._ProductInfo.ID);
           }
           // The installer gets this empty temp file's path in the payload. After exit code 1 it is
           // read back as the installed-module info, and it is deleted, with the payload file,
           // once the exit code has been handled.
-          string path1 = Path.GetTempFileName();
+          string resultFile = Path.GetTempFileName();
           // Fields are joined with '*' in a fixed order: keyword, action, product ID, name, new
           // version, target folder, module folder, download link, executable, result file.
           // Reordering them changes what the installer receives, and a '*' inside any value shifts
           // every later field.
-          string str2 = str1 + string.Format("*{0}", (object)idAction) + string.Format("*{0}", (object)this._ProductInfo.ID) + "*" + this._ProductInfo.Name.ToString() + "*" + this._ProductInfo.VersionInfo?.NewVersion + "*" + moduleFolder + "*" + this._ProductInfo.VersionInfo?.ModuleFolder + "*" + this._ProductInfo.VersionInfo?.DownloadLink + "*" + this._ProductInfo.VersionInfo?.ExecutableFile + "*" + path1;
-          string path2 = Path.GetTempFileName();
+          string payload = keyword + string.Format("*{0}", (object)idAction) + string.Format("*{0}", (object)this._ProductInfo.ID) + "*" + this._ProductInfo.Name.ToString() + "*" + this._ProductInfo.VersionInfo?.NewVersion + "*" + moduleFolder + "*" + this._ProductInfo.VersionInfo?.ModuleFolder + "*" + this._ProductInfo.VersionInfo?.DownloadLink + "*" + this._ProductInfo.VersionInfo?.ExecutableFile + "*" + resultFile;
+          string payloadFile = Path.GetTempFileName();
           // The payload goes to a second, encrypted temp file. Only that file's quoted path is put
           // on the command line, so paths with spaces stay one argument.
-          HiSecurity.SaveEncryptedDataDefault(path2, str2);
+          HiSecurity.SaveEncryptedDataDefault(payloadFile, payload);
           Process process = new Process();
           process.StartInfo.FileName = TelmelinGlobal.ModuleInstaller ?? "";
-          process.StartInfo.Arguments = "\"" + path2 + "\"";
+          process.StartInfo.Arguments = "\"" + payloadFile + "\"";
           process.Start();
           // This blocks the UI thread until the installer exits, because the exit code decides
           // what happens next.
@@ -232,8 +232,8 @@ namespace VirtualShootingRange.LtsControls
           // installation. Any other code leaves the module records unchanged.
           if (process.ExitCode == 1)
           {
-            string encryptedDataDefault = HiSecurity.ReadEncryptedDataDefault(path1);
-            HiModuleManager.AddModuleInstalledInfo(this._ProductInfo, encryptedDataDefault);
+            string installedPath = HiSecurity.ReadEncryptedDataDefault(resultFile);
+            HiModuleManager.AddModuleInstalledInfo(this._ProductInfo, installedPath);
             this.InitProduct();
             ProductsEndpoints.ProductDownloaded(this._ProductInfo.ID);
             MessageBox.Show("Module installed successfully", "Module Instalation", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
@@ -258,13 +258,13 @@ namespace VirtualShootingRange.LtsControls
             openFileDialog.FileName = executableFile;
             if (openFileDialog.ShowDialog() == DialogResult.OK)
             {
-              string upper = Path.GetFileName(openFileDialog.FileName).ToUpper();
+              string executableName = Path.GetFileName(openFileDialog.FileName).ToUpper();
               installPath = Path.GetDirectoryName(openFileDialog.FileName);
               // The name of the selected executable's parent folder becomes the module folder,
               // upper-cased like the executable name.
               string name = Directory.GetParent(openFileDialog.FileName).Name;
               this._ProductInfo.VersionInfo.ModuleFolder = name.ToUpper();
-              this._ProductInfo.VersionInfo.ExecutableFile = upper;
+              this._ProductInfo.VersionInfo.ExecutableFile = executableName;
               string newVersion = this._ProductInfo.VersionInfo.NewVersion;
               // Only the AddModuleInstalledInfo call sees "0.0.1". The catalogue value is restored
               // before InitProduct redraws the row.
@@ -277,8 +277,8 @@ namespace VirtualShootingRange.LtsControls
             }
           }
           process.Dispose();
-          File.Delete(path1);
-          File.Delete(path2);
+          File.Delete(resultFile);
+          File.Delete(payloadFile);
         }
         else
         {
@@ -306,15 +306,15 @@ namespace VirtualShootingRange.LtsControls
       {
         // Today's date as a six-digit yyMMdd number, for example 991231 at most, fits in an int.
         // It is sent after the module starts.
-        int num1 = int.Parse(DateTime.Now.ToString("yyMMdd"));
+        int today = int.Parse(DateTime.Now.ToString("yyMMdd"));
         LaserTrainingSystem.LtsGlobal.HiBridge.GetModuleStartInfo();
         string executablePath = HiModuleManager.Modules[this._ProductInfo.ID].ExecutablePath;
-        string withoutExtension = Path.GetFileNameWithoutExtension(executablePath);
+        string processName = Path.GetFileNameWithoutExtension(executablePath);
         // A module counts as running when a process has its executable's file name without
         // extension.
-        if (Process.GetProcessesByName(withoutExtension).Length != 0)
+        if (Process.GetProcessesByName(processName).Length != 0)
         {
-          MessageBox.Show(withoutExtension + " is already running...", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+          MessageBox.Show(processName + " is already running...", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
           return;
         }
         if (!File.Exists(executablePath))
@@ -325,11 +325,11 @@ namespace VirtualShootingRange.LtsControls
           openFileDialog.InitialDirectory = HiModuleManager.Modules[this._ProductInfo.ID].InstallPath;
           if (openFileDialog.ShowDialog() == DialogResult.OK)
           {
-            string upper1 = Path.GetFileName(openFileDialog.FileName).ToUpper();
-            string upper2 = Path.GetFileName(HiModuleManager.Modules[this._ProductInfo.ID].ExecutablePath).ToUpper();
+            string pickedName = Path.GetFileName(openFileDialog.FileName).ToUpper();
+            string recordedName = Path.GetFileName(HiModuleManager.Modules[this._ProductInfo.ID].ExecutablePath).ToUpper();
             // The picked file is accepted only if its name matches the recorded executable name,
             // ignoring case. Its path then replaces the stored one.
-            if (upper1 != upper2)
+            if (pickedName != recordedName)
             {
               MessageBox.Show("Wrong Executable File Selected!", "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
               return;
@@ -344,12 +344,12 @@ namespace VirtualShootingRange.LtsControls
             FileName = executablePath
           }
         }.Start();
-        LaserTrainingSystem.LtsGlobal.HiBridge.SendModuleStartInfo(num1);
+        LaserTrainingSystem.LtsGlobal.HiBridge.SendModuleStartInfo(today);
         TelmelinGlobal.PlugInMode = false;
         TelmelinGlobal.SoundEnabled = false;
         // Each module name is recorded only once, even after repeated launches.
-        if (!TelmelinGlobal.RunningModules.Contains(withoutExtension))
-          TelmelinGlobal.RunningModules.Add(withoutExtension);
+        if (!TelmelinGlobal.RunningModules.Contains(processName))
+          TelmelinGlobal.RunningModules.Add(processName);
         // Closing the host form hands control over to the started module.
         this.ParentForm.Close();
       }
@@ -366,10 +366,10 @@ namespace VirtualShootingRange.LtsControls
       {
         System.Threading.Thread.Sleep(1000);
         _ = HiModuleManager.Modules[this._ProductInfo.ID].InstallPath;
-        string withoutExtension = Path.GetFileNameWithoutExtension(HiModuleManager.Modules[this._ProductInfo.ID].ExecutablePath);
-        if (Process.GetProcessesByName(withoutExtension).Length != 0)
+        string processName = Path.GetFileNameWithoutExtension(HiModuleManager.Modules[this._ProductInfo.ID].ExecutablePath);
+        if (Process.GetProcessesByName(processName).Length != 0)
         {
-          MessageBox.Show(withoutExtension + " is running.\r\nModule cannot be uninstalled.", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+          MessageBox.Show(processName + " is running.\r\nModule cannot be uninstalled.", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
           return false;
         }
         System.Threading.Thread.Sleep(2000);

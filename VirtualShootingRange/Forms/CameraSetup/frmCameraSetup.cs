@@ -133,11 +133,11 @@ namespace VirtualShootingRange.Forms.CameraSetup
                 }
             }
             //Get the highest version
-            var highestDriver = drivers.OrderByDescending(x => x.Version);
-            var firstDriver = highestDriver.ToList();
-            if (firstDriver.Count > 0)
+            var driversByVersion = drivers.OrderByDescending(x => x.Version);
+            var sortedDrivers = driversByVersion.ToList();
+            if (sortedDrivers.Count > 0)
             {
-                return firstDriver[0].FullName;
+                return sortedDrivers[0].FullName;
             }
             else return string.Empty;
         }

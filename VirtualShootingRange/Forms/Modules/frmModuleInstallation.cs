@@ -207,7 +207,7 @@ namespace VirtualShootingRange.Forms.Modules
 				folderBrowserDialog.SelectedPath = TelmelinGlobal.ModulesFolder;
 				if (folderBrowserDialog.ShowDialog() == DialogResult.OK)
 				{
-					string text = folderBrowserDialog.SelectedPath + "\\" + _HiProduct.VersionInfo.ModuleFolder;
+					string installFolder = folderBrowserDialog.SelectedPath + "\\" + _HiProduct.VersionInfo.ModuleFolder;
 					for (int i = 0; i < 9; i++)
 					{
 						Thread.Sleep(1000);
@@ -215,11 +215,11 @@ namespace VirtualShootingRange.Forms.Modules
 						lblPct.Text = $"{progressBar.Value}%";
 						Application.DoEvents();
 					}
-					WinSupport.ExtractReplacing(_TempDownloadFile, text);
+					WinSupport.ExtractReplacing(_TempDownloadFile, installFolder);
 					progressBar.Value = 100;
 					lblPct.Text = $"{progressBar.Value}%";
 					lblStatus.Text = _HiProduct.Name + " installed successfully...";
-					HiModuleManager.AddModuleInstalledInfo(_HiProduct, text);
+					HiModuleManager.AddModuleInstalledInfo(_HiProduct, installFolder);
 				}
 			}
 			catch (Exception ex)
@@ -251,7 +251,7 @@ namespace VirtualShootingRange.Forms.Modules
 				folderBrowserDialog.SelectedPath = TelmelinGlobal.ModulesFolder;
 				if (folderBrowserDialog.ShowDialog() == DialogResult.OK)
 				{
-					string text = folderBrowserDialog.SelectedPath + "\\" + _HiProduct.VersionInfo.ModuleFolder;
+					string installFolder = folderBrowserDialog.SelectedPath + "\\" + _HiProduct.VersionInfo.ModuleFolder;
 					for (int i = 0; i < 9; i++)
 					{
 						Thread.Sleep(1000);
@@ -259,11 +259,11 @@ namespace VirtualShootingRange.Forms.Modules
 						lblPct.Text = $"{progressBar.Value}%";
 						Application.DoEvents();
 					}
-					WinSupport.ExtractReplacing(fileToExtract, text);
+					WinSupport.ExtractReplacing(fileToExtract, installFolder);
 					progressBar.Value = 100;
 					lblPct.Text = $"{progressBar.Value}%";
 					lblStatus.Text = _HiProduct.Name + " installed successfully...";
-					HiModuleManager.AddModuleInstalledInfo(_HiProduct, text);
+					HiModuleManager.AddModuleInstalledInfo(_HiProduct, installFolder);
 				}
 			}
 			catch (Exception ex)
@@ -288,9 +288,9 @@ namespace VirtualShootingRange.Forms.Modules
 				openFileDialog.Filter = "Zip files (*.zip)|*.zip|All files (*.*)|*.*";
 				if (openFileDialog.ShowDialog() == DialogResult.OK)
 				{
-					string text = Path.GetFileName(openFileDialog.FileName).ToUpper();
-					string text2 = Path.GetFileName(_HiProduct.DownloadLink).ToUpper();
-					if (text != text2)
+					string selectedName = Path.GetFileName(openFileDialog.FileName).ToUpper();
+					string packageName = Path.GetFileName(_HiProduct.DownloadLink).ToUpper();
+					if (selectedName != packageName)
 					{
 						MessageBox.Show("Wrong file selected!", "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 					}
