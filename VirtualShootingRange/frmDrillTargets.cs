@@ -425,13 +425,13 @@ namespace VirtualShootingRange
                         mAddCircleTarget = false;
                         // Half the selection width is the radius on screen, converted to image
                         // pixels. Example at zoom 0.5: a width of 100 gives (50 + 1) / 0.5 = 102.
-                        var diameter = (int)(((selectionArea.Width / 2) + 1) / mZoomXY);
-                        if (diameter < minTargetSize)
+                        var radius = (int)(((selectionArea.Width / 2) + 1) / mZoomXY);
+                        if (radius < minTargetSize)
                             return;
                         // The press point is the centre. It is converted by truncation, not by the
                         // rounding in GetPixelZoomValue.
                         var center = new Point((int)((selectionPointStart.X + 1) / mZoomXY), (int)((selectionPointStart.Y + 1) / mZoomXY));
-                        AddCustomTarget(new LtsCircleTarget(center.X, center.Y, diameter));
+                        AddCustomTarget(new LtsCircleTarget(center.X, center.Y, radius));
                     }
                     else if (mAddRectangleTarget)
                     {
@@ -476,8 +476,8 @@ namespace VirtualShootingRange
 
                         // Draws the preview circle centred on the press point, with half the
                         // stored size as the radius.
-                        int diameter = Math.Max(selectionArea.Width, selectionArea.Height) / 2;
-                        var rect = new Rectangle((selectionPointStart.X - diameter), (selectionPointStart.Y - diameter), (diameter * 2), (diameter * 2));
+                        int radius = Math.Max(selectionArea.Width, selectionArea.Height) / 2;
+                        var rect = new Rectangle((selectionPointStart.X - radius), (selectionPointStart.Y - radius), (radius * 2), (radius * 2));
                         e.Graphics.DrawEllipse(LtsParameters.TargetPen, rect);
                     }
                     else if (mAddRectangleTarget)

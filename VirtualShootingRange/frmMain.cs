@@ -986,7 +986,7 @@ namespace VirtualShootingRange
             DrillHitInfo dh = new DrillHitInfo();
             TargetHitStatusEnum ths;
             object objLock = new object();
-            int soundVolume = 50;// Default sound volume
+            int soundDelay = 50;// Default sound delay in milliseconds
             foreach (var tg in targets)
             {
                 lock (objLock)
@@ -998,12 +998,12 @@ namespace VirtualShootingRange
                         {
                             if (!tg.FalseDetectionTarget)
                             {
-                                TelmelinGlobal.PlayTelmelinSound(tg.ImpactSound, soundVolume);
+                                TelmelinGlobal.PlayTelmelinSound(tg.ImpactSound, soundDelay);
                             }
                         }
                         else if (ths == TargetHitStatusEnum.HitAndDestroyed)
                         {
-                            TelmelinGlobal.PlayTelmelinSound(tg.DestroyedSound, soundVolume);
+                            TelmelinGlobal.PlayTelmelinSound(tg.DestroyedSound, soundDelay);
                             if (CurrentScenario.HasProjection)
                             {
                                 CurrentScenario.TargetBroken(tg);
