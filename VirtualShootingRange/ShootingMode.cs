@@ -185,9 +185,7 @@ namespace VirtualShootingRange
             sb.Append(this.ScoreToReach.ToString() + endString);
             sb.Append(this.ShotLimit.ToString() + endString);
 
-            var encryptedData = HiSecurity.EncryptStringCryptoKey(sb.ToString());
-
-            return encryptedData;
+            return HiSecurity.EncryptStringCryptoKey(sb.ToString());
         }
         #endregion
     }

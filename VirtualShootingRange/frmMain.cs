@@ -1127,7 +1127,7 @@ namespace VirtualShootingRange
         private void SetCheckedButton(object sender, bool isChecked)
         {
             var btn = (sender as ToolStripButton);
-            btn.BackgroundImage = (Image)null;
+            btn.BackgroundImage = null;
             btn.ForeColor = System.Drawing.Color.SeaShell;
             if (isChecked)
             {

@@ -119,7 +119,7 @@ namespace VirtualShootingRange.LtsControls
         this.btnAction.Text = "UnInstall Module";
         // Tag carries the action code read by btnAction_Click: 0 is uninstall and 1 is install. It
         // must be a boxed int, because the click handler unboxes it with (int).
-        this.btnAction.Tag = (object)0;
+        this.btnAction.Tag = 0;
         this.btnAction.BackColor = Color.DodgerBlue;
         // Any difference from the catalogue version shows Update, including when the catalogue
         // version is lower.
@@ -135,7 +135,7 @@ namespace VirtualShootingRange.LtsControls
         this.lblStatus.Text = "Not Installed";
         this.btnAction.Text = "Install";
         this.btnAction.Enabled = true;
-        this.btnAction.Tag = (object)1;
+        this.btnAction.Tag = 1;
         this.btnAction.BackColor = Color.DodgerBlue;
       }
       // This runs last, so for unregistered users it overrides every enable set above and leaves
@@ -182,8 +182,7 @@ namespace VirtualShootingRange.LtsControls
 
     private void btnAction_Click(object sender, EventArgs e)
     {
-      int tag = (int)this.btnAction.Tag;
-      this.InstallModule(tag);
+      this.InstallModule((int)this.btnAction.Tag);
     }
 
     private void InstallModule(int idAction)
@@ -216,7 +215,7 @@ namespace VirtualShootingRange.LtsControls
           // version, target folder, module folder, download link, executable, result file.
           // Reordering them changes what the installer receives, and a '*' inside any value shifts
           // every later field.
-          string payload = keyword + string.Format("*{0}", (object)idAction) + string.Format("*{0}", (object)this._ProductInfo.ID) + "*" + this._ProductInfo.Name.ToString() + "*" + this._ProductInfo.VersionInfo?.NewVersion + "*" + moduleFolder + "*" + this._ProductInfo.VersionInfo?.ModuleFolder + "*" + this._ProductInfo.VersionInfo?.DownloadLink + "*" + this._ProductInfo.VersionInfo?.ExecutableFile + "*" + resultFile;
+          string payload = keyword + string.Format("*{0}", idAction) + string.Format("*{0}", this._ProductInfo.ID) + "*" + this._ProductInfo.Name.ToString() + "*" + this._ProductInfo.VersionInfo?.NewVersion + "*" + moduleFolder + "*" + this._ProductInfo.VersionInfo?.ModuleFolder + "*" + this._ProductInfo.VersionInfo?.DownloadLink + "*" + this._ProductInfo.VersionInfo?.ExecutableFile + "*" + resultFile;
           string payloadFile = Path.GetTempFileName();
           // The payload goes to a second, encrypted temp file. Only that file's quoted path is put
           // on the command line, so paths with spaces stay one argument.
