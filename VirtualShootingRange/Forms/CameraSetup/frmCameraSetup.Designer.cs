@@ -36,12 +36,12 @@ namespace VirtualShootingRange.Forms.CameraSetup
             btnDownload = new Button();
             btnInstallManually = new Button();
             btnInstallDrivers = new Button();
-            btnEmtpyTop = new Button();
+            btnEmptyTop = new Button();
             panel2 = new Panel();
             lblComment = new Label();
             lblStatus = new Label();
             lblHeader = new Label();
-            button1 = new Button();
+            btnClose = new Button();
             panel1.SuspendLayout();
             panel2.SuspendLayout();
             SuspendLayout();
@@ -59,7 +59,7 @@ namespace VirtualShootingRange.Forms.CameraSetup
             panel1.Controls.Add(btnDownload);
             panel1.Controls.Add(btnInstallManually);
             panel1.Controls.Add(btnInstallDrivers);
-            panel1.Controls.Add(btnEmtpyTop);
+            panel1.Controls.Add(btnEmptyTop);
             panel1.Font = new Font("Calibri", 12.75F, FontStyle.Regular, GraphicsUnit.Point, 238);
             panel1.Location = new Point(12, 12);
             panel1.Name = "panel1";
@@ -126,19 +126,19 @@ namespace VirtualShootingRange.Forms.CameraSetup
             btnInstallDrivers.MouseEnter += ButtonMouseEnterEvent;
             btnInstallDrivers.MouseLeave += ButtonMouseLeaveEvent;
             // 
-            // btnEmtpyTop
+            // btnEmptyTop
             // 
-            btnEmtpyTop.BackColor = Color.DimGray;
-            btnEmtpyTop.Dock = DockStyle.Top;
-            btnEmtpyTop.FlatAppearance.BorderSize = 0;
-            btnEmtpyTop.FlatStyle = FlatStyle.Flat;
-            btnEmtpyTop.ForeColor = Color.WhiteSmoke;
-            btnEmtpyTop.Location = new Point(0, 0);
-            btnEmtpyTop.Margin = new Padding(0);
-            btnEmtpyTop.Name = "btnEmtpyTop";
-            btnEmtpyTop.Size = new Size(240, 31);
-            btnEmtpyTop.TabIndex = 4;
-            btnEmtpyTop.UseVisualStyleBackColor = true;
+            btnEmptyTop.BackColor = Color.DimGray;
+            btnEmptyTop.Dock = DockStyle.Top;
+            btnEmptyTop.FlatAppearance.BorderSize = 0;
+            btnEmptyTop.FlatStyle = FlatStyle.Flat;
+            btnEmptyTop.ForeColor = Color.WhiteSmoke;
+            btnEmptyTop.Location = new Point(0, 0);
+            btnEmptyTop.Margin = new Padding(0);
+            btnEmptyTop.Name = "btnEmptyTop";
+            btnEmptyTop.Size = new Size(240, 31);
+            btnEmptyTop.TabIndex = 4;
+            btnEmptyTop.UseVisualStyleBackColor = true;
             // 
             // panel2
             // 
@@ -182,25 +182,25 @@ namespace VirtualShootingRange.Forms.CameraSetup
             lblHeader.TabIndex = 3;
             lblHeader.Text = "Install or Modify camera drivers";
             // 
-            // button1
+            // btnClose
             // 
-            button1.AutoSize = true;
-            button1.BackColor = Color.White;
-            button1.DialogResult = DialogResult.Cancel;
-            button1.Font = new Font("Microsoft Sans Serif", 9F, FontStyle.Regular, GraphicsUnit.Point, 238);
-            button1.Location = new Point(500, 313);
-            button1.Name = "button1";
-            button1.Size = new Size(98, 30);
-            button1.TabIndex = 5;
-            button1.Text = "Close";
-            button1.UseVisualStyleBackColor = false;
+            btnClose.AutoSize = true;
+            btnClose.BackColor = Color.White;
+            btnClose.DialogResult = DialogResult.Cancel;
+            btnClose.Font = new Font("Microsoft Sans Serif", 9F, FontStyle.Regular, GraphicsUnit.Point, 238);
+            btnClose.Location = new Point(500, 313);
+            btnClose.Name = "btnClose";
+            btnClose.Size = new Size(98, 30);
+            btnClose.TabIndex = 5;
+            btnClose.Text = "Close";
+            btnClose.UseVisualStyleBackColor = false;
             // 
             // frmCameraSetup
             // 
             AutoScaleDimensions = new SizeF(9F, 20F);
             AutoScaleMode = AutoScaleMode.Font;
             ClientSize = new Size(612, 355);
-            Controls.Add(button1);
+            Controls.Add(btnClose);
             Controls.Add(panel2);
             Controls.Add(panel1);
             Font = new Font("Microsoft Sans Serif", 12F, FontStyle.Regular, GraphicsUnit.Point, 238);
@@ -229,9 +229,9 @@ namespace VirtualShootingRange.Forms.CameraSetup
         private Button btnDownload;
         private Panel panel2;
         private Label lblHeader;
-        private Button btnEmtpyTop;
+        private Button btnEmptyTop;
         private Label lblStatus;
         private Label lblComment;
-        private Button button1;
+        private Button btnClose;
     }
 }

@@ -33,13 +33,13 @@ namespace VirtualShootingRange.Forms.Modules
 
 		private Label lblHeader;
 
-		private Button btnEmtpyTop;
+		private Button btnEmptyTop;
 
 		private Label lblStatus;
 
 		private Label lblComment;
 
-		private Button button1;
+		private Button btnClose;
 
 		private Label lblName;
 
@@ -207,7 +207,7 @@ namespace VirtualShootingRange.Forms.Modules
 				folderBrowserDialog.SelectedPath = TelmelinGlobal.ModulesFolder;
 				if (folderBrowserDialog.ShowDialog() == DialogResult.OK)
 				{
-					string text = folderBrowserDialog.SelectedPath + "\\" + _HiProduct.VersionInfo.ModuleFolder;
+					string installFolder = folderBrowserDialog.SelectedPath + "\\" + _HiProduct.VersionInfo.ModuleFolder;
 					for (int i = 0; i < 9; i++)
 					{
 						Thread.Sleep(1000);
@@ -215,11 +215,11 @@ namespace VirtualShootingRange.Forms.Modules
 						lblPct.Text = $"{progressBar.Value}%";
 						Application.DoEvents();
 					}
-					WinSupport.ExtractReplacing(_TempDownloadFile, text);
+					WinSupport.ExtractReplacing(_TempDownloadFile, installFolder);
 					progressBar.Value = 100;
 					lblPct.Text = $"{progressBar.Value}%";
 					lblStatus.Text = _HiProduct.Name + " installed successfully...";
-					HiModuleManager.AddModuleInstalledInfo(_HiProduct, text);
+					HiModuleManager.AddModuleInstalledInfo(_HiProduct, installFolder);
 				}
 			}
 			catch (Exception ex)
@@ -251,7 +251,7 @@ namespace VirtualShootingRange.Forms.Modules
 				folderBrowserDialog.SelectedPath = TelmelinGlobal.ModulesFolder;
 				if (folderBrowserDialog.ShowDialog() == DialogResult.OK)
 				{
-					string text = folderBrowserDialog.SelectedPath + "\\" + _HiProduct.VersionInfo.ModuleFolder;
+					string installFolder = folderBrowserDialog.SelectedPath + "\\" + _HiProduct.VersionInfo.ModuleFolder;
 					for (int i = 0; i < 9; i++)
 					{
 						Thread.Sleep(1000);
@@ -259,11 +259,11 @@ namespace VirtualShootingRange.Forms.Modules
 						lblPct.Text = $"{progressBar.Value}%";
 						Application.DoEvents();
 					}
-					WinSupport.ExtractReplacing(fileToExtract, text);
+					WinSupport.ExtractReplacing(fileToExtract, installFolder);
 					progressBar.Value = 100;
 					lblPct.Text = $"{progressBar.Value}%";
 					lblStatus.Text = _HiProduct.Name + " installed successfully...";
-					HiModuleManager.AddModuleInstalledInfo(_HiProduct, text);
+					HiModuleManager.AddModuleInstalledInfo(_HiProduct, installFolder);
 				}
 			}
 			catch (Exception ex)
@@ -288,9 +288,9 @@ namespace VirtualShootingRange.Forms.Modules
 				openFileDialog.Filter = "Zip files (*.zip)|*.zip|All files (*.*)|*.*";
 				if (openFileDialog.ShowDialog() == DialogResult.OK)
 				{
-					string text = Path.GetFileName(openFileDialog.FileName).ToUpper();
-					string text2 = Path.GetFileName(_HiProduct.DownloadLink).ToUpper();
-					if (text != text2)
+					string selectedName = Path.GetFileName(openFileDialog.FileName).ToUpper();
+					string packageName = Path.GetFileName(_HiProduct.DownloadLink).ToUpper();
+					if (selectedName != packageName)
 					{
 						MessageBox.Show("Wrong file selected!", "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 					}
@@ -305,7 +305,7 @@ namespace VirtualShootingRange.Forms.Modules
 			}
 		}
 
-		private void button1_Click(object sender, EventArgs e)
+		private void btnClose_Click(object sender, EventArgs e)
 		{
 			Close();
 		}
@@ -325,14 +325,14 @@ namespace VirtualShootingRange.Forms.Modules
 			this.panel1 = new System.Windows.Forms.Panel();
 			this.btnInstallManually = new System.Windows.Forms.Button();
 			this.btnInstallModule = new System.Windows.Forms.Button();
-			this.btnEmtpyTop = new System.Windows.Forms.Button();
+			this.btnEmptyTop = new System.Windows.Forms.Button();
 			this.panel2 = new System.Windows.Forms.Panel();
 			this.lblPct = new System.Windows.Forms.Label();
 			this.lblName = new System.Windows.Forms.Label();
 			this.lblComment = new System.Windows.Forms.Label();
 			this.lblStatus = new System.Windows.Forms.Label();
 			this.lblHeader = new System.Windows.Forms.Label();
-			this.button1 = new System.Windows.Forms.Button();
+			this.btnClose = new System.Windows.Forms.Button();
 			this.panel1.SuspendLayout();
 			this.panel2.SuspendLayout();
 			base.SuspendLayout();
@@ -343,7 +343,7 @@ namespace VirtualShootingRange.Forms.Modules
 			this.panel1.BackColor = System.Drawing.Color.DimGray;
 			this.panel1.Controls.Add(this.btnInstallManually);
 			this.panel1.Controls.Add(this.btnInstallModule);
-			this.panel1.Controls.Add(this.btnEmtpyTop);
+			this.panel1.Controls.Add(this.btnEmptyTop);
 			this.panel1.Font = new System.Drawing.Font("Calibri", 12.75f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 238);
 			this.panel1.Location = new System.Drawing.Point(12, 12);
 			this.panel1.Name = "panel1";
@@ -383,17 +383,17 @@ namespace VirtualShootingRange.Forms.Modules
 			this.btnInstallModule.Click += new System.EventHandler(btnInstallModule_Click);
 			this.btnInstallModule.MouseEnter += new System.EventHandler(ButtonMouseEnterEvent);
 			this.btnInstallModule.MouseLeave += new System.EventHandler(ButtonMouseLeaveEvent);
-			this.btnEmtpyTop.BackColor = System.Drawing.Color.DimGray;
-			this.btnEmtpyTop.Dock = System.Windows.Forms.DockStyle.Top;
-			this.btnEmtpyTop.FlatAppearance.BorderSize = 0;
-			this.btnEmtpyTop.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-			this.btnEmtpyTop.ForeColor = System.Drawing.Color.WhiteSmoke;
-			this.btnEmtpyTop.Location = new System.Drawing.Point(0, 0);
-			this.btnEmtpyTop.Margin = new System.Windows.Forms.Padding(0);
-			this.btnEmtpyTop.Name = "btnEmtpyTop";
-			this.btnEmtpyTop.Size = new System.Drawing.Size(240, 31);
-			this.btnEmtpyTop.TabIndex = 4;
-			this.btnEmtpyTop.UseVisualStyleBackColor = true;
+			this.btnEmptyTop.BackColor = System.Drawing.Color.DimGray;
+			this.btnEmptyTop.Dock = System.Windows.Forms.DockStyle.Top;
+			this.btnEmptyTop.FlatAppearance.BorderSize = 0;
+			this.btnEmptyTop.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+			this.btnEmptyTop.ForeColor = System.Drawing.Color.WhiteSmoke;
+			this.btnEmptyTop.Location = new System.Drawing.Point(0, 0);
+			this.btnEmptyTop.Margin = new System.Windows.Forms.Padding(0);
+			this.btnEmptyTop.Name = "btnEmptyTop";
+			this.btnEmptyTop.Size = new System.Drawing.Size(240, 31);
+			this.btnEmptyTop.TabIndex = 4;
+			this.btnEmptyTop.UseVisualStyleBackColor = true;
 			this.panel2.BackColor = System.Drawing.Color.White;
 			this.panel2.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
 			this.panel2.Controls.Add(this.lblPct);
@@ -441,20 +441,20 @@ namespace VirtualShootingRange.Forms.Modules
 			this.lblHeader.Size = new System.Drawing.Size(227, 21);
 			this.lblHeader.TabIndex = 3;
 			this.lblHeader.Text = "Install/Update NORMETIX Module";
-			this.button1.AutoSize = true;
-			this.button1.BackColor = System.Drawing.Color.White;
-			this.button1.Font = new System.Drawing.Font("Microsoft Sans Serif", 9f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 238);
-			this.button1.Location = new System.Drawing.Point(500, 313);
-			this.button1.Name = "button1";
-			this.button1.Size = new System.Drawing.Size(98, 30);
-			this.button1.TabIndex = 5;
-			this.button1.Text = "Close";
-			this.button1.UseVisualStyleBackColor = false;
-			this.button1.Click += new System.EventHandler(button1_Click);
+			this.btnClose.AutoSize = true;
+			this.btnClose.BackColor = System.Drawing.Color.White;
+			this.btnClose.Font = new System.Drawing.Font("Microsoft Sans Serif", 9f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 238);
+			this.btnClose.Location = new System.Drawing.Point(500, 313);
+			this.btnClose.Name = "btnClose";
+			this.btnClose.Size = new System.Drawing.Size(98, 30);
+			this.btnClose.TabIndex = 5;
+			this.btnClose.Text = "Close";
+			this.btnClose.UseVisualStyleBackColor = false;
+			this.btnClose.Click += new System.EventHandler(btnClose_Click);
 			base.AutoScaleDimensions = new System.Drawing.SizeF(9f, 20f);
 			base.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 			base.ClientSize = new System.Drawing.Size(612, 355);
-			base.Controls.Add(this.button1);
+			base.Controls.Add(this.btnClose);
 			base.Controls.Add(this.panel2);
 			base.Controls.Add(this.panel1);
 			base.Font = new System.Drawing.Font("Microsoft Sans Serif", 12f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 238);
